@@ -1,0 +1,133 @@
+namespace Core.Tracing.Enum
+{
+    public enum EventCategory
+    {
+        /// <summary>
+        /// None is rejected by SubmitAction and never sent.
+        /// </summary>
+        None,
+        //Home Page
+        OpenOrClose,
+        Activate,
+        DeviceConnection, 
+        FeedBack,
+        /// <summary>
+        /// This one and the Christmas values have no display name or prefix entry, so they are sent
+        /// by their enum name with spaces.
+        /// </summary>
+        SoftWare_Update,
+        Recover_WhatsApp,
+        Recover_Quick,
+        Recover_Deep,
+        Recover_SDCard,
+        Extract_Device,
+        Extract_GoogleWhatsApp,
+        Extract_GoogleBackup,
+        Extract_GoogleSync,
+        Extract_SIMCard,
+        FixOS,
+        ReinstallOS,
+        UnlockScreen,
+        BypassFRP,
+        SystemClean,
+
+        //Christmas
+        Christmas_Incoming_2021,
+        Christmas_Countdown_2021,
+    }
+    public enum EventAction
+    {
+        /// <summary>
+        /// None makes the EventAction overload return without sending.
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// Home Page
+        /// </summary>
+        HP_Show,
+        HP_Pop_Show,
+        HP_Click_Start,
+        HP_Click_Continue,
+        /// <summary>
+        /// show the second page
+        /// </summary>
+        Connected_Show,
+        /// <summary>
+        /// extract hp, connect page
+        /// </summary>
+        Connected_Click_Next,
+        Operate_Click_Next1,
+        Operate_Click_Next2,
+        Operate_Click_Next3,
+        Operate_Click_Next4,
+
+        /// <summary>
+        /// show the third page
+        /// </summary>
+        Data_Show,
+        Data_Export_to_Device,
+        Data_Export_to_PC,
+        Data_Export_Result,
+
+        Unroot_Show,
+        Unroot_Click_Root,
+        Unroot_Click_QR,
+        Root_Failed_Show,
+        Root_Failed_Click_QR,
+        Root_Failed_Click_Back,
+        Recovery_Mode_Show,
+        Recovery_Mode_Click_Next,
+
+        /// <summary>
+        /// show the third page after account not logged in
+        /// </summary>
+        Find_Code_Click_Download,
+        Download_Result,
+        Click_Repair,
+        Download_Mode_Show,
+        Download_Mode_Click_Next,
+
+        Click_Extract,
+        Click_Sign_in,
+        Click_Sign_in_Result,
+        Click_authorized,
+
+        Backup_History_Show,
+        Backup_Click_Download,
+        Backup_Click_Next,
+        Result,
+        Firmware_Show,
+        Firmware_Click_Download,
+        Firmware_Click_Start,
+        Preparate_Complete_Show,
+        Preparate_Complete_Click_Unlock,
+        Preparate_Complete_Click_Bypass,
+        Brand_Choose_Show,
+        Brand_Choose_Click_Other,
+        Brand_Choose_Click_Next,
+        Wipe_Show,
+        Wipe_Click_Next,
+        Result_Show,
+
+        Choose_OS_Show,
+        Choose_OS_Click_Next,
+        OS_Step_Show,
+        OS_Step_Click_Button,
+        OS_Result,
+
+        Data_Click_Clean,
+        Data_Clean_Result,
+
+        First,
+        Open,
+        Close,
+        Show,
+        Click_Buy,
+        Click_Active1,
+        Click_Active2,
+        Click_Active3,
+        Active_Result,
+        Send,
+        SendResult,
+    }
+}

@@ -1,0 +1,18 @@
+using System.Windows;
+
+namespace Module.Recover
+{
+    /// <summary>
+    /// App.xaml 的互動邏輯
+    /// </summary>
+    public partial class App : Application
+    {
+        /// <summary>
+        /// Empty constructor; resources and the start window come from App.xaml.
+        /// </summary>
+        public App()
+        {
+        }
+    }
+
+}

@@ -1,0 +1,13 @@
+namespace Core.Samsung.Model
+{
+    /// <summary>
+    /// Stages reported in the flashing progress event.
+    /// </summary>
+    public enum FlashStep
+    {
+        Extract = 0,
+        ExtractAP = 1,
+        BaleAP = 2,
+        FlashRom = 3
+    }
+}

@@ -1,0 +1,14 @@
+namespace PartitionScan.Enum
+{
+    public enum PartitionType
+    {
+        /// <summary>
+        /// Unknown is the default value.
+        /// </summary>
+        Unknown,
+        FAT16,
+        FAT32,
+        ExFAT,
+        NTFS,
+    }
+}

@@ -1,0 +1,11 @@
+namespace PartitionScan.Model
+{
+    /// <summary>
+    /// The disk was either connected or removed.
+    /// </summary>
+    public enum DiskStatusType
+    {
+        Connection,
+        Remove,
+    }
+}

@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using Project.Enums.Data;
+
+namespace Module.Base.Model.DataDisplayed.Data
+{
+    /// <summary>
+    /// A video row. Matching is left to the base class.
+    /// </summary>
+    public class DataVideo : DataFileBase
+    {
+        public DataVideo()
+        {
+            ItemType = DataCategory.Video;
+        }
+
+        /// <summary>
+        /// Keeps cached children that match, or that have matching children of their own.
+        /// </summary>
+        protected override void OnSearchData(string searchText)
+        {
+            foreach (var item in _cacheChild)
+            {
+                if (item.IsMatchSearch(searchText))
+                {
+                    Child.Add(item);
+                }
+                else
+                {
+                    item.SearchData(searchText);
+                    if (item.Child.Count > 0)
+                    {
+                        Child.Add(item);
+                    }
+                }
+            }
+            base.OnSearchData(searchText);
+        }
+
+        /// <summary>
+        /// Adds the video when it is checked, and when isDeleted is true only if it is also
+        /// deleted.
+        /// </summary>
+        public override List<object> GetSelectedItem(bool isDeleted)
+        {
+            var result = new List<object>();
+            if (IsChecked == true)
+            {
+                if ((isDeleted && IsDeleted) || !isDeleted)
+                {
+                    result.Add(OriginalData);
+                }
+            }
+            return result;
+        }
+    }
+
+
+
+
+}

@@ -1,0 +1,9 @@
+namespace Service.Google.Model
+{
+    /// <summary>
+    /// Empty placeholder type with no members.
+    /// </summary>
+    class GoogleContactModel
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace Core.AndroidSupport.Communicate.WhatsApp.entity
+{
+    /// <summary>
+    /// Media entry shape for the older media-list request.
+    /// </summary>
+    public class OldWhatsAppMediaData
+    {
+        public int _id;
+        public string thumb_image;
+        public string hexMediaKey;
+        public string path;
+    }
+}

@@ -1,0 +1,20 @@
+namespace Project.Events.EnableChanged
+{
+    /// <summary>
+    /// Only one reason exists; adding a value requires every subscriber to handle it.
+    /// </summary>
+    public enum EnableChangedType
+    {
+        //切换语言
+        SwitchLanguage
+    }
+    public class EnableChangedPublishEvent : EventBase<EnableChangedModel>
+    {
+
+    }
+    public class EnableChangedModel
+    {
+        public EnableChangedType ChangedType { get; set; }
+        public bool IsEnable { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Utilities.Exceptions
+{
+    public class WatcherProcessException : ExceptionBase
+    {
+        public WatcherProcessException() { }
+    }
+}

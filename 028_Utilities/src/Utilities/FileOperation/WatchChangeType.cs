@@ -1,0 +1,11 @@
+namespace Utilities.FileOperation
+{
+    public enum WatchChangeType
+    {
+        Rename,
+        Error,
+        Deleted,
+        Changed,
+        Created
+    }
+}

@@ -1,0 +1,9 @@
+namespace Utilities.Plist
+{
+    public enum PlistType
+    {
+        Auto,
+        Binary,
+        Xml
+    }
+}

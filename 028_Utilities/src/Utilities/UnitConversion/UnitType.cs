@@ -1,0 +1,13 @@
+using Utilities.Exceptions;
+
+namespace Utilities.UnitConversion
+{
+    public enum UnitType
+    {
+        B,
+        KB,
+        MB,
+        GB,
+        TB
+    }
+}

@@ -1,0 +1,15 @@
+namespace Project.DB.WhatsApp.AndroidEntity
+{
+    /// <summary>
+    /// Raw message index block bytes keyed by blockid, left unparsed.
+    /// </summary>
+    public class messages_fts_segments
+    {
+        long _blockid ;
+        byte[] _block;
+
+        public long blockid { get => _blockid ; set => _blockid  = value; }
+        public byte[] block { get => _block; set => _block = value; }
+    }
+
+}

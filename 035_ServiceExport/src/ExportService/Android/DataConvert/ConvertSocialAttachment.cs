@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using System.Linq;
+using Core.Downloader.Business.DataModel;
+using Utilities.Extensions;
+namespace Service.Export.ExportService.Android.DataConvert
+{
+    class ConvertSocialAttachment : ConvertBase
+    {
+        internal override List<object> ConvertToExportToPCModel(List<object> list)
+        {
+            // Each input entry is cast to string by the foreach, so any non-string element throws
+            // InvalidCastException here.
+            List<DownloadModel> model = new List<DownloadModel>();
+            foreach (string url in list)
+            {
+                model.Add(new DownloadModel()
+                {
+                    FileName = url.GetFileName(),
+                    DownloadUrl = url
+                });
+            }
+            // Upcast so the result fits the base signature of List<object>.
+            return model.OfType<object>().ToList();
+        }
+    }
+}

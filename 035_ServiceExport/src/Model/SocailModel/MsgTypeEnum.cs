@@ -1,0 +1,24 @@
+namespace Service.Export.Model.SocailModel
+{
+    /// <summary>
+    /// The numeric values are stated explicitly, so existing values must not be renumbered.
+    /// </summary>
+    public enum MsgTypeEnum
+    {
+        Text = 0,
+        Image = 1,
+        ImageRemark = 2,
+        Video = 3,
+        VideoRemark = 4,
+        Gif = 5,
+        GifRemark = 6,
+        Audio = 7,
+        System = 8,
+        Location = 9,
+        Contact = 10,
+        File = 11,
+        Call = 12,
+        Document = 13,
+    }
+
+}

@@ -1,0 +1,15 @@
+using Module.Extract.View.SystemBrokenPhone;
+using Module.Extract.ViewModel.SystemBrokenPhone;
+using Prism.Services.Dialogs;
+using CustomControls.Common;
+using System.Windows;
+
+namespace Module.Extract
+{
+    /// <summary>
+    /// MainView.xaml 的交互逻辑
+    /// </summary>
+    partial class MainView
+    {
+    }
+}
