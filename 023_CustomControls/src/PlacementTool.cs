@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Windows;
-using static CustomControls.Enum;
+using CustomControls.Enum;
 
 namespace CustomControls
 {

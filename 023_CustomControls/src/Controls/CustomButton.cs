@@ -1,5 +1,4 @@
 using CustomControls.Enum;
-using CustomControls.Helpers;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;

@@ -23,5 +23,7 @@ namespace CustomControls.Enum;
         /// <summary>底部</summary>
         Bottom,
         /// <summary>底部中间</summary>
-        BottomCenter
+        BottomCenter,
+        /// <summary>无</summary>
+        None
     }

@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using Update.Utilities;
+using Xunit;
+
+namespace Project.Tests.Update
+{
+    public class UpdateToolTests
+    {
+        [Fact]
+        public void FailedUpdateIsRolledBackAndTheNextOneLands()
+        {
+            var root = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            var package = Path.Combine(root, "package");
+            Directory.CreateDirectory(Path.Combine(package, "sub"));
+            File.WriteAllText(Path.Combine(package, "a.txt"), "new");
+            File.WriteAllText(Path.Combine(package, "sub", "b.txt"), "new");
+            var source = Path.Combine(root, "update.zip");
+            ZipFile.CreateFromDirectory(package, source);
+            var target = Path.Combine(root, "app");
+            Directory.CreateDirectory(target);
+            File.WriteAllText(Path.Combine(target, "a.txt"), "old");
+            // A file where the package has a folder makes the copy fail after a.txt was replaced.
+            File.WriteAllText(Path.Combine(target, "sub"), "file");
+            LogMesage.Instance.Init(root);
+
+            UpdateTool.Instance.Extract(source, target, "missing.exe");
+
+            Assert.Equal("old", File.ReadAllText(Path.Combine(target, "a.txt")));
+            Assert.Equal("0", File.ReadAllText(Path.Combine(target, "setup.ini")));
+
+            File.Delete(Path.Combine(target, "sub"));
+            UpdateTool.Instance.Extract(source, target, "missing.exe");
+
+            Assert.Equal("new", File.ReadAllText(Path.Combine(target, "a.txt")));
+            Assert.Equal("new", File.ReadAllText(Path.Combine(target, "sub", "b.txt")));
+            Assert.Equal("1", File.ReadAllText(Path.Combine(target, "setup.ini")));
+            Directory.Delete(root, true);
+        }
+    }
+}
