@@ -5,6 +5,7 @@ using System.IO;
 using System.Text;
 using System.Threading;
 using System.Net;
+using Core.BasicHttpLib;
 using Utilities;
 using Utilities.ThreadOperation;
 

@@ -7,6 +7,8 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
+using Core.BasicHttpLib;
+using HttpResponse = Core.BasicHttpLib.HttpResponse;
 using Utilities;
 using Utilities.AppTool;
 

@@ -1,6 +1,7 @@
 using System;
 using Core.Tracing.Utilities;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.Text;
 using Utilities.Win32;
@@ -36,6 +37,12 @@ namespace Core.Tracing
         /// Track versions
         /// </summary>
         public string TrackVersion { get; set; }
+
+        /// <summary>
+        /// Address the events are sent to, from the appSetting "TrackingServer" (e.g. https://www.google-analytics.com/collect);
+        /// unset, they go to the local stand-in on 127.0.0.1:8731.
+        /// </summary>
+        public string TrackingServer { get; set; } = ConfigurationManager.AppSettings["TrackingServer"] ?? "http://127.0.0.1:8731/collect";
 
         /// <summary>
         /// Language of the app

@@ -1,6 +1,7 @@
 using System;
 using Google.Protobuf;
 using Google.Protobuf.Reflection;
+using SELLEVEXModel;
 
 /// <summary>
 /// Holds the reflection descriptor for the whole device schema. The generated message classes read

@@ -1,6 +1,6 @@
 using Core.Android.Message.Config;
 using Core.Android.Message.Model;
-using calriVio.HttpLib;
+using Core.BasicHttpLib;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Media;
-using Utilities.UI.Photo;
+using Utilities.WPF.Photo;
 
 namespace Resource.Utilities
 {

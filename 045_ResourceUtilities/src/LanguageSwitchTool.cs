@@ -8,7 +8,7 @@ using System.Windows;
 using Core.Tracing;
 using Utilities.Config;
 using Utilities.Extensions;
-using Utilities.UI.Photo;
+using Utilities.WPF.Photo;
 using AppTool = Utilities.AppTool;
 using Path = System.IO.Path;
 
@@ -196,7 +196,7 @@ namespace Resource.Utilities
         {
             // Read before any change so the setting is written only when the applied key differs
             // from it.
-            string rootLanguageKey = ConfigTool.Instance.GetValueOfNode<string>(CRootKey.Common, CSecondNodeKey.Language);
+            string rootLanguageKey = ConfigTool.Instance.GetValueOfSecondNode<string>(CRootKey.Settings, CSecondNodeKey.SSoftwareCulture);
             if (this.languageList.Count == 0)
             {
                 GetLanguageList();
@@ -228,7 +228,7 @@ namespace Resource.Utilities
                 Application.Current.Resources.MergedDictionaries.Add(modelFrach.LResource);
                 if (rootLanguageKey != modelFrach.LKey)
                 {
-                    ConfigTool.Instance.SetValueOfSecondNode(CRootKey.Common, CSecondNodeKey.Language, modelFrach.LKey, true);
+                    ConfigTool.Instance.SetValueOfSecondNode(CRootKey.Settings, CSecondNodeKey.SSoftwareCulture, modelFrach.LKey, true);
                 }
             }
             CultureName = languageKey;
@@ -278,7 +278,7 @@ namespace Resource.Utilities
         /// <returns></returns>
         public static string GetServerAcceptLanguage()
         {
-            string languageKey = ConfigTool.Instance.GetValueOfNode<string>(CRootKey.Common, CSecondNodeKey.Language)?.ToLower();
+            string languageKey = ConfigTool.Instance.GetValueOfSecondNode<string>(CRootKey.Settings, CSecondNodeKey.SSoftwareCulture)?.ToLower();
             if (languageKey.IsNullOrEmpty())
             {
                 return "en";

@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows;
-using Utilities.UI.Photo;
+using Utilities.WPF.Photo;
 
 namespace Resource.Utilities
 {

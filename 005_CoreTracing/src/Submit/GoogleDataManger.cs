@@ -211,7 +211,7 @@ namespace Core.Tracing.Submit
         private string WrapGoogleMessage(Dictionary<string, string> parameters)
         {
             StringBuilder msg = new StringBuilder();
-            msg.Append("https://www.google-analytics.com/collect?");
+            msg.Append(TracingUserAction.Instance.TrackingServer + "?");
 
             //基本参数
             string type = "event";
@@ -286,10 +286,10 @@ namespace Core.Tracing.Submit
             {
                 return;
             }
-            calriVio.HttpLib.NetClient _webReq = null;
+            Core.BasicHttpLib.NetClient _webReq = null;
             try
             {
-                _webReq = new calriVio.HttpLib.NetClient();
+                _webReq = new Core.BasicHttpLib.NetClient();
                 // The GET request is the delivery; its response body is ignored.
                 _webReq.DownloadString(googleMsgCell);
             }

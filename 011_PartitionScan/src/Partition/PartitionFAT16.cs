@@ -263,7 +263,7 @@ namespace PartitionScan.Partition
                 }
                 else
                 {
-                    if (item.DocumentType == DirectoryType.RecordEnd)
+                    if (item.DocumentType == DirectoryType.NotSet)
                     {
                         break;
                     }
@@ -501,7 +501,7 @@ namespace PartitionScan.Partition
 
                 dir.DirectoryPosition = directorys.Last().Position;
 
-                var cluster = dir.FirstCluster;
+                var cluster = dir.FirstCluster.nextCluster;
                 while (cluster != null)
                 {
                     var position = (DataBeginSector + (cluster.index - 2) * SectorCountPerCluster) * LengthPerSector;

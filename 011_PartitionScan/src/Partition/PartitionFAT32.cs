@@ -536,7 +536,7 @@ namespace PartitionScan.Partition
 
                 item.DirectoryPosition = directorys.Last().Position;
 
-                Cluster cluster = item.FirstCluster;
+                Cluster cluster = item.FirstCluster.nextCluster;
 
                 // The chain is followed only until the clusters cover the file length.
                 while (cluster != null)

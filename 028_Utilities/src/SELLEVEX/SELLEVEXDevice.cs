@@ -6,7 +6,6 @@ using pb = global::Google.Protobuf;
 using pbc = global::Google.Protobuf.Collections;
 using pbr = global::Google.Protobuf.Reflection;
 using scg = global::System.Collections.Generic;
-namespace SELLEVEX {
 
 #region Messages
 public sealed class SELLEVEXDevice : pb::IMessage<SELLEVEXDevice>
@@ -24,7 +23,7 @@ public sealed class SELLEVEXDevice : pb::IMessage<SELLEVEXDevice>
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
   public static pbr::MessageDescriptor Descriptor {
-    get { return global::SELLEVEX.SELLEVEXDeviceReflection.Descriptor.MessageTypes[0]; }
+    get { return global::SELLEVEXDeviceReflection.Descriptor.MessageTypes[0]; }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -91,11 +90,11 @@ public sealed class SELLEVEXDevice : pb::IMessage<SELLEVEXDevice>
 
   /// <summary>Field number for the "info" field.</summary>
   public const int InfoFieldNumber = 1;
-  private global::SELLEVEX.SELLEVEXInfo info_;
+  private global::SELLEVEXInfo info_;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public global::SELLEVEX.SELLEVEXInfo Info {
+  public global::SELLEVEXInfo Info {
     get { return info_; }
     set {
       info_ = value;
@@ -104,373 +103,373 @@ public sealed class SELLEVEXDevice : pb::IMessage<SELLEVEXDevice>
 
   /// <summary>Field number for the "wifi" field.</summary>
   public const int WifiFieldNumber = 2;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXWiFi> _repeated_wifi_codec
-      = pb::FieldCodec.ForMessage(18, global::SELLEVEX.SELLEVEXWiFi.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXWiFi> wifi_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXWiFi>();
+  private static readonly pb::FieldCodec<global::SELLEVEXWiFi> _repeated_wifi_codec
+      = pb::FieldCodec.ForMessage(18, global::SELLEVEXWiFi.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXWiFi> wifi_ = new pbc::RepeatedField<global::SELLEVEXWiFi>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXWiFi> Wifi {
+  public pbc::RepeatedField<global::SELLEVEXWiFi> Wifi {
     get { return wifi_; }
   }
 
   /// <summary>Field number for the "album" field.</summary>
   public const int AlbumFieldNumber = 3;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXAlbum> _repeated_album_codec
-      = pb::FieldCodec.ForMessage(26, global::SELLEVEX.SELLEVEXAlbum.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXAlbum> album_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXAlbum>();
+  private static readonly pb::FieldCodec<global::SELLEVEXAlbum> _repeated_album_codec
+      = pb::FieldCodec.ForMessage(26, global::SELLEVEXAlbum.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXAlbum> album_ = new pbc::RepeatedField<global::SELLEVEXAlbum>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXAlbum> Album {
+  public pbc::RepeatedField<global::SELLEVEXAlbum> Album {
     get { return album_; }
   }
 
   /// <summary>Field number for the "audio" field.</summary>
   public const int AudioFieldNumber = 4;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXMedia> _repeated_audio_codec
-      = pb::FieldCodec.ForMessage(34, global::SELLEVEX.SELLEVEXMedia.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> audio_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia>();
+  private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_audio_codec
+      = pb::FieldCodec.ForMessage(34, global::SELLEVEXMedia.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXMedia> audio_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> Audio {
+  public pbc::RepeatedField<global::SELLEVEXMedia> Audio {
     get { return audio_; }
   }
 
   /// <summary>Field number for the "video" field.</summary>
   public const int VideoFieldNumber = 5;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXMedia> _repeated_video_codec
-      = pb::FieldCodec.ForMessage(42, global::SELLEVEX.SELLEVEXMedia.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> video_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia>();
+  private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_video_codec
+      = pb::FieldCodec.ForMessage(42, global::SELLEVEXMedia.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXMedia> video_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> Video {
+  public pbc::RepeatedField<global::SELLEVEXMedia> Video {
     get { return video_; }
   }
 
   /// <summary>Field number for the "ringtone" field.</summary>
   public const int RingtoneFieldNumber = 6;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXMedia> _repeated_ringtone_codec
-      = pb::FieldCodec.ForMessage(50, global::SELLEVEX.SELLEVEXMedia.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> ringtone_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia>();
+  private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_ringtone_codec
+      = pb::FieldCodec.ForMessage(50, global::SELLEVEXMedia.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXMedia> ringtone_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> Ringtone {
+  public pbc::RepeatedField<global::SELLEVEXMedia> Ringtone {
     get { return ringtone_; }
   }
 
   /// <summary>Field number for the "account" field.</summary>
   public const int AccountFieldNumber = 7;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXCalendarAccount> _repeated_account_codec
-      = pb::FieldCodec.ForMessage(58, global::SELLEVEX.SELLEVEXCalendarAccount.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXCalendarAccount> account_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXCalendarAccount>();
+  private static readonly pb::FieldCodec<global::SELLEVEXCalendarAccount> _repeated_account_codec
+      = pb::FieldCodec.ForMessage(58, global::SELLEVEXCalendarAccount.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXCalendarAccount> account_ = new pbc::RepeatedField<global::SELLEVEXCalendarAccount>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXCalendarAccount> Account {
+  public pbc::RepeatedField<global::SELLEVEXCalendarAccount> Account {
     get { return account_; }
   }
 
   /// <summary>Field number for the "contact" field.</summary>
   public const int ContactFieldNumber = 8;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXContact> _repeated_contact_codec
-      = pb::FieldCodec.ForMessage(66, global::SELLEVEX.SELLEVEXContact.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXContact> contact_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXContact>();
+  private static readonly pb::FieldCodec<global::SELLEVEXContact> _repeated_contact_codec
+      = pb::FieldCodec.ForMessage(66, global::SELLEVEXContact.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXContact> contact_ = new pbc::RepeatedField<global::SELLEVEXContact>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXContact> Contact {
+  public pbc::RepeatedField<global::SELLEVEXContact> Contact {
     get { return contact_; }
   }
 
   /// <summary>Field number for the "callContact" field.</summary>
   public const int CallContactFieldNumber = 9;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXCallContact> _repeated_callContact_codec
-      = pb::FieldCodec.ForMessage(74, global::SELLEVEX.SELLEVEXCallContact.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXCallContact> callContact_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXCallContact>();
+  private static readonly pb::FieldCodec<global::SELLEVEXCallContact> _repeated_callContact_codec
+      = pb::FieldCodec.ForMessage(74, global::SELLEVEXCallContact.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXCallContact> callContact_ = new pbc::RepeatedField<global::SELLEVEXCallContact>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXCallContact> CallContact {
+  public pbc::RepeatedField<global::SELLEVEXCallContact> CallContact {
     get { return callContact_; }
   }
 
   /// <summary>Field number for the "smsChat" field.</summary>
   public const int SmsChatFieldNumber = 10;
-  private static readonly pb::FieldCodec<global::SELLEVEX.IMBSMSChat> _repeated_smsChat_codec
-      = pb::FieldCodec.ForMessage(82, global::SELLEVEX.IMBSMSChat.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.IMBSMSChat> smsChat_ = new pbc::RepeatedField<global::SELLEVEX.IMBSMSChat>();
+  private static readonly pb::FieldCodec<global::IMBSMSChat> _repeated_smsChat_codec
+      = pb::FieldCodec.ForMessage(82, global::IMBSMSChat.Parser);
+  private readonly pbc::RepeatedField<global::IMBSMSChat> smsChat_ = new pbc::RepeatedField<global::IMBSMSChat>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.IMBSMSChat> SmsChat {
+  public pbc::RepeatedField<global::IMBSMSChat> SmsChat {
     get { return smsChat_; }
   }
 
   /// <summary>Field number for the "document" field.</summary>
   public const int DocumentFieldNumber = 11;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXDocument> _repeated_document_codec
-      = pb::FieldCodec.ForMessage(90, global::SELLEVEX.SELLEVEXDocument.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXDocument> document_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXDocument>();
+  private static readonly pb::FieldCodec<global::SELLEVEXDocument> _repeated_document_codec
+      = pb::FieldCodec.ForMessage(90, global::SELLEVEXDocument.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXDocument> document_ = new pbc::RepeatedField<global::SELLEVEXDocument>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXDocument> Document {
+  public pbc::RepeatedField<global::SELLEVEXDocument> Document {
     get { return document_; }
   }
 
   /// <summary>Field number for the "book" field.</summary>
   public const int BookFieldNumber = 12;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXDocument> _repeated_book_codec
-      = pb::FieldCodec.ForMessage(98, global::SELLEVEX.SELLEVEXDocument.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXDocument> book_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXDocument>();
+  private static readonly pb::FieldCodec<global::SELLEVEXDocument> _repeated_book_codec
+      = pb::FieldCodec.ForMessage(98, global::SELLEVEXDocument.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXDocument> book_ = new pbc::RepeatedField<global::SELLEVEXDocument>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXDocument> Book {
+  public pbc::RepeatedField<global::SELLEVEXDocument> Book {
     get { return book_; }
   }
 
   /// <summary>Field number for the "apk" field.</summary>
   public const int ApkFieldNumber = 13;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXDocument> _repeated_apk_codec
-      = pb::FieldCodec.ForMessage(106, global::SELLEVEX.SELLEVEXDocument.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXDocument> apk_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXDocument>();
+  private static readonly pb::FieldCodec<global::SELLEVEXDocument> _repeated_apk_codec
+      = pb::FieldCodec.ForMessage(106, global::SELLEVEXDocument.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXDocument> apk_ = new pbc::RepeatedField<global::SELLEVEXDocument>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXDocument> Apk {
+  public pbc::RepeatedField<global::SELLEVEXDocument> Apk {
     get { return apk_; }
   }
 
   /// <summary>Field number for the "zipped" field.</summary>
   public const int ZippedFieldNumber = 14;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXDocument> _repeated_zipped_codec
-      = pb::FieldCodec.ForMessage(114, global::SELLEVEX.SELLEVEXDocument.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXDocument> zipped_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXDocument>();
+  private static readonly pb::FieldCodec<global::SELLEVEXDocument> _repeated_zipped_codec
+      = pb::FieldCodec.ForMessage(114, global::SELLEVEXDocument.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXDocument> zipped_ = new pbc::RepeatedField<global::SELLEVEXDocument>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXDocument> Zipped {
+  public pbc::RepeatedField<global::SELLEVEXDocument> Zipped {
     get { return zipped_; }
   }
 
   /// <summary>Field number for the "app" field.</summary>
   public const int AppFieldNumber = 15;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXApp> _repeated_app_codec
-      = pb::FieldCodec.ForMessage(122, global::SELLEVEX.SELLEVEXApp.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXApp> app_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXApp>();
+  private static readonly pb::FieldCodec<global::SELLEVEXApp> _repeated_app_codec
+      = pb::FieldCodec.ForMessage(122, global::SELLEVEXApp.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXApp> app_ = new pbc::RepeatedField<global::SELLEVEXApp>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXApp> App {
+  public pbc::RepeatedField<global::SELLEVEXApp> App {
     get { return app_; }
   }
 
   /// <summary>Field number for the "safariHistory" field.</summary>
   public const int SafariHistoryFieldNumber = 16;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXSafariHistory> _repeated_safariHistory_codec
-      = pb::FieldCodec.ForMessage(130, global::SELLEVEX.SELLEVEXSafariHistory.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXSafariHistory> safariHistory_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXSafariHistory>();
+  private static readonly pb::FieldCodec<global::SELLEVEXSafariHistory> _repeated_safariHistory_codec
+      = pb::FieldCodec.ForMessage(130, global::SELLEVEXSafariHistory.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXSafariHistory> safariHistory_ = new pbc::RepeatedField<global::SELLEVEXSafariHistory>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXSafariHistory> SafariHistory {
+  public pbc::RepeatedField<global::SELLEVEXSafariHistory> SafariHistory {
     get { return safariHistory_; }
   }
 
   /// <summary>Field number for the "voiceMail" field.</summary>
   public const int VoiceMailFieldNumber = 17;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXVoiceMail> _repeated_voiceMail_codec
-      = pb::FieldCodec.ForMessage(138, global::SELLEVEX.SELLEVEXVoiceMail.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXVoiceMail> voiceMail_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXVoiceMail>();
+  private static readonly pb::FieldCodec<global::SELLEVEXVoiceMail> _repeated_voiceMail_codec
+      = pb::FieldCodec.ForMessage(138, global::SELLEVEXVoiceMail.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXVoiceMail> voiceMail_ = new pbc::RepeatedField<global::SELLEVEXVoiceMail>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXVoiceMail> VoiceMail {
+  public pbc::RepeatedField<global::SELLEVEXVoiceMail> VoiceMail {
     get { return voiceMail_; }
   }
 
   /// <summary>Field number for the "bookmark" field.</summary>
   public const int BookmarkFieldNumber = 18;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXBookmark> _repeated_bookmark_codec
-      = pb::FieldCodec.ForMessage(146, global::SELLEVEX.SELLEVEXBookmark.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXBookmark> bookmark_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXBookmark>();
+  private static readonly pb::FieldCodec<global::SELLEVEXBookmark> _repeated_bookmark_codec
+      = pb::FieldCodec.ForMessage(146, global::SELLEVEXBookmark.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXBookmark> bookmark_ = new pbc::RepeatedField<global::SELLEVEXBookmark>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXBookmark> Bookmark {
+  public pbc::RepeatedField<global::SELLEVEXBookmark> Bookmark {
     get { return bookmark_; }
   }
 
   /// <summary>Field number for the "noteGroup" field.</summary>
   public const int NoteGroupFieldNumber = 19;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXNoteGroup> _repeated_noteGroup_codec
-      = pb::FieldCodec.ForMessage(154, global::SELLEVEX.SELLEVEXNoteGroup.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXNoteGroup> noteGroup_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXNoteGroup>();
+  private static readonly pb::FieldCodec<global::SELLEVEXNoteGroup> _repeated_noteGroup_codec
+      = pb::FieldCodec.ForMessage(154, global::SELLEVEXNoteGroup.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXNoteGroup> noteGroup_ = new pbc::RepeatedField<global::SELLEVEXNoteGroup>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXNoteGroup> NoteGroup {
+  public pbc::RepeatedField<global::SELLEVEXNoteGroup> NoteGroup {
     get { return noteGroup_; }
   }
 
   /// <summary>Field number for the "mPlaylist" field.</summary>
   public const int MPlaylistFieldNumber = 20;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXMediaPlaylist> _repeated_mPlaylist_codec
-      = pb::FieldCodec.ForMessage(162, global::SELLEVEX.SELLEVEXMediaPlaylist.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXMediaPlaylist> mPlaylist_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXMediaPlaylist>();
+  private static readonly pb::FieldCodec<global::SELLEVEXMediaPlaylist> _repeated_mPlaylist_codec
+      = pb::FieldCodec.ForMessage(162, global::SELLEVEXMediaPlaylist.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXMediaPlaylist> mPlaylist_ = new pbc::RepeatedField<global::SELLEVEXMediaPlaylist>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXMediaPlaylist> MPlaylist {
+  public pbc::RepeatedField<global::SELLEVEXMediaPlaylist> MPlaylist {
     get { return mPlaylist_; }
   }
 
   /// <summary>Field number for the "musicVideo" field.</summary>
   public const int MusicVideoFieldNumber = 21;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXMedia> _repeated_musicVideo_codec
-      = pb::FieldCodec.ForMessage(170, global::SELLEVEX.SELLEVEXMedia.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> musicVideo_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia>();
+  private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_musicVideo_codec
+      = pb::FieldCodec.ForMessage(170, global::SELLEVEXMedia.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXMedia> musicVideo_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> MusicVideo {
+  public pbc::RepeatedField<global::SELLEVEXMedia> MusicVideo {
     get { return musicVideo_; }
   }
 
   /// <summary>Field number for the "homeVideo" field.</summary>
   public const int HomeVideoFieldNumber = 22;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXMedia> _repeated_homeVideo_codec
-      = pb::FieldCodec.ForMessage(178, global::SELLEVEX.SELLEVEXMedia.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> homeVideo_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia>();
+  private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_homeVideo_codec
+      = pb::FieldCodec.ForMessage(178, global::SELLEVEXMedia.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXMedia> homeVideo_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> HomeVideo {
+  public pbc::RepeatedField<global::SELLEVEXMedia> HomeVideo {
     get { return homeVideo_; }
   }
 
   /// <summary>Field number for the "tvShow" field.</summary>
   public const int TvShowFieldNumber = 23;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXMedia> _repeated_tvShow_codec
-      = pb::FieldCodec.ForMessage(186, global::SELLEVEX.SELLEVEXMedia.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> tvShow_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia>();
+  private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_tvShow_codec
+      = pb::FieldCodec.ForMessage(186, global::SELLEVEXMedia.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXMedia> tvShow_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> TvShow {
+  public pbc::RepeatedField<global::SELLEVEXMedia> TvShow {
     get { return tvShow_; }
   }
 
   /// <summary>Field number for the "podCast" field.</summary>
   public const int PodCastFieldNumber = 24;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXMedia> _repeated_podCast_codec
-      = pb::FieldCodec.ForMessage(194, global::SELLEVEX.SELLEVEXMedia.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> podCast_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia>();
+  private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_podCast_codec
+      = pb::FieldCodec.ForMessage(194, global::SELLEVEXMedia.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXMedia> podCast_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> PodCast {
+  public pbc::RepeatedField<global::SELLEVEXMedia> PodCast {
     get { return podCast_; }
   }
 
   /// <summary>Field number for the "iTunesU" field.</summary>
   public const int ITunesUFieldNumber = 25;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXMedia> _repeated_iTunesU_codec
-      = pb::FieldCodec.ForMessage(202, global::SELLEVEX.SELLEVEXMedia.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> iTunesU_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia>();
+  private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_iTunesU_codec
+      = pb::FieldCodec.ForMessage(202, global::SELLEVEXMedia.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXMedia> iTunesU_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> ITunesU {
+  public pbc::RepeatedField<global::SELLEVEXMedia> ITunesU {
     get { return iTunesU_; }
   }
 
   /// <summary>Field number for the "voiceMemo" field.</summary>
   public const int VoiceMemoFieldNumber = 26;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXMedia> _repeated_voiceMemo_codec
-      = pb::FieldCodec.ForMessage(210, global::SELLEVEX.SELLEVEXMedia.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> voiceMemo_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia>();
+  private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_voiceMemo_codec
+      = pb::FieldCodec.ForMessage(210, global::SELLEVEXMedia.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXMedia> voiceMemo_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> VoiceMemo {
+  public pbc::RepeatedField<global::SELLEVEXMedia> VoiceMemo {
     get { return voiceMemo_; }
   }
 
   /// <summary>Field number for the "audioBook" field.</summary>
   public const int AudioBookFieldNumber = 27;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXMedia> _repeated_audioBook_codec
-      = pb::FieldCodec.ForMessage(218, global::SELLEVEX.SELLEVEXMedia.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> audioBook_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia>();
+  private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_audioBook_codec
+      = pb::FieldCodec.ForMessage(218, global::SELLEVEXMedia.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXMedia> audioBook_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXMedia> AudioBook {
+  public pbc::RepeatedField<global::SELLEVEXMedia> AudioBook {
     get { return audioBook_; }
   }
 
   /// <summary>Field number for the "reminder" field.</summary>
   public const int ReminderFieldNumber = 28;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXReminder> _repeated_reminder_codec
-      = pb::FieldCodec.ForMessage(226, global::SELLEVEX.SELLEVEXReminder.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXReminder> reminder_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXReminder>();
+  private static readonly pb::FieldCodec<global::SELLEVEXReminder> _repeated_reminder_codec
+      = pb::FieldCodec.ForMessage(226, global::SELLEVEXReminder.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXReminder> reminder_ = new pbc::RepeatedField<global::SELLEVEXReminder>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXReminder> Reminder {
+  public pbc::RepeatedField<global::SELLEVEXReminder> Reminder {
     get { return reminder_; }
   }
 
   /// <summary>Field number for the "alarms" field.</summary>
   public const int AlarmsFieldNumber = 29;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXAlarm> _repeated_alarms_codec
-      = pb::FieldCodec.ForMessage(234, global::SELLEVEX.SELLEVEXAlarm.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXAlarm> alarms_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXAlarm>();
+  private static readonly pb::FieldCodec<global::SELLEVEXAlarm> _repeated_alarms_codec
+      = pb::FieldCodec.ForMessage(234, global::SELLEVEXAlarm.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXAlarm> alarms_ = new pbc::RepeatedField<global::SELLEVEXAlarm>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXAlarm> Alarms {
+  public pbc::RepeatedField<global::SELLEVEXAlarm> Alarms {
     get { return alarms_; }
   }
 
   /// <summary>Field number for the "simContact" field.</summary>
   public const int SimContactFieldNumber = 30;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXContact> _repeated_simContact_codec
-      = pb::FieldCodec.ForMessage(242, global::SELLEVEX.SELLEVEXContact.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXContact> simContact_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXContact>();
+  private static readonly pb::FieldCodec<global::SELLEVEXContact> _repeated_simContact_codec
+      = pb::FieldCodec.ForMessage(242, global::SELLEVEXContact.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXContact> simContact_ = new pbc::RepeatedField<global::SELLEVEXContact>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXContact> SimContact {
+  public pbc::RepeatedField<global::SELLEVEXContact> SimContact {
     get { return simContact_; }
   }
 
   /// <summary>Field number for the "smsAttachment" field.</summary>
   public const int SmsAttachmentFieldNumber = 31;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXDocument> _repeated_smsAttachment_codec
-      = pb::FieldCodec.ForMessage(250, global::SELLEVEX.SELLEVEXDocument.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXDocument> smsAttachment_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXDocument>();
+  private static readonly pb::FieldCodec<global::SELLEVEXDocument> _repeated_smsAttachment_codec
+      = pb::FieldCodec.ForMessage(250, global::SELLEVEXDocument.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXDocument> smsAttachment_ = new pbc::RepeatedField<global::SELLEVEXDocument>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXDocument> SmsAttachment {
+  public pbc::RepeatedField<global::SELLEVEXDocument> SmsAttachment {
     get { return smsAttachment_; }
   }
 
   /// <summary>Field number for the "files" field.</summary>
   public const int FilesFieldNumber = 32;
-  private static readonly pb::FieldCodec<global::SELLEVEX.SELLEVEXFiles> _repeated_files_codec
-      = pb::FieldCodec.ForMessage(258, global::SELLEVEX.SELLEVEXFiles.Parser);
-  private readonly pbc::RepeatedField<global::SELLEVEX.SELLEVEXFiles> files_ = new pbc::RepeatedField<global::SELLEVEX.SELLEVEXFiles>();
+  private static readonly pb::FieldCodec<global::SELLEVEXFiles> _repeated_files_codec
+      = pb::FieldCodec.ForMessage(258, global::SELLEVEXFiles.Parser);
+  private readonly pbc::RepeatedField<global::SELLEVEXFiles> files_ = new pbc::RepeatedField<global::SELLEVEXFiles>();
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public pbc::RepeatedField<global::SELLEVEX.SELLEVEXFiles> Files {
+  public pbc::RepeatedField<global::SELLEVEXFiles> Files {
     get { return files_; }
   }
 
@@ -747,7 +746,7 @@ public sealed class SELLEVEXDevice : pb::IMessage<SELLEVEXDevice>
     }
     if (other.info_ != null) {
       if (info_ == null) {
-        Info = new global::SELLEVEX.SELLEVEXInfo();
+        Info = new global::SELLEVEXInfo();
       }
       Info.MergeFrom(other.Info);
     }
@@ -813,7 +812,7 @@ public sealed class SELLEVEXDevice : pb::IMessage<SELLEVEXDevice>
           break;
         case 10: {
           if (info_ == null) {
-            Info = new global::SELLEVEX.SELLEVEXInfo();
+            Info = new global::SELLEVEXInfo();
           }
           input.ReadMessage(Info);
           break;
@@ -961,6 +960,6 @@ public sealed class SELLEVEXDevice : pb::IMessage<SELLEVEXDevice>
 
 #endregion
 
-}
+
 
 #endregion Designer generated code

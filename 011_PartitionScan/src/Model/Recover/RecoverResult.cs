@@ -25,6 +25,7 @@ namespace PartitionScan.Model.Recover
     {
         Finish,
         DiskLost,
-        Skip
+        Skip,
+        SpaceNotEnough
     }
 }

@@ -99,6 +99,8 @@ namespace Utilities.AppTool
         }
 
 
+        public static string ConfigFolderPath => GetAppConfigSaveFolderPath();
+
         public static string GetAppConfigSaveFolderPath()
         {
             // CreateDirectory does nothing when the folder exists, so each call is cheap to

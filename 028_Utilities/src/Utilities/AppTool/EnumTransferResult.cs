@@ -34,7 +34,8 @@ namespace Utilities.AppTool
         /// </summary>
         Convert,
 
-        InsertDB
+        InsertDB,
+        Transmission, Download, UploadFileByPathUrl, NoMessage, ExportToPC, Backup,
     }
 
     /// <summary>
@@ -79,6 +80,7 @@ namespace Utilities.AppTool
         FileLenghtZero,
         FormatNotSupported,
         ExportFailed,
-        DownloadFailed
+        DownloadFailed,
+        FailQuery, DownLoadFail, ErrorNoFile, Cancel, ExceptionFail, transfer_failure, FileNotExistResult, FileCopyFailResult, InternetFail, DOWNLOAD_FAIL, AdbPortNotOpen, ThreadSkip, TransferBreakdown, UNAUTHORIZED,
     }
 }

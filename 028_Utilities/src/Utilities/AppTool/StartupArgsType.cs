@@ -1,5 +1,4 @@
 using System.Diagnostics.Contracts;
-using Microsoft.WindowsAPICodePack.Shell;
 
 namespace Utilities.AppTool
 {

@@ -13,7 +13,8 @@ namespace Utilities.Config
 
     public enum CRootKey
     {
-        Settings,SoftwareLimitations, BetaTest, CheckUpdate, Regist,Version,FirstOpen,IsShowActive
+        Settings,SoftwareLimitations, BetaTest, CheckUpdate, Regist,Version,FirstOpen,IsShowActive,
+        RIB_Service, ERootKeyLangguage, IsFormExtra, Promotion, Localconfig, LastRemindBlackFridayKey, Product, LatestAutoCloseBlackFridayCouponByTime, CUpdateSetKey, CDataSetKey, ExportPath, RootKey_DocumentSetting, User, Common, PageConfig, Global, ExtractConfigFile, LastPath, LanguageConfig, Global_Config, IsRegister, ExportLocation, System,
     }
 
     public enum CSecondNodeKey
@@ -86,6 +87,7 @@ namespace Utilities.Config
         SRCleanSystem,
 
         SWhatsAppBakupPath,
+        upgradeNishimsUsedTime, cleanNishimsUsedTiem, ESecondNodeKeyIOS, PromotionMemoMonth, IsRgister, FilterUpdatePushIfSameOrEarlierConfig, FilterUpdatePushVersionNumberConfig, CAutoUpdate, CAutoUpdateVersion, CLanguageKey, CDisClaimer, CDefaultExportPath, CExportMessageFormat, CExportEventsFormat, CExportContactFormat, CExportCallLogFormat, CExportWhatsAppFormat, CExportLineFormat, CExportWifiFormat, ExportWhatsAppFileType, ExportWhatsAppCallHistoryFileType, ExportMessageFileType, ExportCalendarFileType, ExportWiFiFileType, SecondNode_IsToExportGuidePage, Email, PrimaryUserName, Language, TranserWAToUseConfigPath, IsMobileDetectedConnected, IsHaveContactToPC, SuppressPage_Extract_SelectExportDataTypeView, LanguageConfigFirst, Global_DecryptTip, IsRegister, ExportPath, VCard2, WeChatFormat, KakaoTalkFormat, TXT, ICS, VCard, HTML, Export_CustomSavePath,
     }
 
     public enum ExportFormatType
@@ -96,6 +98,7 @@ namespace Utilities.Config
         txt,
         pdf,
         vcf,
+        HTML, XML, TXT, CSV, VCF, Vcf, PDF, EXCEL,
     }
 
     /// <summary>
@@ -403,6 +406,8 @@ namespace Utilities.Config
         {
             return _settings.GetValue<T>(MatchCRootKey(key));
         }
+
+        public T GetValueOfNode<T>(CRootKey rootKey, CSecondNodeKey sceondKey) => GetValueOfSecondNode<T>(rootKey, sceondKey);
 
         /// <summary>
         /// 获取2级节点下的值

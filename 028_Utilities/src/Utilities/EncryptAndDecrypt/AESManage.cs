@@ -173,7 +173,7 @@ namespace Utilities.EncryptAndDecrypt {
         /// </summary>
         /// <param name="plainStr">需要加密的字符串</param>
         /// <returns>返回加密后的字符串</returns>
-        public static string AESEncrypt(string plainStr, bool returnNull)
+        public static string AESEncrypt(string plainStr, bool returnNull = false)
         {
             string strRes = "";
             try
@@ -209,7 +209,7 @@ namespace Utilities.EncryptAndDecrypt {
         /// <param name="encryptStr">需要解密的字符串</param>
         /// <returns>返回解密后的字符串</returns>
 
-        public static string AESDecrypt(string encryptStr, bool returnNull)
+        public static string AESDecrypt(string encryptStr, bool returnNull = false)
         {
             if (string.IsNullOrEmpty(encryptStr))
             {

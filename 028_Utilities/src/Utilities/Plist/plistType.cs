@@ -1,5 +1,4 @@
 using Utilities.Exceptions;
-using PList;
 using System.Xml;
 
 namespace Utilities.Plist

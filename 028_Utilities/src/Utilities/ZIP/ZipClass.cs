@@ -137,6 +137,11 @@ namespace Utilities.ZIP
             return 0;
         }
 
+        public static int MakeZipFile(string[] filenameToZip, string Zipedfiledname)
+        {
+            return MakeZipFile(filenameToZip, Zipedfiledname, 6, null, null);
+        }
+
         private class ZipBytesSource : IStaticDataSource
         {
             private readonly byte[] data_;

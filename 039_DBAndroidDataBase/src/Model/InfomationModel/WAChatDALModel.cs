@@ -1,5 +1,4 @@
 using DB.AndroidDataBase.Model;
-using DB.PlatformMode;
 using System.Collections.Generic;
 namespace DB.AndroidDataBase.Model.InfomationModel
 {

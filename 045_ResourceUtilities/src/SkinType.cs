@@ -1,0 +1,8 @@
+namespace Resource.Utilities
+{
+    public enum SkinType
+    {
+        White,
+        Blue
+    }
+}

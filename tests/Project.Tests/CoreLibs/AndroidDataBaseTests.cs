@@ -1,0 +1,34 @@
+using DB.AndroidDataBase.AndroidDataBaseDAl;
+using System;
+using System.Data.SQLite;
+using System.IO;
+using Xunit;
+
+namespace Project.Tests.CoreLibs
+{
+    public class AndroidDataBaseTests
+    {
+        [Fact]
+        public void CalendarEventsAreReadFromBackupDatabase()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(folder, "calendar.db") + ";Version=3;"))
+            {
+                connection.Open();
+                using (var command = new SQLiteCommand("CREATE TABLE Calendars (_id INTEGER, name TEXT);" +
+                    "CREATE TABLE Events (_id INTEGER, title TEXT, description TEXT, calendar_id INTEGER, allDay INTEGER, dtstart INTEGER, dtend INTEGER);" +
+                    "INSERT INTO Events VALUES (1, 'Dentist', 'check-up', 1, 0, 1700000000000, 1700003600000);", connection))
+                    command.ExecuteNonQuery();
+            }
+            var calendar = new CalendarDBDAL();
+
+            Assert.True(calendar.InitNormalDataBase(folder));
+            Assert.True(calendar.QueryDataBaseDelData());
+
+            var item = Assert.Single(calendar.CalendarDelItemList);
+            Assert.Equal("Dentist", item.Summary);
+            Assert.Equal(1700003600000, item.EndTime);
+        }
+    }
+}

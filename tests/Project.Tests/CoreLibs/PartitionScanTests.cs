@@ -1,0 +1,82 @@
+using PartitionScan.Model.PartitionData;
+using PartitionScan.Model.Recover;
+using PartitionScan.Utilities;
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Xunit;
+
+namespace Project.Tests.CoreLibs
+{
+    public class PartitionScanTests
+    {
+        // FAT32, 512-byte sectors, 1 sector a cluster, 32 reserved, 2 FATs of 8 sectors: cluster 2 (root) is sector 48.
+        static string MakeFat32Image(byte[] keepData, byte[] deletedData)
+        {
+            var image = new byte[160 * 512];
+            void U(int at, long v, int n) { for (int i = 0; i < n; i++) image[at + i] = (byte)(v >> (8 * i)); }
+            U(11, 512, 2); image[13] = 1; U(14, 32, 2); image[16] = 2; U(32, 160, 4); U(36, 8, 4);
+            Encoding.ASCII.GetBytes("FAT32   ").CopyTo(image, 82);
+            int fat = 32 * 512, root = 48 * 512;
+            U(fat + 8, 0x0FFFFFFF, 4); U(fat + 12, 6, 4); U(fat + 24, 0x0FFFFFFF, 4);   // root; KEEP.TXT is clusters 3 -> 6
+            void Entry(int at, string name, int cluster, int length)
+            {
+                Encoding.ASCII.GetBytes(name).CopyTo(image, at); image[at + 11] = 0x20; U(at + 26, cluster, 2); U(at + 28, length, 4);
+            }
+            Entry(root, "KEEP    TXT", 3, keepData.Length);
+            Entry(root + 32, "?OST    TXT", 4, deletedData.Length); image[root + 32] = 0xE5;
+            Array.Copy(keepData, 0, image, 49 * 512, 512); Array.Copy(keepData, 512, image, 52 * 512, keepData.Length - 512);
+            deletedData.CopyTo(image, 50 * 512);                               // clusters 4 and 5, freed in the FAT
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".img");
+            File.WriteAllBytes(path, image);
+            return path;
+        }
+
+        [Fact]
+        public void DeletedFileIsFoundOnFatImageAndRecovered()
+        {
+            var data = Enumerable.Range(0, 700).Select(i => (byte)(i * 7)).ToArray();
+            var keep = Enumerable.Range(0, 600).Select(i => (byte)(i / 3)).ToArray();
+            var image = MakeFat32Image(keep, data);
+            var partition = PartitionTool.Instance.CreatePartitionClass(image);
+            FileItem root = null;
+            RecoverResult result = null;
+            partition.ScanFinished += p => root = p;
+            partition.RecoveryFinished += p => result = p;
+
+            Assert.True(partition.Open(image));
+            partition.ScanPartition(false);
+
+            Assert.Equal(new[] { "KEEP.txt" }, root.Child.Where(p => !p.IsDeleted).Select(p => p.FileName));
+            var deleted = root.Child.Single(p => p.IsDeleted);
+            Assert.Equal("00000000.txt", deleted.FileName);
+
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            partition.Recover(root, folder);
+
+            Assert.Equal(RecoverResultType.Finish, result.resultType);
+            Assert.Equal(2, result.successCount);
+            Assert.Equal(data, File.ReadAllBytes(Path.Combine(folder, "00000000.txt")));
+            Assert.Equal(keep, File.ReadAllBytes(Path.Combine(folder, "KEEP.txt")));    // follows the FAT chain
+        }
+
+        [Theory]
+        [InlineData(".JPG", Core.PartitionScan.Enum.FileType.Photo)]
+        [InlineData(".mp3", Core.PartitionScan.Enum.FileType.Audio)]
+        [InlineData(".xyz", Core.PartitionScan.Enum.FileType.Unknown)]
+        public void ExtensionsSortIntoFileTypes(string extension, Core.PartitionScan.Enum.FileType expected)
+        {
+            PartitionTool.Instance.GetFileFilter();
+            Assert.Equal(expected, PartitionTool.Instance.MatchFileCategory(extension));
+        }
+
+        [Fact]
+        public void UnknownFileSystemGivesNoScanner()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllBytes(path, new byte[1024]);
+            Assert.Null(PartitionTool.Instance.CreatePartitionClass(path));
+        }
+    }
+}
