@@ -58,7 +58,7 @@ namespace Service.DllResSvrLibrary
 
         bool UpdatelocalProductConfig(string featrueName, int newProductionID);
 
-        (int,int) ReadUsedTimes();
+        (int upgradeUsedCounter, int cleanUsedCounter) ReadUsedTimes();
 
         void UpdateUsedTimes(string key, int count);
         bool AddRemoveFeature(int productID, string featureCode);

@@ -22,7 +22,7 @@ namespace Service.DllResSvrLibrary
     /// </summary>
     public class RegisterService : IRegisterService
     {
-        public event Action<VerifyResult> ErrorEvent;
+        public event Action<Resister.VerifyResult> ErrorEvent;
         public RegisterService()
         {
         }
@@ -329,7 +329,7 @@ namespace Service.DllResSvrLibrary
             }
             RegisterManager registerManager = new RegisterManager();
             // Passes server verification errors on to this service's subscribers.
-            registerManager.ErrorEvent += (VerifyResult arg) =>
+            registerManager.ErrorEvent += (Resister.VerifyResult arg) =>
             {
                 ErrorEvent?.Invoke(arg);
             };
@@ -714,7 +714,7 @@ namespace Service.DllResSvrLibrary
             return config;
         }
 
-        private void RegisterManager_ErrorEvent(VerifyResult obj)
+        private void RegisterManager_ErrorEvent(Resister.VerifyResult obj)
         {
             ErrorEvent?.Invoke(obj);
         }

@@ -45,5 +45,39 @@ namespace Core.BasicHttpLib
                 return null;
             }
         }
+
+        /// <summary>
+        /// Saves the body of url to savePath; a failed or short transfer leaves no file and returns false.
+        /// </summary>
+        public bool DownLoadData(string url, string savePath, int timeOut, string requestData)
+        {
+            try
+            {
+                var request = (HttpWebRequest)WebRequest.Create(url);
+                request.Timeout = timeOut;
+                if (!string.IsNullOrEmpty(requestData))
+                {
+                    var body = Encoding.UTF8.GetBytes(requestData);
+                    request.Method = "POST";
+                    using (var stream = request.GetRequestStream())
+                        stream.Write(body, 0, body.Length);
+                }
+                using (var response = request.GetResponse())
+                using (var input = response.GetResponseStream())
+                using (var output = File.Create(savePath))
+                {
+                    input.CopyTo(output);
+                    if (response.ContentLength >= 0 && output.Length != response.ContentLength)
+                        throw new IOException($"connection closed after {output.Length} of {response.ContentLength} bytes");
+                }
+                return true;
+            }
+            catch (Exception e)
+            {
+                Trace.TraceError($"Download {url} failed: {e.Message}");
+                try { File.Delete(savePath); } catch { }
+                return false;
+            }
+        }
     }
 }

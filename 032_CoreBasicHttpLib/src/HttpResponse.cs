@@ -10,5 +10,10 @@ namespace Core.BasicHttpLib
         public string ResponseCode { get; set; }
         public string ResponseBody { get; set; }
         public Stream ResponseStream { get; set; }
+
+        public void Close()
+        {
+            ResponseStream?.Dispose();
+        }
     }
 }

@@ -1,4 +1,4 @@
-using calriVio.HttpLib;
+using Core.BasicHttpLib;
 using Core.Json;
 using Service.DllResSvrLibrary.Model;
 using System;

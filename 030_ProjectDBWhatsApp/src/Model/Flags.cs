@@ -11,5 +11,12 @@ namespace Project.DB.WhatsApp.Model
         Contacts = 1,
         Video = 2,
         Normal = 3,
+        None = 0,
+        MessageExist = 4,
+        SendRequested = 8,
+        AckRequest = 16,
+        MarkAckRequest = 32,
+        NeedVerification = 64,
+        HasSection = 128,
     }
 }

@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.Serialization;
+using Service.DllResSvrLibrary;
+using Service.DllResSvrLibrary.Resister;
+using Utilities.Config;
+using Xunit;
+
+namespace Project.Tests.Licence
+{
+    public class ActivationTests
+    {
+        public ActivationTests()
+        {
+            // Settings come from ConfigTool, whose constructor finds its folders by WMI, which Mono lacks:
+            // an empty one answers every setting with its default.
+            var instance = typeof(ConfigTool).GetField("_configTool", BindingFlags.NonPublic | BindingFlags.Static);
+            if (instance.GetValue(null) != null) return;
+            var config = FormatterServices.GetUninitializedObject(typeof(ConfigTool));
+            typeof(ConfigTool).GetField("_settings", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(config, new Dictionary<string, object>());
+            instance.SetValue(null, config);
+        }
+
+        [Fact]
+        public void RefusedActivationLeavesTheFeatureNotRegistered()
+        {
+            using (var server = new RefusingLicenceServer())
+            {
+                RegisterTools.Host = server.Address;
+                var service = new RegisterService();
+                Service.DllResSvrLibrary.Resister.VerifyResult error = null;
+                service.ErrorEvent += e => error = e;
+
+                Assert.Empty(service.ActivateFeature("user@example.com", "ORDER-1"));
+                Assert.Equal(new[] { "/api/v3/activation" }, server.Paths);
+                Assert.Equal("Forbidden", error.ResponseCode);
+                Assert.False(service.VerifyOrder("", "35-001").isRegister);
+            }
+        }
+
+        /// <summary>Without an email or order no request is sent; with no server the error says the response is null.</summary>
+        [Theory]
+        [InlineData("", "ORDER-1", false)]
+        [InlineData("user@example.com", "", false)]
+        [InlineData("user@example.com", "ORDER-1", true)]
+        public void ActivationWithoutInputOrServerGivesNothing(string email, string order, bool stopServer)
+        {
+            using (var server = new RefusingLicenceServer())
+            {
+                RegisterTools.Host = server.Address;
+                if (stopServer) server.Dispose();
+                var service = new RegisterService();
+                Service.DllResSvrLibrary.Resister.VerifyResult error = null;
+                service.ErrorEvent += e => error = e;
+
+                Assert.Empty(service.ActivateFeature(email, order));
+                Assert.Empty(server.Paths);
+                Assert.Equal(stopServer ? "The Response is null,please check the network." : null, error?.Result);
+            }
+        }
+    }
+}
