@@ -1,5 +1,5 @@
 using Core.Trash.Clear.Models;
-using calriVio.HttpLib;
+using Core.BasicHttpLib;
 using Core.Json;
 using System.Diagnostics;
 

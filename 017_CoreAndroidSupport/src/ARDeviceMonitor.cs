@@ -1,7 +1,6 @@
 using Core.AndroidSupport.AdbTool;
 using Core.AndroidSupport.ApkTool;
 using Core.AndroidSupport.Model;
-using DroidKit.Enum;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -729,7 +728,7 @@ namespace Core.AndroidSupport
 
                 if (statueResult && deviceModel != null)
                 {
-                    if ((deviceModel.Status == DeviceStatus.Device))
+                    if ((deviceModel.Status == DeviceStatus.Online))
                     {
                         DeviceConnectEvent?.Invoke(deviceModel.SerialNumber, VID);
                     }

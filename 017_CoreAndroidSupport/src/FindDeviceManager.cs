@@ -1,6 +1,6 @@
 using Core.AndroidSupport.Model;
 using Core.Json;
-using calriVio.HttpLib;
+using Core.BasicHttpLib;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -4,6 +4,7 @@ using System;
 using System.Diagnostics;
 using System.Threading;
 using WebSocket4Net;
+using DataReceivedEventArgs = WebSocket4Net.DataReceivedEventArgs;
 
 namespace Core.AndroidConnect.New.AndroidWebSocket
 {

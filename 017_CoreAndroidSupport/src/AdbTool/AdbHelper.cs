@@ -1114,8 +1114,15 @@ namespace Core.AndroidSupport.AdbTool
     /// </summary>
     public static class CommonHelper
     {
+        /// <summary>
+        /// Folder of adb.exe and the other device tools; setting "DeviceToolsFolder", else the startup folder.
+        /// </summary>
+        public static string ToolsFolder { get; set; } = System.Configuration.ConfigurationManager.AppSettings["DeviceToolsFolder"];
+
         public static string GetStartupPath()
         {
+            if (!string.IsNullOrEmpty(ToolsFolder))
+                return ToolsFolder;
             string path = "";
             try
             {

@@ -63,7 +63,7 @@ namespace Core.AndroidSupport.AndroidWebSocket
             {
                 return;
             }
-            AdWifiConnStatusCode msg = (AdWifiConnStatusCode)Enum.ToObject(typeof(AdWifiConnStatusCode), msgcode);
+            AdWifiConnStatusCode msg = (AdWifiConnStatusCode)System.Enum.ToObject(typeof(AdWifiConnStatusCode), msgcode);
 
             switch (msg)
             {

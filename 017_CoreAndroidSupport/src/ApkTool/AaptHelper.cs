@@ -89,6 +89,8 @@ namespace Core.AndroidSupport.ApkTool
 
         public static string GetStartupPath()
         {
+            if (!string.IsNullOrEmpty(AdbTool.CommonHelper.ToolsFolder))
+                return AdbTool.CommonHelper.ToolsFolder;
             string startupPath = "";
             try
             {

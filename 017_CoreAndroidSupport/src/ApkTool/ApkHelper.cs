@@ -87,7 +87,7 @@ namespace Core.AndroidSupport.ApkTool
 
         public static Dictionary<string, object> GetiMobieApkData(ApkEnum apkEnum)
         {
-            var apkPath = getLocationApkPath(apkEnum==ApkEnum.AndroidFtpApk?FtpService_ApkName:android_apkName);
+            var apkPath = getLocationApkPath(apkEnum==ApkEnum.FtpServiceAPK?FtpService_ApkName:android_apkName);
             if (!string.IsNullOrEmpty(apkPath))
             {
                 // Any aapt.exe already running is killed first, including ones started by other

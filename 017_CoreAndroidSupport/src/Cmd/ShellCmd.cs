@@ -104,6 +104,8 @@ namespace Core.AndroidSupport.Cmd
         /// </summary>
         public static string GetStartupPath()
         {
+            if (!string.IsNullOrEmpty(AdbTool.CommonHelper.ToolsFolder))
+                return AdbTool.CommonHelper.ToolsFolder;
             string startupPath = "";
             try
             {

@@ -1,7 +1,8 @@
 using System;
 using System.Text;
 using System.IO;
-using calriVio.HttpLib;
+using Core.BasicHttpLib;
+using Core.Http;
 using Core.AndroidSupport.Utility;
 using System.Threading;
 using System.Threading.Tasks;
@@ -858,7 +859,7 @@ namespace Core.AndroidSupport.Communicate
                 {
                     // 开始从注册表查找
                     string strRegPath = @"Software\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders\";  // 用户的 “应用程序数据”目录
-                    Register reg1 = new Register(strRegPath, RegDomain.CurrentUser);
+                    Utilities.RegistryOperation.Register reg1 = new Utilities.RegistryOperation.Register(strRegPath, Utilities.RegistryOperation.RegDomain.CurrentUser);
                     if (reg1.IsSubKeyExist())
                     {
                         appDataPath = reg1.ReadRegeditKey("AppData").ToString();

@@ -21,7 +21,18 @@ namespace Core.AndroidSupport.Model
             AppBG=901,
             ScreenLighten=902,
             ScreenShut=903,
-            Unknown=904
+            Unknown=904,
+            ConnSuccess = 200,
+            Reconnect = 201,
+            Error_VIP_NOT_MATCH = 202,
+            AppStatus = 910,
+            COPYING = 911,
+            IMPORTING = 912,
+            INSTALLING = 913,
+            NotifyStart = 920,
+            BackupStart = 921,
+            DataUpdata = 922,
+            Disturb = 923
         }
 
 }

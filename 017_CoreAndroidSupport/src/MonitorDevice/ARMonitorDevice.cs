@@ -163,7 +163,7 @@ namespace Core.AndroidSupport.MonitorDevice
       {
         ARDeviceConnectErrorEvent?.Invoke(errorMsg, "UNABLE_READ_DEVICE", level);
       }
-      else if (errorEnum == ErrorEnum.AdbPortOccupy)
+      else if (errorEnum == ErrorEnum.ADBPort)
       {
         ARDeviceConnectErrorEvent?.Invoke(errorMsg, "ADBPORT_OCCUPY", level);
       }
@@ -291,18 +291,18 @@ namespace Core.AndroidSupport.MonitorDevice
         SocketFactory.getInstance().SetConnectMode(aRDeviceInfo.SerialNumber, ConnectModeEnum.Usb, null);
         int httpSocket = SocketFactory.getInstance().GetHttpSocket(aRDeviceInfo.SerialNumber);
         aRDeviceInfo.IPAddressPort = string.Format("127.0.0.1:{0}", httpSocket);
-        calriVio.HttpLib.HttpReqNetClient httpReqNetClient = new calriVio.HttpLib.HttpReqNetClient(string.Format("http://{0}/adbconnect", aRDeviceInfo.IPAddressPort), "GET");
+        Core.BasicHttpLib.HttpReqNetClient httpReqNetClient = new Core.BasicHttpLib.HttpReqNetClient(string.Format("http://{0}/adbconnect", aRDeviceInfo.IPAddressPort), "GET");
         httpReqNetClient.ContentType("application/json");
         if (httpReqNetClient != null)
         {
-          calriVio.HttpLib.HttpResponse httpResponse = httpReqNetClient.GetHttpResponse("");
+          Core.BasicHttpLib.HttpResponse httpResponse = httpReqNetClient.GetHttpResponse("");
           if (httpResponse != null)
           {
             if (httpResponse.ResponseCode == HttpStatusCode.OK.ToString())
             {
               try
               {
-                AndroidHttpWifiResponseTrack androidHttpWifiResponseTrack = (AndroidHttpWifiResponseTrack)JsonConvert.DeserializeObject(httpResponse.ResponseBody, typeof(AndroidHttpWifiResponseTrack));
+                AndroidHttpWifiResponseTrack androidHttpWifiResponseTrack = JsonConvert.DeserializeObject<AndroidHttpWifiResponseTrack>(httpResponse.ResponseBody);
                 if (androidHttpWifiResponseTrack != null && androidHttpWifiResponseTrack.token != null)
                 {
                   // Stores the serviceId on the device before the WiFi lookup, so later lookups by
@@ -366,7 +366,7 @@ namespace Core.AndroidSupport.MonitorDevice
             }
             else
             {
-              foreach (SupportDeviceEnum value in Enum.GetValues(typeof(SupportDeviceEnum)))
+              foreach (SupportDeviceEnum value in System.Enum.GetValues(typeof(SupportDeviceEnum)))
               {
                 if (value != SupportDeviceEnum.ALL && value.ToString() == deviceTypeName)
                 {
@@ -618,10 +618,10 @@ namespace Core.AndroidSupport.MonitorDevice
       List<StorageModel> deviceStorage = null;
       try
       {
-        calriVio.HttpLib.HttpReqNetClientExtend httpReqNetClientExtend = new calriVio.HttpLib.HttpReqNetClientExtend();
+        Core.BasicHttpLib.HttpReqNetClientExtend httpReqNetClientExtend = new Core.BasicHttpLib.HttpReqNetClientExtend();
         string url = string.Format(AdHttpRequestURLManager.getInstance().requestDeviceInfoURL, deviceInfo.IPAddressPort);
         string text = httpReqNetClientExtend.RequestHttpData(url, 10000, "GET", "");
-        AdHttpRequestDeviceInfoTrack adHttpRequestDeviceInfoTrack = (AdHttpRequestDeviceInfoTrack)JsonConvert.DeserializeObject(text, typeof(AdHttpRequestDeviceInfoTrack));
+        AdHttpRequestDeviceInfoTrack adHttpRequestDeviceInfoTrack = JsonConvert.DeserializeObject<AdHttpRequestDeviceInfoTrack>(text);
         if (adHttpRequestDeviceInfoTrack != null)
         {
           deviceBaseInfo = new DeviceBaseInfo();
@@ -777,16 +777,16 @@ namespace Core.AndroidSupport.MonitorDevice
     private int CreateDeviceConnectSocket(ServiceManager serviceManager, ARDeviceInfo deviceInfo)
     {
       int result = -1;
-      calriVio.HttpLib.HttpReqNetClient httpReqNetClient = new calriVio.HttpLib.HttpReqNetClient(string.Format("http://{0}/adbconnect", deviceInfo.IPAddressPort), "GET");
+      Core.BasicHttpLib.HttpReqNetClient httpReqNetClient = new Core.BasicHttpLib.HttpReqNetClient(string.Format("http://{0}/adbconnect", deviceInfo.IPAddressPort), "GET");
       httpReqNetClient.ContentType("application/json");
-      calriVio.HttpLib.HttpResponse httpResponse = httpReqNetClient.GetHttpResponse("");
+      Core.BasicHttpLib.HttpResponse httpResponse = httpReqNetClient.GetHttpResponse("");
       if (httpResponse != null)
       {
         if (httpResponse.ResponseCode == HttpStatusCode.OK.ToString())
         {
           try
           {
-            AndroidHttpWifiResponseTrack androidHttpWifiResponseTrack = (AndroidHttpWifiResponseTrack)JsonConvert.DeserializeObject(httpResponse.ResponseBody, typeof(AndroidHttpWifiResponseTrack));
+            AndroidHttpWifiResponseTrack androidHttpWifiResponseTrack = JsonConvert.DeserializeObject<AndroidHttpWifiResponseTrack>(httpResponse.ResponseBody);
             if (androidHttpWifiResponseTrack != null && androidHttpWifiResponseTrack.token != null)
             {
               ARDeviceInfo aRDeviceInfo = AndroidDeviceManager.getInstance().FindDeviceByServiceId(androidHttpWifiResponseTrack.serviceId);

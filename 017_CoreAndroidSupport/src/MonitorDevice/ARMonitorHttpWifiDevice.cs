@@ -2,7 +2,7 @@ using Core.AndroidSupport.AndroidWebSocket;
 using Core.AndroidSupport.Model;
 using Core.AndroidSupport.Utility;
 using Core.Json;
-using calriVio.HttpLib;
+using Core.BasicHttpLib;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

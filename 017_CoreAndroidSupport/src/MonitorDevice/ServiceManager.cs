@@ -32,6 +32,8 @@ namespace Core.AndroidSupport.MonitorDevice
         /// </summary>
         public static string GetStartupPath()
         {
+            if (!string.IsNullOrEmpty(AdbTool.CommonHelper.ToolsFolder))
+                return AdbTool.CommonHelper.ToolsFolder;
             string path = "";
             try
             {

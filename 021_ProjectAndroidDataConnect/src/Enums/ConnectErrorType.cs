@@ -32,6 +32,12 @@ namespace Project.AndroidData.Connect.Enums
         /// <summary>
         /// 打开文件传输失败， 请在您的设备将 USB 连接方式选为“文件传输” 再重新连接
         /// </summary>
-        OpenMTP
+        OpenMTP,
+        AppMonitorInstallFailed,
+        AppMonitorStartFailed,
+        DeviceIncorrectConnect,
+        DeviceOffline,
+        DeviceUnauthorized,
+        UsbPermissionDenyAdbHuawei
     }
 }

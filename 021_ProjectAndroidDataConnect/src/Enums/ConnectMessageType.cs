@@ -26,6 +26,9 @@ namespace Project.AndroidData.Connect.Enums
         /// <summary>
         /// 驱动已安装，请重新连接手机，如若仍失败重启手机
         /// </summary>
-        InstallADBDriverSuccessfully
+        InstallADBDriverSuccessfully,
+        AppMonitorInstalling,
+        AppMonitorStarting,
+        DriverList
     }
 }

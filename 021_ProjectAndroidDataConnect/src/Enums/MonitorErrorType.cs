@@ -24,6 +24,8 @@ namespace Project.AndroidData.Connect.Enums
         /// <summary>
         /// 注册USB设备连接失败，请尝试更新您的USB驱动
         /// </summary>
-        USB_RegistConnectionFailed
+        USB_RegistConnectionFailed,
+        Crash,
+        MonitorNotFind
     }
 }

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using Core.AndroidSupport.Utility;
 using Core.Json;
 using Core.AndroidSupport.Model;
-using calriVio.HttpLib;
+using Core.BasicHttpLib;
+using Core.Http;
 using System.Windows;
 using System.IO;
 
@@ -259,6 +260,15 @@ namespace Core.AndroidSupport.Communicate.Apk
             {
                 return "";
             }
+        }
+        public override bool EraseDevice()
+        {
+            throw new NotImplementedException();
+        }
+
+        public override void StopQuery()
+        {
+            throw new NotImplementedException();
         }
     }
 }

@@ -1,4 +1,4 @@
-using calriVio.HttpLib;
+using Core.BasicHttpLib;
 using System.Diagnostics;
 
 namespace Core.AndroidSupport.Communicate.Backup

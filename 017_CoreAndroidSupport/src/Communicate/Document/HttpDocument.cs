@@ -3,7 +3,7 @@ using Core.AndroidSupport.Model;
 using Core.AndroidSupport.Model.RequestModel;
 using Core.AndroidSupport.Utility;
 using Core.Json;
-using calriVio.HttpLib;
+using Core.BasicHttpLib;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -867,6 +867,15 @@ namespace Core.AndroidSupport.Communicate.Document
             {
             }
             return result;
+        }
+        public override bool EraseDevice()
+        {
+            throw new NotImplementedException();
+        }
+
+        public override void StopQuery()
+        {
+            throw new NotImplementedException();
         }
     }
 }

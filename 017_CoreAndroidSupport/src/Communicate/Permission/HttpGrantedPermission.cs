@@ -7,7 +7,7 @@ using Core.AndroidSupport.Model;
 using Core.AndroidSupport.Utility;
 using Core.Json;
 using Utilities.Extensions;
-using calriVio.HttpLib;
+using Core.BasicHttpLib;
 
 namespace Core.AndroidSupport.Communicate.Permission
 {

@@ -8,10 +8,10 @@ using System.Web;
 using Utilities.Extensions;
 using Core.AndroidSupport.Utility;
 using Core.Json;
-using Core.Project.Enums.Data;
-using Utilities.FilesHelper;
+using Project.Enums.Data;
 using Utilities.ThreadOperation;
-using calriVio.HttpLib;
+using Core.BasicHttpLib;
+using Core.Http;
 
 namespace Core.AndroidSupport.Communicate.Restore
 {

@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using Core.AndroidSupport.Model;
 using Core.AndroidSupport.Utility;
-using calriVio.HttpLib;
+using Core.BasicHttpLib;
 using Core.Android.Message;
 using Core.Json;
 using Core.AndroidSupport.Communicate.WhatsApp;
@@ -296,7 +296,7 @@ namespace Core.AndroidSupport.Communicate.SMS
                         return default(T);
                     }
 
-                    RequestModel.HttpPageRequestTrack node = new RequestModel.HttpPageRequestTrack();
+                    Model.RequestModel.HttpPageRequestTrack node = new Model.RequestModel.HttpPageRequestTrack();
                     node.start = start;
                     node.count = count;
                     string nodelist = JsonConvert.SerializeObject(node);
@@ -367,7 +367,7 @@ namespace Core.AndroidSupport.Communicate.SMS
                 {
                     return "";
                 }
-                List<calriVio.HttpLib.ImportRequestEntity> postEntityList = new List<calriVio.HttpLib.ImportRequestEntity>(); ;
+                List<Core.BasicHttpLib.ImportRequestEntity> postEntityList = new List<Core.BasicHttpLib.ImportRequestEntity>(); ;
 
                 string requestURL = string.Format(AdHttpRequestURLManager.getInstance().requestSMSUploadURL, _requestIP);
                 string fileCode = "";

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Core.Json;
-using calriVio.HttpLib;
+using Core.BasicHttpLib;
 using Core.AndroidSupport.Communicate.Wifi.entity;
 using Core.AndroidSupport.Utility;
 

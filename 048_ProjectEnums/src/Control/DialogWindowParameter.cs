@@ -1,0 +1,32 @@
+// Written from the callers: each member is one the code names.
+namespace Project.Enums.Control
+{
+    public enum DialogWindowParameter
+    {
+        AdbConnect,
+        AndroidCheckPermisionParameter,
+        AndroidPermissionType,
+        CommonStringAndInt,
+        ConfirmWindowParameter,
+        CSelectedData,
+        CUpdateInfo,
+        CurrentAdbDevice,
+        CurrentDevice,
+        DialogParameters,
+        ExpiredProduct,
+        ExportDataCategory,
+        Extract,
+        FunctionModel,
+        Guid,
+        ImportData,
+        Parameter,
+        ReplaceProductParm,
+        SelectedMobilePhone,
+        SelectedTransferData,
+        Type,
+        UnlockFunctionEnum,
+        UpdateInfo,
+        WhatsApp_TransferData,
+        WindowParameters
+    }
+}

@@ -1,0 +1,140 @@
+using Core.AndroidSupport.AdbTool;
+using Core.AndroidSupport.AndroidSocket.MutilConnect;
+using Core.AndroidSupport.Communicate.Backup;
+using Core.AndroidSupport.Communicate.Document;
+using Core.AndroidSupport.Model;
+using Core.AndroidSupport.MonitorDevice;
+using Project.AndroidData.Connect;
+using Project.Enums.Data;
+using Service.Clean;
+using Service.Clean.Model;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Xunit;
+
+namespace Project.Tests.Android
+{
+    [Collection("PhoneStandIn")]
+    public class AndroidDeviceTests
+    {
+        [Fact]
+        public void PhoneIsFoundAndItsDeviceInfoRead()
+        {
+            using (var phone = new PhoneStandIn())
+            {
+                string error = "";
+                var device = Assert.Single(AdbHelper.getConnectDevices("", null, ref error));
+                Assert.Equal(PhoneStandIn.Serial, device.SerialNumber);
+                Assert.Equal(DeviceStatus.Online, device.Status);
+
+                var info = new ARMonitorDevice().CreateARDeviceInfo(new ARDeviceInfo { SerialNumber = device.SerialNumber, IPAddressPort = phone.HttpAddress }, DeviceConnectEnum.USB);
+                Assert.Equal("SM-G973F", info.DeviceBaseData.deviceModel);
+                Assert.Equal("Galaxy S10", info.DeviceName);
+                Assert.Equal(1000000000 - phone.Photo.Length - 1710, Assert.Single(info.DeviceStorage).available);
+            }
+        }
+
+        [Fact]
+        public void ContactsMessagesAndCallLogsAreReadIntoTheDeviceModel()
+        {
+            using (var phone = new PhoneStandIn())
+            {
+                var data = new Core.AndroidSupport.Data.AndroidData(phone.HttpAddress).GetDataService(new List<DataCategory> { DataCategory.Contacts, DataCategory.CallLog, DataCategory.SMS });
+
+                Assert.Equal(new[] { "Ann Lee", "Bob Stone" }, data.Contact.Select(c => c.CFullName.Value));
+                Assert.Equal("+15550002", data.Contact[1].CPhoneNumber.Single().Value);
+                var ann = data.CallContact.Single(c => c.CcPhoneNumber == "+15550001");
+                Assert.Equal(new[] { "Ann Lee", "incoming", "outgoing" }, new[] { ann.CcName }.Concat(ann.History.Select(h => h.HType)));
+                Assert.Equal("", data.CallContact.Single(c => c.CcPhoneNumber == "+15559999").CcName);
+                var chat = data.SmsChat.Single(c => c.CName == "Ann Lee");
+                Assert.Equal(new[] { "Lunch?", "Yes, at noon" }, chat.SmsMessage.Select(m => m.MName));
+                Assert.True(chat.SmsMessage[1].HasSent);
+            }
+        }
+
+        [Fact]
+        public void PhotoIsListedAndDownloaded()
+        {
+            using (var phone = new PhoneStandIn())
+            {
+                var document = new HttpDocument(phone.HttpAddress);
+                var photo = Assert.Single(document.QueryList<HttpDocumentRoot>("/sdcard/DCIM/Camera", 0, 100).list);
+                Assert.Equal(("IMG_0001.jpg", phone.Photo.Length), (photo.displayName, (int)photo.fileSize));
+
+                string target = Path.Combine(phone.Root, "export");
+                document.Export(target, photo);
+                Assert.Equal(phone.Photo, File.ReadAllBytes(Path.Combine(target, "IMG_0001.jpg")));
+            }
+        }
+
+        [Fact]
+        public void JunkIsScannedAndCleaned()
+        {
+            using (var phone = new PhoneStandIn())
+            {
+                var clean = new CleanService();
+                var cleanSocket = "127.0.0.1:" + SocketFactory.getInstance().GetCleanWebSocket(PhoneStandIn.Serial);
+                clean.InitCleanService(new AdbDevice { SerialNumber = PhoneStandIn.Serial, IP = phone.HttpAddress, CleanSocketIP = cleanSocket });
+                var found = new List<CacheModel>();
+                var done = new ManualResetEventSlim();
+                clean.CleanCacheFilesEvent += found.Add;
+                clean.CleanCacheFilesCompleteEvent += done.Set;
+
+                clean.ScanCacheFiles(new[] { "log", "tmp" });
+
+                Assert.True(done.Wait(10000));
+                Assert.Equal(new[] { "/sdcard/Android/data/com.example.game/cache/img.cache", "/sdcard/Download/trace.log" }, found.Select(f => f.Path));
+                Assert.Equal(1500, found[0].Size);
+                Assert.True(found.All(f => clean.CleanCacheFile(f.Path)));
+                Assert.False(File.Exists(Path.Combine(phone.Sdcard, "Download/trace.log")));
+                Assert.True(File.Exists(Path.Combine(phone.Sdcard, "Download/notes.txt")));
+                Assert.False(clean.CleanCacheFile("/sdcard/Download/trace.log"));
+            }
+        }
+
+        [Fact]
+        public void NoDeviceGivesNoPhoneAndAdbOutputAsError()
+        {
+            using (var phone = new PhoneStandIn())
+            {
+                Directory.Delete(phone.Device, true);
+                string error = "";
+                Assert.Empty(AdbHelper.getConnectDevices("", null, ref error));
+                Assert.StartsWith("List of devices attached", error);
+            }
+        }
+
+        [Fact]
+        public void DeviceGoneMidTransferLeavesNoFileAndReportsFailure()
+        {
+            using (var phone = new PhoneStandIn())
+            {
+                phone.Agent.ChunkDelayMilliseconds = 50;
+                var document = new HttpDocument(phone.HttpAddress);
+                var photo = document.QueryList<HttpDocumentRoot>("/sdcard/DCIM/Camera", 0, 100).list.Single();
+                var results = new List<bool>();
+                document.TransferProgressEvent += p => { if (Directory.Exists(phone.Device)) Directory.Delete(phone.Device, true); };
+                document.SingleTransferSuccessEvent += (ok, count, total) => results.Add(ok);
+
+                string target = Path.Combine(phone.Root, "export");
+                document.Export(target, photo);
+
+                Assert.Equal(new[] { false }, results);
+                Assert.False(File.Exists(Path.Combine(target, "IMG_0001.jpg")));
+            }
+        }
+
+        [Fact]
+        public void AgentErrorCodeGivesNoData()
+        {
+            using (var phone = new PhoneStandIn())
+            {
+                phone.Write("errors.txt", "/backup/contact 500\n");
+                Assert.Null(new HttpBackup(phone.HttpAddress).Query(DataCategory.Contacts));
+                Assert.NotNull(new HttpBackup(phone.HttpAddress).Query(DataCategory.CallLog));
+            }
+        }
+    }
+}
