@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Project.Events;
 using Core.Google.AndroidBackup;
 using Core.Google.AndroidBackup.Models;
-using Core.Google.Backup;
 using Project.Enums.Data;
 using Service.Export.Model.SocailModel;
 using Service.Google.Model;

@@ -1,5 +1,5 @@
 using Core.Google.AndroidBackup;
-using Core.Google.Data.Models.user;
+using Core.Google.Data.Model.user;
 using System;
 
 namespace Project.Events

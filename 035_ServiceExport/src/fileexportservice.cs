@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Core.Downloader.Business;
-using Project.Events.TransferProgressEvent;
+using static Project.Events.TransferProgressEvent;
 using Service.Export.Model;
 using Utilities.FileOperation;
 using Utilities.ThreadOperation;
@@ -103,6 +103,27 @@ namespace Service.Export
         {
             _semaphoreTool?.SkipThread();
             _downloadTasks.ForEach(d=> { d.Stop(); });
+        }
+
+        public void SkipThread(Func<bool> callBack)
+        {
+            SkipThread(null, callBack);
+        }
+
+        /// <summary>
+        /// Skips when the handle was already answered with skip, or when the callback answers true.
+        /// </summary>
+        public void SkipThread(ThreadHandle handleModel, Func<bool> callBack = null)
+        {
+            if (handleModel != null && handleModel.IsHandled ? handleModel.IsSkip : callBack?.Invoke() == true)
+            {
+                SkipThread();
+            }
+        }
+
+        public void SkipThreadWithoutRequest()
+        {
+            SkipThread();
         }
 
         

@@ -63,6 +63,14 @@ namespace Resource.Utilities
         }
 
         /// <summary>
+        /// The address of the image resource under the key (a BitmapImage gives its source Uri)
+        /// </summary>
+        public static string GetStringFromImageSource(string rescourceKey)
+        {
+            return GetImageSourceValue(rescourceKey)?.ToString();
+        }
+
+        /// <summary>
         /// Get Brush from resource by key 
         /// 根据key 获取笔刷
         /// </summary>

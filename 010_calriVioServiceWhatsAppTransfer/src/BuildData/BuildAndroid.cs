@@ -1,12 +1,8 @@
 using System;
 using System.Linq;
-using calriVio.Service.WhatsAppTransfer.Restore;
 using System.Diagnostics;
 using System.IO;
-using Core.AndroidSupport.Service;
 using Core.AndroidSupport.Communicate.WhatsApp;
-using Translation;
-using Core.AndroidSupport.Support;
 
 
 namespace calriVio.Service.WhatsAppTransfer.BuildData {

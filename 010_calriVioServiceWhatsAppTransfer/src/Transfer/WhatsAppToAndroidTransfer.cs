@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Core.Common;
-using DBCore.WhatsApp;
 using calriVio.Service.WhatsApp.Restore;
 using calriVio.Service.WhatsApp.Merge;
 using Project.DB.WhatsApp.Model;

@@ -77,7 +77,7 @@ namespace Service.Google.Android
                     ChatModel.Add(new SocialChatModel(p)
                     {
                         MissedCalls = CallModels.FindAll(q => q.ContactID == p.AndroidJid.server
-                        && q.CallType > WACallType.Video)
+                        && q.CallType > Project.Enums.SocialApp.CallEnum.Video)
                     });
                 });
                 socialDetail.ChatCollection = ChatModel;
@@ -115,7 +115,7 @@ namespace Service.Google.Android
                         ChatModel.Add(new SocialChatModel(p)
                         {
                             MissedCalls = CallModels.FindAll(q => q.ContactID == p.AndroidJid.server
-                            && q.CallType > WACallType.Video)
+                            && q.CallType > Project.Enums.SocialApp.CallEnum.Video)
                         });
                     });
                     socialDetail.ChatCollection = ChatModel;

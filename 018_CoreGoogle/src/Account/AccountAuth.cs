@@ -10,7 +10,7 @@ using Core.Google.Model.Account;
 using Core.Google.Model.Account.ResponseJson;
 using Core.Google.Model.HttpRequest;
 using Core.Json;
-using calriVio.HttpLib;
+using Core.BasicHttpLib;
 
 namespace Core.Google.Account
 {
@@ -58,7 +58,7 @@ namespace Core.Google.Account
                  try
                  {
                      HttpReqNetClientExtend http = new HttpReqNetClientExtend();
-                     http.RequestHttpByteData(_accountInfo.HeadUrl, 3000, "GET", "");
+                     headFile = http.RequestHttpByteData(_accountInfo.HeadUrl, 3000, "GET", "");
                  }
                  catch(Exception e)
                  {
@@ -90,6 +90,26 @@ namespace Core.Google.Account
 
             // An account is registered only once a profile has loaded. It is keyed by email, so
             // signing in again with the same email replaces the earlier entry.
+            if (_accountInfo != null)
+            {
+                AccountContainer.Instance.AddAccount(_accountInfo.Email, this);
+            }
+
+            return (_accountInfo);
+        }
+
+        /// <summary>
+        /// Signs in with an authorization code already received, skipping the browser step.
+        /// </summary>
+        public async Task<AccountInfo> OnlineAuth(string code)
+        {
+            _authParameter = new AccountAuthParameter();
+            _authParameter.Code = code;
+
+            await GetToken();
+
+            await GetUserInfo();
+
             if (_accountInfo != null)
             {
                 AccountContainer.Instance.AddAccount(_accountInfo.Email, this);
@@ -218,7 +238,7 @@ namespace Core.Google.Account
 
             var request = new HttpConnection();
             var data = new HttpRequestData();
-            data.Url = "https://www.googleapis.com/oauth2/v1/userinfo?alt=json";
+            data.Url = GoogleServer.Url("https://www.googleapis.com/oauth2/v1/userinfo?alt=json");
             // The access token is sent as a Bearer header.
             data.Headers = new Dictionary<string, string> { { "Authorization", string.Format("Bearer {0}", _accountToken.Token) } };
             var res = await request.Request(data, RequestMethod.Get);

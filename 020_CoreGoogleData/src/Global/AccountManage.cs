@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Core.Google.Data.Models.user;
+using Core.Google.Data.Model.user;
 
 namespace Core.Google.Data.Global
 {

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Core.Google.Data.Model.calendar;
 using Core.Google.Data.DriveApi.model;
-using Core.Google.Data.Models;
-using Core.Google.Data.Exceptions;
+using Core.Google.Data.Model;
 
 namespace Core.Google.Data.QueryData
 {

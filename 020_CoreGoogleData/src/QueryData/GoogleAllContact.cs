@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Core.Google.AccountData.Contact;
 using Core.Google.Data.DriveApi.ICommon;
 using Core.Google.Data.DriveApi.model;
-using Core.Google.Data.DriveApi.Request;
 using Core.Google.Data.Model.contact;
 using Core.Google.Model.AccountData.Contact.Components;
 using Core.Google.Model.AccountData.RequestResult.Contact;

@@ -125,8 +125,8 @@ namespace Service.GoogleBuffTransfer.ConvertBak
                 foreach (var c in g)
                 {
                     var his = new SELLEVEXCallContact.Types.History();
-                    his.HDate = c.CallDate;
-                    his.HDuration = c.Duration;
+                    his.HDate = (long)c.CallDate;
+                    his.HDuration = (long)c.Duration;
                     his.HPhoneNumber = c.PhoneNumber;
                     his.HId = 1;
                     // Call types not listed leave HType unset, including incoming video calls.

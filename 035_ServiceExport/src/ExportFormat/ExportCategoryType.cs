@@ -13,5 +13,6 @@ namespace Service.Export.ExportFormat
         CallLog,        //通话记录
         Chat,           //聊天记录
         Wifi,           //wifi 密码
+        WIFI = Wifi,
     }
 }

@@ -70,12 +70,12 @@ namespace Service.Export.ExportService
         /// </summary>
         public static void BeginTransmission()
         {
-            ExportPath = ConfigTool.Instance.GetValueOfSecondNode<string>(CRootKey.DroidKit, CSecondNodeKey.ExportPath);
+            ExportPath = ConfigTool.Instance.GetValueOfSecondNode<string>(CRootKey.CDataSetKey, CSecondNodeKey.CDefaultExportPath);
 
             if (string.IsNullOrEmpty(ExportPath))
             {
                 ExportPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-                ConfigTool.Instance.SetValueOfSecondNode(CRootKey.DroidKit, CSecondNodeKey.ExportPath, ExportPath, true);
+                ConfigTool.Instance.SetValueOfSecondNode(CRootKey.CDataSetKey, CSecondNodeKey.CDefaultExportPath, ExportPath, true);
             }
 
             // The timestamp has one-second resolution, so two calls within the same second give

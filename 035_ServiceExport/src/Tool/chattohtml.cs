@@ -96,7 +96,7 @@ namespace Service.Export.Tool
                             chatInfo.ThumbnailPath = J.AttachThumbUri;
                             chatInfo.ChatMessage = J.MsgText;
                             chatInfo.ChatTimeString = J.MsgDateStr;
-                            chatInfo.ChatType = J.IsSend ? ChatType.SELF : ChatType.OTHERS;
+                            chatInfo.ChatType = J.IsSend ? ChatType.RIGHT : ChatType.LEFT;
                             switch (J.MsgType)
                             {
                                 case Model.SocailModel.MsgTypeEnum.Call:

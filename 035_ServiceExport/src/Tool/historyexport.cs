@@ -1,7 +1,7 @@
 using Project.Enums.SocialApp;
-using Project.Events.TransferProgressEvent;
+using static Project.Events.TransferProgressEvent;
 using PdfSharp.Drawing;
-using PdfSharp.Extensions;
+using Service.Export.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Drawing.Printing;
@@ -78,12 +78,13 @@ namespace Service.Export.Tool
                 if (fontPath.ToLower().EndsWith(".ttf"))
                 {
                     pfc.AddFontFile(fontPath);
+                    FileFontResolver.Add(fontPath);
                 }
             }
             XFont font = null;
             foreach (FontFamily FF in pfc.Families)
             {
-                font = new XFont(FF, size, XFontStyle.Regular, xpFonts);
+                font = new XFont(FF.Name, size, XFontStyleEx.Regular, xpFonts);
                 if (font.IsSupport(text))
                 {
                     return font;
@@ -97,6 +98,7 @@ namespace Service.Export.Tool
                 if (fontPath.ToLower().EndsWith(".ttf"))
                 {
                     pfc.AddFontFile(fontPath);
+                    FileFontResolver.Add(fontPath);
                 }
             }
 
@@ -113,7 +115,7 @@ namespace Service.Export.Tool
                 }
                 try
                 {
-                    font = new XFont(FF, size, XFontStyle.Regular, xpFonts);
+                    font = new XFont(FF.Name, size, XFontStyleEx.Regular, xpFonts);
                     if (font.IsSupport(text))
                     {
                         return font;

@@ -103,7 +103,7 @@ namespace calriVio.Service.WhatsApp.Backup
                             realMediaData.transcoded =
                                 (bool) jsBean.fieIds.FirstOrDefault(p => p.name == "transcoded")?.data;
                             realMediaData.transferred =
-                                (bool) jsBean.fieIds.FirstOrDefault(p => p.name == "transcoded")?.data;
+                                (bool) jsBean.fieIds.FirstOrDefault(p => p.name == "transferred")?.data;
                             realMediaData.width = (int) jsBean.fieIds.FirstOrDefault(p => p.name == "width")?.data;
                             realMediaData._id = item._id;
                             mediaDatas.Add(realMediaData);

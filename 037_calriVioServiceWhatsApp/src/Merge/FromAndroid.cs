@@ -1,9 +1,9 @@
-using calriVio.Core.AndroidSupport.Communicate.WhatsApp.entity;
-using calriVio.Project.DB.DataAccessBase.Database;
+using Core.AndroidSupport.Communicate.WhatsApp.entity;
+using Project.DB.DataAccessBase.Database;
 using Newtonsoft.Json;
-using calriVio.Project.DB.WhatsApp;
-using calriVio.Project.DB.WhatsApp.AndroidEntity;
-using calriVio.Project.DB.WhatsApp.Model;
+using Project.DB.WhatsApp;
+using Project.DB.WhatsApp.AndroidEntity;
+using Project.DB.WhatsApp.Model;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -230,12 +230,12 @@ namespace calriVio.Service.WhatsApp.Merge
                     message.FromAccount = ms.key_remote_jid;
                 }
 
-                message.Flags = calriVio.Project.DB.WhatsApp.Model.Flags.NeedVerification |
-                                    calriVio.Project.DB.WhatsApp.Model.Flags.HasSection;
+                message.Flags = Project.DB.WhatsApp.Model.Flags.NeedVerification |
+                                    Project.DB.WhatsApp.Model.Flags.HasSection;
               
                 
                 message.MessageType = GetMessageType(ms);
-                if (message.MessageType != calriVio.Project.DB.WhatsApp.Model.MessageType.Text)
+                if (message.MessageType != Project.DB.WhatsApp.Model.MessageType.Text)
                 {
                     // Document messages (media_wa_type 9) get a "doc-" prefix on their section,
                     // e.g. "doc-2020-05"; other media types get just the year and month.
@@ -247,15 +247,15 @@ namespace calriVio.Service.WhatsApp.Merge
                 // only NeedVerification, videos only HasSection.
                 if (message.MessageType == MessageType.Sticker)
                 {
-                    message.Flags = calriVio.Project.DB.WhatsApp.Model.Flags.None;
+                    message.Flags = Project.DB.WhatsApp.Model.Flags.None;
                 }
-                else if (message.MessageType == calriVio.Project.DB.WhatsApp.Model.MessageType.Multi_Vcard)
+                else if (message.MessageType == Project.DB.WhatsApp.Model.MessageType.Multi_Vcard)
                 {
-                    message.Flags = calriVio.Project.DB.WhatsApp.Model.Flags.NeedVerification;
+                    message.Flags = Project.DB.WhatsApp.Model.Flags.NeedVerification;
                 }
-                else if (message.MessageType == calriVio.Project.DB.WhatsApp.Model.MessageType.Video)
+                else if (message.MessageType == Project.DB.WhatsApp.Model.MessageType.Video)
                 {
-                    message.Flags = calriVio.Project.DB.WhatsApp.Model.Flags.HasSection;
+                    message.Flags = Project.DB.WhatsApp.Model.Flags.HasSection;
                 }
                 // Text messages (media_wa_type 0) keep their data; media messages use the caption,
                 // or the media name when the caption is empty.
@@ -293,7 +293,7 @@ namespace calriVio.Service.WhatsApp.Merge
             return string.IsNullOrEmpty(from_id) ? (ms.key_from_me ? ms.key_remote_jid : ms.remote_resource) : from_id;
 
         }
-        private calriVio.Project.DB.WhatsApp.Model.WAMedia GetWAMedia(messages ms)
+        private Project.DB.WhatsApp.Model.WAMedia GetWAMedia(messages ms)
         {
             // Plain text messages carry no media.
             if (ms.media_wa_type == 0)
@@ -407,9 +407,9 @@ namespace calriVio.Service.WhatsApp.Merge
             }
             return null;
         }
-        private calriVio.Project.DB.WhatsApp.Model.MessageType GetMessageType(messages wamessage)
+        private Project.DB.WhatsApp.Model.MessageType GetMessageType(messages wamessage)
         {
-            var messageType = calriVio.Project.DB.WhatsApp.Model.MessageType.Text;
+            var messageType = Project.DB.WhatsApp.Model.MessageType.Text;
 
             switch (wamessage.media_wa_type)
             {

@@ -1,7 +1,6 @@
 using calriVio.Service.WhatsApp.JavaBeanParse;
 using Project.DB.WhatsApp;
 using Project.DB.WhatsApp.AndroidEntity;
-using Project.DB.WhatsApp.AndroidEntity.Converter;
 using Project.DB.WhatsApp.Model;
 using Core.AndroidSupport.Communicate.WhatsApp;
 using Core.AndroidSupport.Communicate.WhatsApp.entity;

@@ -4,7 +4,6 @@ using System.IO;
 using Core.AndroidSupport.AdbTool;
 using System.Diagnostics;
 using Core.AndroidSupport.Communicate.Restore;
-using Core.AndroidSupport.UsbConnect;
 using Core.AndroidSupport;
 using Project.DB.WhatsApp.Model;
 

@@ -9,7 +9,6 @@ using Core.Google.Model.AccountData.RequestParameter.Contact;
 using Core.Google.Model.AccountData.RequestResult.Contact;
 using Core.Google.Model.HttpRequest;
 using Core.Json;
-using calriVio.HttpLib;
 
 namespace Core.Google.AccountData.Contact
 {
@@ -78,7 +77,7 @@ namespace Core.Google.AccountData.Contact
             }
 
             // The connections endpoint takes personFields and accepts every listed field.
-            result.Contacts.AddRange(await Query("https://people.googleapis.com/v1/people/me/connections", urlBuilder.ToString(), parameter));
+            result.Contacts.AddRange(await Query(GoogleServer.Url("https://people.googleapis.com/v1/people/me/connections"), urlBuilder.ToString(), parameter));
 
             urlBuilder.Clear();
             // The otherContacts endpoint takes readMask with a smaller field set.
@@ -88,7 +87,7 @@ namespace Core.Google.AccountData.Contact
             urlBuilder.Append(string.Format("{0},", ContactField.names));
             urlBuilder.Append(string.Format("{0},", ContactField.phoneNumbers));
             urlBuilder.Append(string.Format("{0}", ContactField.photos));
-            result.Contacts.AddRange(await Query("https://people.googleapis.com/v1/otherContacts", urlBuilder.ToString(), parameter));
+            result.Contacts.AddRange(await Query(GoogleServer.Url("https://people.googleapis.com/v1/otherContacts"), urlBuilder.ToString(), parameter));
 
             return result;
         }

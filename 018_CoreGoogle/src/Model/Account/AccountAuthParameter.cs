@@ -59,7 +59,7 @@ namespace Core.Google.Model.Account
 		/// </summary>
 		private void GetSuccessInfo()
 		{
-			if (LanguageSwitchTool.Instance.GetLanguageType() == Resource.Utilities.LanguageType.Japanese)
+			if (LanguageSwitchTool.Instance.LanguageType == Resource.Utilities.LanguageType.ja)
 			{
 				this.SuccessUrl = @"https://jp.vendor.example/droidkit/";
 				this.SuccessMsg = "ログインしました、DroidKitに戻ろう。";
@@ -75,8 +75,8 @@ namespace Core.Google.Model.Account
 		{
 			this.ClientId = "<CLIENT_ID>";   //DroidKit Client ID.
 			this.Secreat = "<CLIENT_SECRET>";  //DroidKit Secret.
-			this.CodeEndPoint = "https://accounts.google.com/o/oauth2/auth";
-			this.TokenRequestUrl = "https://accounts.google.com/o/oauth2/token";
+			this.CodeEndPoint = GoogleServer.Url("https://accounts.google.com/o/oauth2/auth");
+			this.TokenRequestUrl = GoogleServer.Url("https://accounts.google.com/o/oauth2/token");
 			this.RedirectUri = "http://127.0.0.1:8338/";
 
 			this.GetSuccessInfo();

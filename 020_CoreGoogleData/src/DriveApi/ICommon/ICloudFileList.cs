@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Core.Google.Data.DriveApi.model;
-using Core.Google.Data.Models;
+using Core.Google.Data.Model;
 
 namespace Core.Google.Data.DriveApi.ICommon
 {

@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Core.BasicHttpLib.Model;
 using Core.Google.Data.DriveApi.model;
-using Core.Google.Data.Models;
+using Core.Google.Data.Model;
 
 namespace Core.Google.Data.DriveApi.ICommon
 {

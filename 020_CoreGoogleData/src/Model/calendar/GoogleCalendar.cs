@@ -8,7 +8,7 @@ using Core.BasicHttpLib.imp;
 using Core.BasicHttpLib.InterfaceCommon;
 using Core.BasicHttpLib.Model;
 using Core.Google.Data.DriveApi.model;
-using Core.Google.Data.Models;
+using Core.Google.Data.Model;
 
 namespace Core.Google.Data.Model.calendar
 {
@@ -25,9 +25,9 @@ namespace Core.Google.Data.Model.calendar
             // With no page token, the first page is requested; otherwise the token is appended to
             // fetch the page after it.
             if (string.IsNullOrEmpty(pageQuery.NextPageToken))
-                url = "https://content.googleapis.com/calendar/v3/users/me/calendarList";
+                url = GoogleServer.Url("https://content.googleapis.com/calendar/v3/users/me/calendarList");
             else
-                url = $"https://content.googleapis.com/calendar/v3/users/me/calendarList?pageToken={pageQuery.NextPageToken}";
+                url = GoogleServer.Url($"https://content.googleapis.com/calendar/v3/users/me/calendarList?pageToken={pageQuery.NextPageToken}");
             var httpReqData = new HttpReqData();
 
             httpReqData.Url = url;
@@ -73,7 +73,7 @@ namespace Core.Google.Data.Model.calendar
         {
             // The id is escaped because calendar ids can hold "@" and "#". A null id becomes an
             // empty path segment.
-            var url = $"https://content.googleapis.com/calendar/v3/calendars/{Uri.EscapeDataString(googleCalendarEntity.GoogleCalendarItem.id ?? "")}/events"; ;
+            var url = GoogleServer.Url($"https://content.googleapis.com/calendar/v3/calendars/{Uri.EscapeDataString(googleCalendarEntity.GoogleCalendarItem.id ?? "")}/events"); ;
             var httpReqData = new HttpReqData();
 
             httpReqData.Url = url;
@@ -97,7 +97,7 @@ namespace Core.Google.Data.Model.calendar
                 calendarId = "primary";
             IHttpCURD httpCURD = new calriVioHttpCURD();
             HttpReqData httpReqData = new HttpReqData();
-            httpReqData.Url = $"https://www.googleapis.com/calendar/v3/calendars/{calendarId}/events";
+            httpReqData.Url = GoogleServer.Url($"https://www.googleapis.com/calendar/v3/calendars/{calendarId}/events");
             Dictionary<string, string> headers = new Dictionary<string, string>();
             headers.Add("Authorization", $"Bearer {await auth.getAccessToken()}");
             httpReqData.Headers = headers;

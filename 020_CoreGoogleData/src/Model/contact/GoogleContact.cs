@@ -1,7 +1,7 @@
 using Core.BasicHttpLib.Model;
 using Core.BasicHttpLib.imp;
 using Core.BasicHttpLib.InterfaceCommon;
-using Core.Google.Data.Models;
+using Core.Google.Data.Model;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -27,7 +27,7 @@ namespace Core.Google.Data.Model.contact
 
             try
             {
-                string getContactsUrl = "https://www.google.com/m8/feeds/contacts/default/full?alt=json&start-index=0&max-results=10000";
+                string getContactsUrl = GoogleServer.Url("https://www.google.com/m8/feeds/contacts/default/full?alt=json&start-index=0&max-results=10000");
                 IHttpCURD httpCURD = new calriVioHttpCURD();
                 HttpReqData httpReqData = new HttpReqData();
                 httpReqData.Url = getContactsUrl;
@@ -76,7 +76,7 @@ namespace Core.Google.Data.Model.contact
 
                 IHttpCURD httpCURD = new calriVioHttpCURD();
                 HttpReqData httpReqData = new HttpReqData();
-                httpReqData.Url = string.Format("https://www.google.com/m8/feeds/contacts/{0}/full?alt=json", userEmail);
+                httpReqData.Url = GoogleServer.Url(string.Format("https://www.google.com/m8/feeds/contacts/{0}/full?alt=json", userEmail));
                 var httpHeaders = new Dictionary<string, string>();
                 
                 // The contact is placed in the system "Contacts" group so that it shows under My
@@ -133,7 +133,7 @@ namespace Core.Google.Data.Model.contact
                 ///<url>
                 /// https://www.google.com/m8/feeds/groups/default/full?alt=json
                 ///</url>
-                string getGroupUrl = "https://www.google.com/m8/feeds/groups/default/full?alt=json";
+                string getGroupUrl = GoogleServer.Url("https://www.google.com/m8/feeds/groups/default/full?alt=json");
                 IHttpCURD httpCURD = new calriVioHttpCURD();
                 HttpReqData httpReqData = new HttpReqData();
                 httpReqData.Url = getGroupUrl;

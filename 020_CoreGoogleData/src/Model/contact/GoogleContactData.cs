@@ -7,8 +7,7 @@ using System.Threading.Tasks;
 using System.Runtime.Serialization.Json;
 using System.Runtime.Serialization;
 using Core.Json;
-using Core.Google.Models.Service;
-using Core.Google.Data.Models;
+using Core.Google.Data.Model;
 
 namespace Core.Google.Data.Model.contact
 {

@@ -1,7 +1,7 @@
 using Core.BasicHttpLib.InterfaceCommon;
 using Core.BasicHttpLib.Model;
 using Core.BasicHttpLib.imp;
-using Core.Google.Data.Models;
+using Core.Google.Data.Model;
 using Core.Google.Data.Model.photo;
 using Core.Google.Data.DriveApi.ICommon;
 using Core.Google.Data.DriveApi.model;
@@ -32,13 +32,13 @@ namespace Core.Google.Data.Model.photo
             var progressData = new ProgressData();
             progressData.TotalSize = uploadRequest.FileSize;
             progressData.TaskId = uploadRequest.TaskId;
-            progressData.State = TaskState.Waiting;
+            progressData.State = TaskState.waiting;
             onProgress?.Invoke(progressData);
 
             if (string.IsNullOrEmpty(uploadUrl))
             {
                 System.Diagnostics.Trace.TraceInformation("Photo To Google Get Upload URL Fail.");
-                progressData.State = TaskState.Fail;
+                progressData.State = TaskState.failed;
                 onProgress?.Invoke(progressData);
                 return null;
             }
@@ -57,7 +57,7 @@ namespace Core.Google.Data.Model.photo
             ///</url>
             IHttpCURD httpCURD = new calriVioHttpCURD();
             HttpReqData httpReqData = new HttpReqData();
-            httpReqData.Url = "https://photoslibrary.googleapis.com/v1/uploads";
+            httpReqData.Url = GoogleServer.Url("https://photoslibrary.googleapis.com/v1/uploads");
             var httpHeaders = new Dictionary<string, string>();
             httpHeaders.Add("X-Goog-Upload-Command", "start");
             httpHeaders.Add("X-Goog-Upload-File-Name", uploadRequest.FileName);
@@ -126,7 +126,7 @@ namespace Core.Google.Data.Model.photo
                         // Completed is reported only after batchCreate returns, even if it
                         // returned null.
                         progressData.Received = offset;
-                        progressData.State = TaskState.Completed;
+                        progressData.State = TaskState.succeed;
                         onProgress?.Invoke(progressData);
                         return itemMetaData;
                     }
@@ -143,7 +143,7 @@ namespace Core.Google.Data.Model.photo
                             
                         offset = offset + ChunkSize;
                         progressData.Received = offset;
-                        progressData.State = TaskState.Running;
+                        progressData.State = TaskState.running;
                         onProgress?.Invoke(progressData);
                     }
                 }
@@ -187,7 +187,7 @@ namespace Core.Google.Data.Model.photo
         private async Task<ItemMetaData> CreateMediaItem(IHttpCURD httpCURD, CloudUserAuth auth, string uploadToken)
         {
             HttpReqData httpReqData = new HttpReqData();
-            httpReqData.Url = "https://photoslibrary.googleapis.com/v1/mediaItems:batchCreate";
+            httpReqData.Url = GoogleServer.Url("https://photoslibrary.googleapis.com/v1/mediaItems:batchCreate");
             var httpHeaders = new Dictionary<string, string>();
             httpHeaders.Add("Authorization", string.Format("Bearer {0}", await auth.getAccessToken()));
             httpReqData.Headers = httpHeaders;

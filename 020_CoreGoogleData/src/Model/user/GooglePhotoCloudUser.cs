@@ -1,7 +1,7 @@
 using Core.BasicHttpLib.InterfaceCommon;
 using Core.BasicHttpLib.Model;
 using Core.BasicHttpLib.imp;
-using Core.Google.Data.Models;
+using Core.Google.Data.Model;
 using Core.Google.Data.Model.user;
 using Core.Google.Data.DriveApi.ICommon;
 using Core.Google.Data.DriveApi.model;
@@ -24,7 +24,7 @@ namespace Core.Google.Data.Model.user
         /// </summary>
         public async Task<CloudUserData> CloudUser(CloudUserAuth auth)
         {
-            string selfUserUrl = "https://www.googleapis.com/oauth2/v1/userinfo?alt=json";
+            string selfUserUrl = GoogleServer.Url("https://www.googleapis.com/oauth2/v1/userinfo?alt=json");
             IHttpCURD httpCURD = new calriVioHttpCURD();
             HttpReqData httpReqData = new HttpReqData();
             httpReqData.Url = selfUserUrl;

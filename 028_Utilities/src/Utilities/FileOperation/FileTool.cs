@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
+using Utilities.Exceptions;
 
 namespace Utilities.FileOperation
 {
@@ -52,7 +53,7 @@ namespace Utilities.FileOperation
         /// <summary>
         /// Creates (overwrites) the file and hands its stream to <paramref name="action"/>; on failure the action gets null.
         /// </summary>
-        public static void CreateFile(string filePath, Action<FileStream> action, Action<Exception> error = null)
+        public static void CreateFile(string filePath, Action<FileStream> action, Action<FileToolException> error = null)
         {
             FileStream stream = null;
             try
@@ -62,7 +63,7 @@ namespace Utilities.FileOperation
             }
             catch (Exception ex)
             {
-                error?.Invoke(ex);
+                error?.Invoke(new FileToolException { path = filePath, isFile = true, exception = ex });
             }
             try
             {
@@ -70,7 +71,7 @@ namespace Utilities.FileOperation
             }
             catch (Exception ex)
             {
-                error?.Invoke(ex);
+                error?.Invoke(new FileToolException { path = filePath, isFile = true, exception = ex });
             }
             finally
             {

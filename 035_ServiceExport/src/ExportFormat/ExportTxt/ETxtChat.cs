@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Service.Export.Model;
 using Service.Export.Enums;
-using Project.Extends;
 
 using Utilities.Config;
 using Service.Export.Tool.ChatHistoryExport;

@@ -1,4 +1,3 @@
-using DroidKit.Event;
 using Google.Protobuf.Collections;
 using Core.Downloader.Business;
 using Project.Enums.Data;

@@ -116,7 +116,7 @@ namespace Service.Export.Model.SocailModel
             MsgList = new List<SocialMsgModel>();
             _lineModel = lineChat;
             ChatTitle = _lineModel.ZNAME;
-            LastDateTime = TimeStampConverter.GetDateTimeFromTimeStamp2001(_lineModel.ZLastUpdated);
+            LastDateTime = TimeStampConverter.GetDateTimeFromTimeStamp2001((double)_lineModel.ZLastUpdated);
             isGroup = _lineModel.IsGroupMember;
             snippet = _lineModel.ZLastMessage;
             // Type 2 selects the Line branch. The model is assigned before this call because
@@ -133,7 +133,7 @@ namespace Service.Export.Model.SocailModel
             MsgList = new List<SocialMsgModel>();
             _whatsAppChat = whatsAppChat;
             ChatTitle = _whatsAppChat.ChatName;
-            LastDateTime = TimeStampConverter.GetDateTimeFromTimeStamp2001(_whatsAppChat.LastMessageDate);
+            LastDateTime = TimeStampConverter.GetDateTimeFromTimeStamp2001((double)_whatsAppChat.LastMessageDate);
             // Only a SessionType of 1 counts as a group. IsGroup must be set before CreateMsgList,
             // which picks message icons by it.
             isGroup = _whatsAppChat.SessionType == 1;
@@ -358,7 +358,7 @@ namespace Service.Export.Model.SocailModel
                     {
                         IsSend = p.ZSender <= 0,
                         MsgSendDate = p.ZTimeStamp,
-                        MsgDatetime = TimeStampConverter.GetDateTimeFromTimeStamp1970(p.ZTimeStamp),
+                        MsgDatetime = TimeStampConverter.GetDateTimeFromTimeStamp1970((long)p.ZTimeStamp),
                         MsgText = p.MsgText
                     };
                     msg.IsShowDate = (msg.MsgDatetime - lastTime).TotalSeconds > 60;

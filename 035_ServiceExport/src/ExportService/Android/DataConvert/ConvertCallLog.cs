@@ -7,7 +7,6 @@ using Service.Export.Model;
 using Resource.Utilities;
 using Service.Export.Model.SocailModel;
 using Service.Export.Enums;
-using DroidKit.Service.Proto;
 using Utilities.Extensions;
 using Utilities.Converts;
 

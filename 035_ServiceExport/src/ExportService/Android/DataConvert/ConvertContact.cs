@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using DB.AndroidDataBase.Model.InfomationModel;
-using Project.DB.Line.Model;
 using Service.Export.Model;
 using Utilities.Extensions;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Core.Downloader.Business.DataModel;
 using Utilities.Extensions;
 namespace Service.Export.ExportService.Android.DataConvert
 {
@@ -21,6 +20,14 @@ namespace Service.Export.ExportService.Android.DataConvert
             }
             // Upcast so the result fits the base signature of List<object>.
             return model.OfType<object>().ToList();
+        }
+
+        /// <summary>
+        /// Social app attachments are only exported to the computer; none are sent to the device.
+        /// </summary>
+        internal override List<object> ConvertToExportToDeviceModel(List<object> list)
+        {
+            return new List<object>();
         }
     }
 }

@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using Service.Export;
+using Service.Export.ExportFormat;
+using Service.Export.Model;
+using Utilities.AppTool;
+using Utilities.Config;
+using Xunit;
+
+namespace Project.Tests.Export
+{
+    public class ExportTests
+    {
+        private static string NewDir()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "export-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        private static List<EContactModel> Contacts()
+        {
+            var ann = new EContactModel { FullName = "Ann Lee", FirstName = "Ann", LastName = "Lee", Note = "met in Oslo" };
+            ann.PhoneNumber.Add(new KeyValue { Key = "mobile", Value = "+1 555 0100" });
+            ann.Email.Add(new KeyValue { Key = "home", Value = "ann@example.org" });
+            return new List<EContactModel> { ann, new EContactModel { FullName = "Bo" } };
+        }
+
+        [Fact]
+        public void ContactsExportToOneVcardEach()
+        {
+            var dir = NewDir();
+            var service = EFormatService.CreateExportService(ExportCategoryType.Contact, ExportFormatType.VCF);
+
+            service.StartExport(Contacts(), dir);
+
+            Assert.Equal(2, service.SuccessCount);
+            var card = File.ReadAllLines(Directory.GetFiles(dir, "Ann*.vcf").Single());
+            Assert.Equal(new[] { "BEGIN:VCARD", "VERSION:3.0", "N:Ann;;Lee", "FN:Ann Lee", "NOTE:met in Oslo",
+                "TEL;TYPE=mobile;CELL:+1 555 0100", "EMAIL;TYPE=home:ann@example.org", "END:VCARD" }, card);
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void VcardExportOfNothingOrIntoAnUnwritableFolderWritesNoCard(bool unwritable)
+        {
+            var dir = NewDir();
+            // A folder path below a plain file cannot be created, even by root.
+            var target = unwritable ? Path.Combine(dir, "file.txt", "out") : dir;
+            File.WriteAllText(Path.Combine(dir, "file.txt"), "");
+            var failed = new List<object>();
+            var service = EFormatService.CreateExportService(ExportCategoryType.Contact, ExportFormatType.VCF);
+            service.ExportSignleFailedEvent += failed.Add;
+
+            service.StartExport(unwritable ? Contacts() : new List<EContactModel>(), target);
+
+            Assert.Equal(0, service.SuccessCount);
+            Assert.Empty(Directory.GetFiles(dir, "*.vcf", SearchOption.AllDirectories));
+            Assert.Equal(unwritable ? new[] { "Ann Lee", "Bo" } : new string[0],
+                failed.Cast<EContactModel>().Select(p => p.FullName).Distinct());
+        }
+
+        [Fact]
+        public void FileExportDownloadsEachFileAndRecordsAMissingOne()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var http = new HttpListener();
+            http.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            http.Start();
+            var photo = new byte[] { 1, 2, 3, 4, 5 };
+            var server = Task.Run(() =>
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    var ctx = http.GetContext();
+                    if (ctx.Request.Url.AbsolutePath == "/a.jpg")
+                        ctx.Response.OutputStream.Write(photo, 0, photo.Length);
+                    else
+                        ctx.Response.StatusCode = 404;
+                    ctx.Response.Close();
+                }
+            });
+            ResultDataManager.ClearRecord();
+            var dir = NewDir();
+
+            new FileExportService().Export(new List<EFileModel>
+            {
+                new EFileModel { FileName = "a.jpg", DownloadUrl = "http://127.0.0.1:" + port + "/a.jpg" },
+                new EFileModel { FileName = "gone.jpg", DownloadUrl = "http://127.0.0.1:" + port + "/gone.jpg" },
+            }, dir);
+            server.Wait(10000);
+            http.Stop();
+
+            Assert.Equal(photo, File.ReadAllBytes(Path.Combine(dir, "a.jpg")));
+            Assert.False(File.Exists(Path.Combine(dir, "gone.jpg")));
+            Assert.Equal(new object[] { "gone.jpg" }, ResultDataManager.Instance.ResultList
+                .Where(r => r.FailedType == EnumTransferResult.DOWNLOAD_FAIL).Select(r => r.TransferItem));
+        }
+    }
+}
