@@ -129,7 +129,7 @@ namespace Project.Tests.Utilities
             device.SmsChat.Add(chat);
             device.Album.Add(new SELLEVEXAlbum { AName = "Camera" });
 
-            var parsed = SELLEVEXDevice.Parser.ParseFrom(Google.Protobuf.MessageExtensions.ToByteArray(device));
+            var parsed = SELLEVEXDevice.Parser.ParseFrom(global::Google.Protobuf.MessageExtensions.ToByteArray(device));
 
             Assert.Equal(device, parsed);
             Assert.Equal("hi", parsed.SmsChat[0].SmsMessage[0].MName);
