@@ -15,18 +15,19 @@ namespace Project.Enums.SocialApp
         In_Video,
         InComing,
         Incoming,
-        Missed,
-        Missed_Audio,
-        Missed_Video,
-        MissedAudioCall,
-        MissedVideoCall,
         Out_Audio,
         Out_Video,
         OutGoing,
         Outgoing,
         Rejeted,
-        Video,
         VideoOutcoming,
-        Voicemail
+        Voicemail,
+        // Missed calls rank above Video: a call type greater than Video counts as missed.
+        Video,
+        Missed,
+        Missed_Audio,
+        Missed_Video,
+        MissedAudioCall,
+        MissedVideoCall
     }
 }
