@@ -1,7 +1,8 @@
 // Stands in for the phone-side agent app: serves, on 127.0.0.1, the HTTP endpoints (AdHttpRequestURLManager's
 // paths) and the WebSockets (status 9999, cleaning 2487) the code calls, on the local ports that the adb stand-in
 // forwards. Every answer is computed from the device folder <root>/devices/<serial>/ (props.txt, contacts.json,
-// calllog.json, messages.json, packages.txt, sdcard/...). <root>/devices/<serial>/errors.txt lines "<path> <code>"
+// calllog.json, messages.json, packages.txt, sdcard/..., root/... for paths outside the storage, such as /data/data/...);
+// uploads are written there at the path they name. <root>/devices/<serial>/errors.txt lines "<path> <code>"
 // make that path answer with the HTTP error code. It stops by itself after an idle period.
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -168,6 +169,15 @@ namespace PhoneAgentStandIn
                 case "/deletefile":
                 case "/sdcarddeletefile": Respond(stream, 200, DeleteFiles(dir, request.Body)); return;
                 case "/download": Download(stream, dir, request.Query("path")); return;
+                case "/whatsappbackup": Download(stream, dir, "/data/data/com.fwhatsapp/" + (request.Query("path") ?? "").TrimStart('/')); return;
+                case "/checkexistmedialist": Respond(stream, 200, JsonConvert.SerializeObject(JsonConvert.DeserializeObject<List<string>>(request.Body).Where(p => File.Exists(ToLocal(dir, p))))); return;
+                case "/restore/file": Respond(stream, 200, Upload(dir, request, "success")); return;
+                case "/googlebackupinsert": Respond(stream, 200, Upload(dir, request, "insert ok")); return;
+            }
+            if (request.Query("category") == "download")
+            {
+                Download(stream, dir, Uri.UnescapeDataString(request.Path.Substring(1).Replace('+', ' ')));
+                return;
             }
             if (request.Path.StartsWith("/queryresult/") && _queryResults.TryRemove(request.Path.Substring(13), out string rows))
                 Respond(stream, 200, rows);
@@ -194,6 +204,8 @@ namespace PhoneAgentStandIn
         private static string ToLocal(string dir, string devicePath)
         {
             string p = (devicePath ?? "").Replace('\\', '/');
+            if (p.StartsWith("/data/"))
+                return Path.Combine(dir, "root", p.TrimStart('/'));
             foreach (string prefix in new[] { "/storage/emulated/0", "/sdcard" })
                 if (p.StartsWith(prefix))
                     p = p.Substring(prefix.Length);
@@ -367,6 +379,21 @@ namespace PhoneAgentStandIn
         }
 
         /// <summary>
+        /// Writes the file part of a multipart upload at the device path in the "path" header (relative to the storage
+        /// unless it names /data/...), or when that is empty, under the name in the "filename" header.
+        /// </summary>
+        private static string Upload(string dir, Request request, string answer)
+        {
+            string text = Encoding.GetEncoding("ISO-8859-1").GetString(request.Data);
+            int start = text.IndexOf("\r\n\r\n") + 4, end = text.LastIndexOf("\r\n--");
+            string name = request.Headers.TryGetValue("path", out string path) && path.Length > 0 ? path : request.Headers["filename"];
+            string target = ToLocal(dir, "/" + Uri.UnescapeDataString(name.Replace('+', ' ')).TrimStart('/'));
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            File.WriteAllBytes(target, request.Data.Skip(start).Take(end - start).ToArray());
+            return answer;
+        }
+
+        /// <summary>
         /// Streams a file in 64 KB pieces; when the device leaves the data folder during the transfer the connection
         /// is cut short, as an unplugged phone would.
         /// </summary>
@@ -512,6 +539,7 @@ namespace PhoneAgentStandIn
         private class Request
         {
             public string Method, Path, Body, RawQuery;
+            public byte[] Data;
             public Dictionary<string, string> Headers = new Dictionary<string, string>();
 
             public string Query(string name) =>
@@ -535,7 +563,8 @@ namespace PhoneAgentStandIn
                 if (r.Headers.TryGetValue("expect", out string expect) && expect.ToLower() == "100-continue")
                     stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 100 Continue\r\n\r\n"), 0, 25);
                 int length = r.Headers.TryGetValue("content-length", out string cl) ? int.Parse(cl) : 0;
-                r.Body = length > 0 ? Encoding.UTF8.GetString(ReadExact(stream, length)) : "";
+                r.Data = length > 0 ? ReadExact(stream, length) : new byte[0];
+                r.Body = Encoding.UTF8.GetString(r.Data);
                 return r;
             }
 
