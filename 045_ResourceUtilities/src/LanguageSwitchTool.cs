@@ -196,7 +196,7 @@ namespace Resource.Utilities
         {
             // Read before any change so the setting is written only when the applied key differs
             // from it.
-            string rootLanguageKey = ConfigTool.Instance.GetValueOfSecondNode<string>(CRootKey.Settings, CSecondNodeKey.SSoftwareCulture);
+            string rootLanguageKey = ConfigTool.Instance.GetValueOfNode<string>(CRootKey.Common, CSecondNodeKey.Language);
             if (this.languageList.Count == 0)
             {
                 GetLanguageList();
@@ -228,7 +228,7 @@ namespace Resource.Utilities
                 Application.Current.Resources.MergedDictionaries.Add(modelFrach.LResource);
                 if (rootLanguageKey != modelFrach.LKey)
                 {
-                    ConfigTool.Instance.SetValueOfSecondNode(CRootKey.Settings, CSecondNodeKey.SSoftwareCulture, modelFrach.LKey, true);
+                    ConfigTool.Instance.SetValueOfSecondNode(CRootKey.Common, CSecondNodeKey.Language, modelFrach.LKey, true);
                 }
             }
             CultureName = languageKey;
@@ -278,7 +278,7 @@ namespace Resource.Utilities
         /// <returns></returns>
         public static string GetServerAcceptLanguage()
         {
-            string languageKey = ConfigTool.Instance.GetValueOfSecondNode<string>(CRootKey.Settings, CSecondNodeKey.SSoftwareCulture)?.ToLower();
+            string languageKey = ConfigTool.Instance.GetValueOfNode<string>(CRootKey.Common, CSecondNodeKey.Language)?.ToLower();
             if (languageKey.IsNullOrEmpty())
             {
                 return "en";

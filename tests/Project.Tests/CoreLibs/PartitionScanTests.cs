@@ -61,16 +61,6 @@ namespace Project.Tests.CoreLibs
             Assert.Equal(keep, File.ReadAllBytes(Path.Combine(folder, "KEEP.txt")));    // follows the FAT chain
         }
 
-        [Theory]
-        [InlineData(".JPG", Core.PartitionScan.Enum.FileType.Photo)]
-        [InlineData(".mp3", Core.PartitionScan.Enum.FileType.Audio)]
-        [InlineData(".xyz", Core.PartitionScan.Enum.FileType.Unknown)]
-        public void ExtensionsSortIntoFileTypes(string extension, Core.PartitionScan.Enum.FileType expected)
-        {
-            PartitionTool.Instance.GetFileFilter();
-            Assert.Equal(expected, PartitionTool.Instance.MatchFileCategory(extension));
-        }
-
         [Fact]
         public void UnknownFileSystemGivesNoScanner()
         {

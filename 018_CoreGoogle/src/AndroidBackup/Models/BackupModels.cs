@@ -12,7 +12,6 @@ namespace Core.Google.AndroidBackup.Models
         public string DeviceID { get; set; }
         public string DeviceName { get; set; }
         public string Model { get; set; }
-        public long LastBackupTime { get; set; }
     }
 
     public class Call

@@ -6,6 +6,5 @@ namespace Core.Google.Data.Model.photo
         public string title { get; set; }
         public string productUrl { get; set; }
         public string mediaItemsCount { get; set; }
-        public string coverPhotoBaseUrl { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using System.Diagnostics.Contracts;
+using Microsoft.WindowsAPICodePack.Shell;
 
 namespace Utilities.AppTool
 {

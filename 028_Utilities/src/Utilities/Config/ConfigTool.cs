@@ -98,7 +98,9 @@ namespace Utilities.Config
         txt,
         pdf,
         vcf,
-        HTML, XML, TXT, CSV, VCF, Vcf, PDF, EXCEL,
+        XML, EXCEL,
+        // Names the export code uses for the formats above.
+        HTML = html, TXT = txt, CSV = csv, VCF = vcf, Vcf = vcf, PDF = pdf,
     }
 
     /// <summary>

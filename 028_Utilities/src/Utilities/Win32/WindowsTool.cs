@@ -7,22 +7,18 @@ namespace Utilities.Win32
 {
     public static class WindowsTool
     {
-        private static string _computerID;
-
         /// <summary>
         /// An id of this machine: a hash of the processor, board and BIOS ids (isUseNewWay) or the volume
         /// serial of C:. Parts that cannot be read are left out; the machine name stands in when none can.
         /// </summary>
         public static string GetComputerCpuID(bool isUseNewWay = false)
         {
-            if (!string.IsNullOrEmpty(_computerID)) return _computerID;
             var id = isUseNewWay
                 ? GetWmiValue("Win32_Processor", "ProcessorId") + GetWmiValue("Win32_BaseBoard", "SerialNumber") + GetWmiValue("Win32_BIOS", "SerialNumber")
                 : GetWmiValue("Win32_LogicalDisk", "VolumeSerialNumber");
             if (string.IsNullOrEmpty(id)) id = Environment.MachineName;
             using (var md5 = System.Security.Cryptography.MD5.Create())
-                _computerID = string.Concat(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(id)).Select(p => p.ToString("x2")));
-            return _computerID;
+                return string.Concat(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(id)).Select(p => p.ToString("x2")));
         }
 
         /// <summary>
