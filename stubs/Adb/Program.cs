@@ -62,8 +62,8 @@ namespace AdbStandIn
                 case "shell": return Shell(serial, a.Count == 1 ? a[0].Split(' ').ToList() : a);
                 case "install": return Install(serial, a.LastOrDefault());
                 case "uninstall": return Uninstall(serial, a.LastOrDefault());
-                case "push": return Copy(serial, a[0], MapPath(serial, a[1]), a[1]);
-                case "pull": return Copy(serial, MapPath(serial, a[0]), a[1], a[0]);
+                case "push": return Copy(serial, a[0], MapPath(serial, a[1]), a[1], "pushed");
+                case "pull": return Copy(serial, MapPath(serial, a[0]), a[1], a[0], "pulled");
                 case "logcat": return 0;
             }
             return Fail("adb: unknown command " + cmd);
@@ -179,12 +179,12 @@ namespace AdbStandIn
                     if (arg == "battery")
                         Console.Out.Write("Current Battery Service state:\r\n  level: " + (props.TryGetValue("battery.level", out string level) ? level : "100") + "\r\n");
                     else if (arg == "power")
-                        Console.Out.Write("Display Power: state=ON\r\n");
+                        Console.Out.Write("Display Power: state=" + (props.TryGetValue("display.state", out string display) ? display : "ON") + "\r\n");
                     else if (arg == "package" && a.Count > 2 && Packages(serial).Contains(a[2]))
                         Console.Out.Write($"Packages:\r\n  Package [{a[2]}]\r\n    versionName={(props.TryGetValue(a[2] + ".version", out string ver) ? ver : "1.0")}\r\n");
                     return 0;
                 case "pidof":
-                    Console.Out.Write(Packages(serial).Contains(arg) ? "1234\r\n" : "");
+                    Console.Out.Write(Packages(serial).Contains(arg) ? (1000 + Packages(serial).IndexOf(arg)) + "\r\n" : "");
                     return 0;
                 case "su":
                     if (!(props.TryGetValue("ro.standin.root", out string r) && r == "1"))
@@ -247,7 +247,7 @@ namespace AdbStandIn
         /// Copies in 64 KB pieces and checks between pieces that the device is still attached, so a device removed
         /// from the data folder during a transfer breaks the transfer as an unplugged cable would.
         /// </summary>
-        static int Copy(string serial, string from, string to, string shown)
+        static int Copy(string serial, string from, string to, string shown, string verb)
         {
             from = from.Trim('"');
             to = to.Trim('"');
@@ -270,7 +270,7 @@ namespace AdbStandIn
                     Thread.Sleep(delay);
                 }
             }
-            Console.Out.Write($"{shown}: 1 file pulled, 0 skipped.\r\n");
+            Console.Out.Write($"{shown}: 1 file {verb}, 0 skipped.\r\n");
             return 0;
         }
     }
