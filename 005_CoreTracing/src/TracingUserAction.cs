@@ -39,10 +39,10 @@ namespace Core.Tracing
         public string TrackVersion { get; set; }
 
         /// <summary>
-        /// Address the events are sent to, from the appSetting "TrackingServer" (e.g. https://www.google-analytics.com/collect);
-        /// unset, they go to the local stand-in on 127.0.0.1:8731.
+        /// Address the events are sent to, from the appSetting "TrackingServer" (a run here points it at the
+        /// stand-in, e.g. http://127.0.0.1:8731/collect); unset, they go to https://www.google-analytics.com/collect.
         /// </summary>
-        public string TrackingServer { get; set; } = ConfigurationManager.AppSettings["TrackingServer"] ?? "http://127.0.0.1:8731/collect";
+        public string TrackingServer { get; set; } = ConfigurationManager.AppSettings["TrackingServer"] ?? "https://www.google-analytics.com/collect";
 
         /// <summary>
         /// Language of the app

@@ -37,25 +37,12 @@ namespace Prism.Services.Dialogs
         IDialogParameters Parameters { get; }
     }
 
+    // The result a dialog closed without one gives: no button, no parameters.
     public class DialogResult : IDialogResult
     {
-        public DialogResult() : this(ButtonResult.None)
-        {
-        }
+        public ButtonResult Result { get; } = ButtonResult.None;
 
-        public DialogResult(ButtonResult result) : this(result, new DialogParameters())
-        {
-        }
-
-        public DialogResult(ButtonResult result, IDialogParameters parameters)
-        {
-            Result = result;
-            Parameters = parameters;
-        }
-
-        public ButtonResult Result { get; }
-
-        public IDialogParameters Parameters { get; }
+        public IDialogParameters Parameters { get; } = new DialogParameters();
     }
 
     public interface IDialogAware

@@ -40,8 +40,6 @@ namespace Prism.Ioc
 
         public static T Resolve<T>(this IContainerProvider provider) => (T)provider.Resolve(typeof(T));
 
-        public static T Resolve<T>(this IContainerProvider provider, string name) => (T)provider.Resolve(typeof(T), name);
-
         public static IContainerRegistry RegisterInstance<TInterface>(this IContainerRegistry registry, TInterface instance)
             => registry.RegisterInstance(typeof(TInterface), instance);
 

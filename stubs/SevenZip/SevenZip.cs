@@ -12,9 +12,9 @@ namespace SevenZip
 {
     public enum OutArchiveFormat { SevenZip, Zip, GZip, BZip2, Tar, XZ }
 
-    public enum InArchiveFormat { SevenZip, Zip, GZip, BZip2, Tar, XZ }
+    public enum InArchiveFormat { Tar }
 
-    public enum CompressionLevel { None, Fast, Low, Normal, High, Ultra }
+    public enum CompressionLevel { High }
 
     public sealed class ProgressEventArgs : EventArgs
     {
@@ -27,7 +27,7 @@ namespace SevenZip
     {
         public OutArchiveFormat ArchiveFormat { get; set; } = OutArchiveFormat.SevenZip;
 
-        public CompressionLevel CompressionLevel { get; set; } = CompressionLevel.Normal;
+        public CompressionLevel CompressionLevel { get; set; }
 
         public event EventHandler<ProgressEventArgs> Compressing;
 

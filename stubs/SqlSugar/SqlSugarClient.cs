@@ -10,7 +10,7 @@ using System.Linq.Expressions;
 
 namespace SqlSugar
 {
-    public enum DbType { MySql, SqlServer, Sqlite }
+    public enum DbType { Sqlite }
 
     public enum InitKeyType { Attribute, SystemTable }
 

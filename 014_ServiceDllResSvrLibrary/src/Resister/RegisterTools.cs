@@ -18,10 +18,7 @@ namespace Service.DllResSvrLibrary.Resister
     /// </summary>
     public class RegisterTools
     {
-        /// <summary>
-        /// Licence server base address, from the app setting "LicenceServer" when one is given.
-        /// </summary>
-        public static string Host { get; set; } = System.Configuration.ConfigurationManager.AppSettings["LicenceServer"] ?? "https://licensing.example/";
+        internal static string Host = "https://licensing.example/";
 
         /// <summary>
         /// Plain concatenation, with no Path.Combine, so it relies on the folder path ending in a

@@ -98,26 +98,6 @@ namespace Core.Google.Account
             return (_accountInfo);
         }
 
-        /// <summary>
-        /// Signs in with an authorization code already received, skipping the browser step.
-        /// </summary>
-        public async Task<AccountInfo> OnlineAuth(string code)
-        {
-            _authParameter = new AccountAuthParameter();
-            _authParameter.Code = code;
-
-            await GetToken();
-
-            await GetUserInfo();
-
-            if (_accountInfo != null)
-            {
-                AccountContainer.Instance.AddAccount(_accountInfo.Email, this);
-            }
-
-            return (_accountInfo);
-        }
-
         #endregion
 
         #region 私有方法

@@ -38,17 +38,17 @@ namespace Core.Google.Data.Login
         }
 
         /// <summary>
-        /// Runs browser sign-in (or, given an authorization code, signs in with it) off the calling
-        /// thread and returns at once; the result arrives only through LoginResult.
+        /// Runs browser sign-in off the calling thread and returns at once; the result arrives only
+        /// through LoginResult.
         /// </summary>
-        public void LoginGoogle(string code = null)
+        public void LoginGoogle()
         {
             // StartNew with an async lambda yields a task wrapping a task, and nothing awaits it,
             // so exceptions raised in here reach no caller.
             Task.Factory.StartNew(async () =>
             {
                 var account = new AccountAuth();
-                var result = code == null ? await account.OnlineAuth() : await account.OnlineAuth(code);
+                var result = await account.OnlineAuth();
                 if (result == null)
                 {
                     // A cancelled or failed sign-in ends quietly without raising LoginResult.

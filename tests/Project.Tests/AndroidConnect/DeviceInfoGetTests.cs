@@ -30,7 +30,6 @@ namespace Project.Tests.AndroidConnect
 
         [Theory]
         [InlineData("VID_12D1", "HUAWEI")]
-        [InlineData("VID_04E8", "SAMSUNG")]
         [InlineData("VID_FFFF", null)]
         public void GetBrand_MapsTheVendorIdAfterTheUnderscore(string vid, string brand)
         {

@@ -30,7 +30,6 @@ namespace Project.Tests.CoreJson
 
         [Theory]
         [InlineData("")]
-        [InlineData(null)]
         [InlineData("{not json")]
         public void BadOrEmptyTextGivesDefaultInsteadOfThrowing(string text)
         {

@@ -1,5 +1,6 @@
 using DB.AndroidDataBase.AndroidDataBaseDAl;
 using System;
+using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
 using Xunit;
@@ -18,8 +19,12 @@ namespace Project.Tests.CoreLibs
                 connection.Open();
                 using (var command = new SQLiteCommand("CREATE TABLE Calendars (_id INTEGER, name TEXT);" +
                     "CREATE TABLE Events (_id INTEGER, title TEXT, description TEXT, calendar_id INTEGER, allDay INTEGER, dtstart INTEGER, dtend INTEGER);" +
-                    "INSERT INTO Events VALUES (1, 'Dentist', 'check-up', 1, 0, 1700000000000, 1700003600000);", connection))
+                    "INSERT INTO Events VALUES (@id, @title, @description, @calendar, @allDay, @start, @end);", connection))
+                {
+                    foreach (var value in new Dictionary<string, object> { { "@id", 1 }, { "@title", "Dentist" }, { "@description", "check-up" }, { "@calendar", 1 }, { "@allDay", 0 }, { "@start", 1700000000000 }, { "@end", 1700003600000 } })
+                        command.Parameters.AddWithValue(value.Key, value.Value);
                     command.ExecuteNonQuery();
+                }
             }
             var calendar = new CalendarDBDAL();
 

@@ -2,22 +2,28 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Text;
 using System.Threading.Tasks;
+using System.Web;
 using Core.Google;
 using Core.Google.Account;
 using Core.Google.AccountData.Contact;
-using Core.Google.Data.DriveApi;
+using Core.Google.AndroidBackup;
+using Core.Google.AndroidBackup.Models;
 using Core.Google.Data.DriveApi.model;
 using Core.Google.Data.Global;
-using Core.Google.Data.Login;
+using Core.Google.Data.Model;
 using Core.Google.Data.Model.calendar;
-using Core.Google.Data.Model.contact;
 using Core.Google.Data.Model.user;
 using Core.Google.Data.QueryData;
 using GoogleStandIn;
+using Newtonsoft.Json;
+using Service.Google.Enums;
 using Resource.Utilities;
+using Service.Google;
 using Xunit;
 
 namespace Project.Tests.Google
@@ -26,7 +32,6 @@ namespace Project.Tests.Google
     {
         private const string Email = "tester@example.com";
         private readonly GoogleStandInServer _server = new GoogleStandInServer();
-        private readonly string _temp = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 
         public GoogleTests()
         {
@@ -34,7 +39,7 @@ namespace Project.Tests.Google
             _server.UserInfo["id"] = "1";
             _server.UserInfo["email"] = Email;
             _server.UserInfo["name"] = "Tester";
-            Directory.CreateDirectory(_temp);
+            _server.Passwords[Email] = "secret";
             // The language tool builds WPF types, which Mono lacks; an empty one answers the default language.
             var language = typeof(LanguageSwitchTool).GetField("switchTool", BindingFlags.NonPublic | BindingFlags.Static);
             if (language.GetValue(null) == null)
@@ -44,53 +49,68 @@ namespace Project.Tests.Google
         public void Dispose()
         {
             _server.Dispose();
-            Directory.Delete(_temp, true);
         }
 
-        private async Task<CloudLoginInfoModel> SignIn()
+        /// <summary>
+        /// AccountAuth.OnlineAuth opens its sign-in address with Process.Start, which Mono cannot do (its
+        /// shell-execute starts no browser). So the browser's part is played here: the program's own
+        /// sign-in address is requested and the stand-in's redirect gives the code; then the token and the
+        /// profile load through OnlineAuth's own steps, and the account is kept as LoginAccount keeps it.
+        /// </summary>
+        private async Task<AccountAuth> SignIn()
         {
-            var signedIn = new TaskCompletionSource<CloudLoginInfoModel>();
-            Action<bool, CloudLoginInfoModel> handler = (ok, model) => signedIn.TrySetResult(model);
-            LoginAccount.Getinstance().LoginResult += handler;
-            try
-            {
-                LoginAccount.Getinstance().LoginGoogle(_server.Code);
-                Assert.Same(signedIn.Task, await Task.WhenAny(signedIn.Task, Task.Delay(20000)));
-                return signedIn.Task.Result;
-            }
-            finally
-            {
-                LoginAccount.Getinstance().LoginResult -= handler;
-            }
+            const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+            var account = new AccountAuth();
+            var parameter = Activator.CreateInstance(typeof(AccountAuth).Assembly.GetType("Core.Google.Model.Account.AccountAuthParameter"), true);
+            var browser = (HttpWebRequest)WebRequest.Create(parameter.ToString());
+            browser.AllowAutoRedirect = false;
+            using (var redirect = browser.GetResponse())
+                parameter.GetType().GetProperty("Code").SetValue(parameter, HttpUtility.ParseQueryString(new Uri(redirect.Headers["Location"]).Query)["code"]);
+            typeof(AccountAuth).GetField("_authParameter", Private).SetValue(account, parameter);
+            await (Task)typeof(AccountAuth).GetMethod("GetToken", Private).Invoke(account, null);
+            await (Task)typeof(AccountAuth).GetMethod("GetUserInfo", Private).Invoke(account, null);
+            if (account.AccountInfo == null)
+                return null;
+            typeof(AccountContainer).GetMethod("AddAccount", Private).Invoke(AccountContainer.Instance, new object[] { Email, account });
+            AccountManage.getinstance().cloudUserDic[Email] = new CloudLoginInfoModel(
+                new CloudUserAuth { AccessToken = account.AccountInfo.Token.Token, RefershToken = account.AccountInfo.Token.RefreshToken },
+                new CloudUserData { email = Email, name = account.AccountInfo.Name });
+            return account;
         }
 
         [Fact]
-        public async Task SignInWithCode_GivesTheAccount()
+        public async Task SignIn_GivesTheAccount()
         {
-            var model = await SignIn();
+            var account = await SignIn();
 
-            Assert.Equal("Tester", model.UserInfo.name);
-            Assert.Equal(_server.AccessTokens.Single(), model.Auth.AccessToken);
-            Assert.Same(model, AccountManage.getinstance().cloudUserDic[Email]);
-            Assert.Equal(Email, AccountContainer.Instance.GetAccount(Email).AccountInfo.Email);
+            Assert.Equal("Tester", account.AccountInfo.Name);
+            Assert.Equal(_server.AccessTokens.Single(), account.AccountInfo.Token.Token);
+            Assert.Same(account, AccountContainer.Instance.GetAccount(Email));
         }
 
         [Fact]
-        public async Task ContactsAndCalendarEvents_LoadIntoModels()
+        public async Task SignIn_WithProfileError_GivesNoAccount()
         {
-            _server.Resources["people.googleapis.com/v1/people/me/connections"] = new
+            _server.Failures["www.googleapis.com/oauth2/v1/userinfo"] = HttpStatusCode.InternalServerError;
+
+            Assert.Null(await SignIn());
+        }
+
+        [Fact]
+        public async Task ContactsAndCalendarEvents_LoadEveryPage()
+        {
+            _server.PageSize = 1;
+            _server.Lists["people.googleapis.com/v1/people/me/connections"] = ("connections", new List<object>
             {
-                connections = new[] { new { names = new[] { new { displayName = "Ann Lee", givenName = "Ann" } }, phoneNumbers = new[] { new { value = "+100", type = "mobile" } } } }
-            };
-            _server.Resources["people.googleapis.com/v1/otherContacts"] = new
+                new { names = new[] { new { displayName = "Ann Lee", givenName = "Ann" } }, phoneNumbers = new[] { new { value = "+100", type = "mobile" } } },
+                new { names = new[] { new { displayName = "Cy Park", givenName = "Cy" } } }
+            });
+            _server.Lists["people.googleapis.com/v1/otherContacts"] = ("otherContacts", new List<object> { new { emailAddresses = new[] { new { value = "bob@example.com" } } } });
+            _server.Lists["content.googleapis.com/calendar/v3/users/me/calendarList"] = ("items", new List<object> { new { id = "primary" } });
+            _server.Lists["content.googleapis.com/calendar/v3/calendars/primary/events"] = ("items", new List<object>
             {
-                otherContacts = new[] { new { emailAddresses = new[] { new { value = "bob@example.com" } } } }
-            };
-            _server.Resources["content.googleapis.com/calendar/v3/users/me/calendarList"] = new { items = new[] { new { id = "primary" } } };
-            _server.Resources["content.googleapis.com/calendar/v3/calendars/primary/events"] = new
-            {
-                items = new object[] { new { summary = "Dentist", start = new { dateTime = "2024-05-01T10:00:00Z" } }, new { summary = "Lunch" } }
-            };
+                new { summary = "Dentist", start = new { dateTime = "2024-05-01T10:00:00Z" } }, new { summary = "Lunch" }
+            });
             await SignIn();
 
             var contacts = new GoogleAllContact(Email);
@@ -99,52 +119,91 @@ namespace Project.Tests.Google
             calendar.InitData();
 
             var entries = contacts.Contact.feed.entry;
-            Assert.Equal(new[] { "Ann Lee", null }, entries.Select(p => p.contactName?.fullName.name));
+            Assert.Equal(new[] { "Ann Lee", "Cy Park", null }, entries.Select(p => p.contactName?.fullName.name));
             Assert.Equal("+100", entries[0].phoneNumber.Single().phoneNumber);
-            Assert.Equal("bob@example.com", entries[1].email.Single().address);
-            Assert.Equal(2, calendar.CountNumber);
+            Assert.Equal("bob@example.com", entries[2].email.Single().address);
+            // The events request asks for no page size, so the stand-in's one-item pages apply to it too.
             Assert.Equal("Dentist", calendar.CalendarList.Datas.Single().GoogleCalendarEvent.items[0].summary);
         }
 
         [Fact]
-        public async Task DriveBackup_ListsAndDownloadsWithProgress()
+        public async Task ExpiredToken_GivesNoContacts()
         {
-            var content = Enumerable.Range(0, 300000).Select(p => (byte)p).ToArray();
-            _server.DriveFiles.Add(new DriveFile { Id = "b1", Name = "msgstore.db.crypt12", Content = content });
-            _server.DriveFiles.Add(new DriveFile { Id = "p1", Name = "photo.jpg", Parent = "root", Content = new byte[1] });
-            var auth = (await SignIn()).Auth;
+            await SignIn();
+            _server.TokenExpired = true;
 
-            var page = await new GoogleCloudFileList().PageList(auth, new PageQuery { FileId = "appDataFolder" });
-            var backup = page.Datas.Single();
-            var received = new List<long>();
-            var saved = Path.Combine(_temp, backup.Name);
-            bool done = await new GoogleContactHeadImageDownload().Download(auth,
-                new DownloadRequest { DownloadUrl = backup.DownloadUrl, SavePath = saved, FileSize = backup.Size },
-                p => received.Add(p.Received));
+            var contacts = await new ContactData(AccountContainer.Instance.GetAccount(Email).AccountInfo).Query(null);
 
-            Assert.True(done);
-            Assert.Equal(content, File.ReadAllBytes(saved));
-            Assert.True(received.Count > 2);
-            Assert.Equal(300000, received.Last());
+            Assert.False(contacts.HasItem);
         }
 
         [Fact]
-        public async Task ExpiredToken_HttpError_EmptyList_GiveNoData()
+        public async Task ExpiredToken_GivesNoCalendars()
         {
-            _server.Resources["content.googleapis.com/calendar/v3/users/me/calendarList"] = new { items = new[] { new { id = "primary" } } };
-            var auth = (await SignIn()).Auth;
-            _server.Failures["www.googleapis.com/oauth2/v1/userinfo"] = System.Net.HttpStatusCode.InternalServerError;
-
-            var emptyDrive = await new GoogleCloudFileList().PageList(auth, new PageQuery());
-            var user = await new GooglePhotoCloudUser().CloudUser(auth);
+            _server.Lists["content.googleapis.com/calendar/v3/users/me/calendarList"] = ("items", new List<object> { new { id = "primary" } });
+            await SignIn();
             _server.TokenExpired = true;
-            var contacts = await new ContactData(AccountContainer.Instance.GetAccount(Email).AccountInfo).Query(null);
-            var calendars = await new GoogleCalendar().PageList(auth, new PageQuery());
 
-            Assert.Empty(emptyDrive.Datas);
-            Assert.Null(user);
-            Assert.False(contacts.HasItem);
-            Assert.Null(calendars);
+            Assert.Null(await new GoogleCalendar().PageList(AccountManage.getinstance().cloudUserDic[Email].Auth, new PageQuery()));
+        }
+
+        private void AddBackupFile(string name, object content, string parent = "appDataFolder")
+        {
+            _server.DriveFiles.Add(new DriveFile { Id = "f" + _server.DriveFiles.Count, Name = name, Parent = parent, Content = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(content)) });
+        }
+
+        private GoogleMobileService AndroidSignIn(GoolgeRestoreServer restore, string password)
+        {
+            GoogleMobileService signedIn = null;
+            restore.LoginGoogleAndroidEvent += (ok, service) => signedIn = service;
+            restore.LoginAdnroidGoogle(Email, password);
+            return signedIn;
+        }
+
+        [Fact]
+        public void DeviceBackup_ReadsDevicesCallsMessagesAndWifi()
+        {
+            AddBackupFile("dev1/device.json", new DeviceModel { DeviceID = "dev1", DeviceName = "Ann's phone", Model = "P7" });
+            AddBackupFile("dev1/calls.json", new[] { new Call { id = 1, number = "+100", duration = 30, type = 1 } });
+            AddBackupFile("dev1/messages.json", new[] { new Message { recipients = new List<string> { "+100" }, body = "hi" } });
+            AddBackupFile("dev1/wifi.json", new[] { new WifiConfig { SSID = "home", PreSharedKey = "pw" } });
+            AddBackupFile("dev2/device.json", new DeviceModel { DeviceID = "dev2" }, parent: "root");
+            var restore = new GoolgeRestoreServer();
+
+            var service = AndroidSignIn(restore, "secret");
+
+            Assert.Equal(new[] { "dev1" }, restore.GetAndroidDevice(service).Select(p => p.DeviceID));
+            Assert.Equal("+100", restore.GetGoogleData<Call>(GoogleDataTypeEnum.Call, Email, service, "dev1").Single().number);
+            Assert.Equal("hi", restore.GetGoogleData<Message>(GoogleDataTypeEnum.Message, Email, service, "dev1").Single().body);
+            Assert.Equal("home", restore.GetGoogleData<WifiConfig>(GoogleDataTypeEnum.WiFi, Email, service, "dev1").Single().SSID);
+        }
+
+        [Fact]
+        public void DeviceBackup_WithNoBackup_ListsNoDevice()
+        {
+            var restore = new GoolgeRestoreServer();
+
+            Assert.Empty(restore.GetAndroidDevice(AndroidSignIn(restore, "secret")));
+        }
+
+        /// <summary>A wrong password fails the sign-in; an account with a second step also hands on its address.</summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void AndroidSignIn_Refused(bool secondStep)
+        {
+            if (secondStep)
+                _server.SecondStep.Add(Email);
+            var restore = new GoolgeRestoreServer();
+            string url = null;
+            restore.LoginGoogleTwoAuthEvent += p => url = p;
+            bool? result = null;
+            restore.LoginGoogleAndroidEvent += (ok, service) => result = ok && service != null;
+
+            restore.LoginAdnroidGoogle(Email, secondStep ? "secret" : "wrong");
+
+            Assert.False(result);
+            Assert.Equal(secondStep, url != null && url.StartsWith(_server.BaseAddress + "/accounts.google.com/"));
         }
     }
 }

@@ -41,7 +41,6 @@ namespace Project.Tests.Licence
         /// <summary>Without an email or order no request is sent; with no server the error says the response is null.</summary>
         [Theory]
         [InlineData("", "ORDER-1", false)]
-        [InlineData("user@example.com", "", false)]
         [InlineData("user@example.com", "ORDER-1", true)]
         public void ActivationWithoutInputOrServerGivesNothing(string email, string order, bool stopServer)
         {

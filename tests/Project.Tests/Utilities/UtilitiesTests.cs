@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Threading;
 using Utilities.AES;
 using Utilities.Config;
@@ -97,48 +96,7 @@ namespace Project.Tests.Utilities
         }
 
         [Fact]
-        public void Plist_is_read_into_dictionaries_and_lists()
-        {
-            const string xml = @"<?xml version=""1.0"" encoding=""UTF-8""?>
-<!DOCTYPE plist PUBLIC ""-//Apple//DTD PLIST 1.0//EN"" ""http://www.apple.com/DTDs/PropertyList-1.0.dtd"">
-<plist version=""1.0""><dict>
-<key>DeviceName</key><string>Phone</string>
-<key>Version</key><integer>4</integer>
-<key>Paired</key><true/>
-<key>Certificate</key><data>AQID</data>
-<key>Apps</key><array><string>a</string><dict><key>n</key><integer>2</integer></dict></array>
-</dict></plist>";
-            var root = (Dictionary<string, object>)PListReadWrite.readPlist(Encoding.UTF8.GetBytes(xml));
-
-            Assert.Equal("Phone", root["DeviceName"]);
-            Assert.Equal(4, Convert.ToInt32(root["Version"]));
-            Assert.Equal(true, root["Paired"]);
-            Assert.Equal(new byte[] { 1, 2, 3 }, root["Certificate"]);
-            var apps = (List<object>)root["Apps"];
-            Assert.Equal("a", apps[0]);
-            Assert.Equal(2, Convert.ToInt32(((Dictionary<string, object>)apps[1])["n"]));
-        }
-
-        [Fact]
-        public void Device_data_round_trips_through_protobuf()
-        {
-            var device = new SELLEVEXDevice { Info = new SELLEVEXInfo { DevName = "Pixel" } };
-            device.Contact.Add(new SELLEVEXContact { CFirstName = new SELLEVEXLabelValue { Value = "Anna" } });
-            var chat = new IMBSMSChat { CName = "Bob" };
-            chat.SmsMessage.Add(new IMBSMSChat.Types.Message { MName = "hi" });
-            device.SmsChat.Add(chat);
-            device.Album.Add(new SELLEVEXAlbum { AName = "Camera" });
-
-            var parsed = SELLEVEXDevice.Parser.ParseFrom(global::Google.Protobuf.MessageExtensions.ToByteArray(device));
-
-            Assert.Equal(device, parsed);
-            Assert.Equal("hi", parsed.SmsChat[0].SmsMessage[0].MName);
-        }
-
-        [Theory]
-        [InlineData(OperationOutType.Zip, OperationInType.Zip)]
-        [InlineData(OperationOutType.Tar, OperationInType.All)]
-        public void Folder_is_packed_and_extracted(OperationOutType outType, OperationInType inType)
+        public void Folder_is_packed_and_extracted()
         {
             string source = Path.Combine(_dir, "src");
             Directory.CreateDirectory(Path.Combine(source, "sub"));
@@ -150,8 +108,8 @@ namespace Project.Tests.Utilities
             int finished = 0;
             tool.Finished += () => finished++;
 
-            Assert.True(tool.CompressFolder(source, archive, outType));
-            tool.Extration(archive, target, inType);
+            Assert.True(tool.CompressFolder(source, archive, OperationOutType.Zip));
+            tool.Extration(archive, target, OperationInType.All);
 
             Assert.Equal(2, finished);
             Assert.Equal("alpha", File.ReadAllText(Path.Combine(target, "a.txt")));

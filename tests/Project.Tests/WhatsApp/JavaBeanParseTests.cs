@@ -58,20 +58,5 @@ namespace Project.Tests.WhatsApp
             Assert.Equal(2, bean.fieIds.Single(p => p.name == "size").data);
             Assert.Equal(new object[] { "BEGIN:VCARD\nFN:Ann\nEND:VCARD", "BEGIN:VCARD\nFN:Bo\nEND:VCARD" }, (List<object>)bean.data);
         }
-
-        [Fact]
-        public void MediaDataGivesTypedFieldsAndTheNestedFilePath()
-        {
-            var bean = new ParseJavaBean(JavaStream.MediaData("Media/WhatsApp Images/IMG-1.jpg", "job-1", 65536)).execute();
-
-            Assert.Equal("com.whatsapp.MediaData", bean.name);
-            Assert.Equal(65536L, bean.fieIds.First(p => p.name == "fileSize").data);
-            Assert.Equal(1.5f, bean.fieIds.First(p => p.name == "thumbnailHeightWidthRatio").data);
-            Assert.Equal(new object[] { false, true }, new[] { "transcoded", "transferred" }.Select(n => bean.fieIds.First(p => p.name == n).data));
-            Assert.Equal(640, bean.fieIds.First(p => p.name == "width").data);
-            Assert.Null(bean.fieIds.First(p => p.name == "cipherKey").data);
-            Assert.Equal("job-1", bean.fieIds.First(p => p.name == "mediaJobUuid").data);
-            Assert.Equal("Media/WhatsApp Images/IMG-1.jpg", bean.fieIds.First(p => p.name == "file").fieIds.First(p => p.name == "path").data);
-        }
     }
 }

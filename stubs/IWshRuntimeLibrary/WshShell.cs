@@ -1,5 +1,5 @@
 // Stands in for the Windows Script Host COM type library (IWshRuntimeLibrary): only the shell object
-// and the CreateShortcut call used by SoftwareHelper; IWshShortcut is in Structs.cs.
+// and the CreateShortcut call used by Utilities' SoftwareHelper; IWshShortcut is in Utilities' Win32/Structs.cs.
 using System.Runtime.InteropServices;
 
 namespace IWshRuntimeLibrary
