@@ -1,7 +1,4 @@
-using LanguageResource.Defines;
-using Project.Defines;
 using Project.Enums.Data;
-using Project.Language;
 using Prism.Mvvm;
 using System.Collections.Generic;
 using System.Linq;

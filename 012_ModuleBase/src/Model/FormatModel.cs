@@ -1,8 +1,6 @@
 using CommonServiceLocator;
-using LanguageResource.Defines;
 using Prism.Mvvm;
 using Project.Enums.Data;
-using Project.Language;
 using Utilities.Config;
 
 namespace Module.Base.Model

@@ -1,3 +1,4 @@
+using Module.Base.Activity.Enum;
 using Resource.Utilities;
 using System.Collections.Generic;
 using System.Diagnostics;

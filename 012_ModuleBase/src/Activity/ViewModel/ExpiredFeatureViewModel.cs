@@ -1,3 +1,4 @@
+using Module.Base.Activity.Enum;
 using CommonServiceLocator;
 using Module.Base.Activity.Model;
 using Module.Base.Activity.Utilities;

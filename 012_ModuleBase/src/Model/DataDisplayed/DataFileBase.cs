@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Media;
-using calriVio.HttpLib;
 using Utilities.ThreadInvoke;
 using Utilities.UnitConversion;
 using Utilities.WPF.Photo;

@@ -2,12 +2,10 @@ using Module.Base.Model.Parameter;
 using Module.Base.View.Animation;
 using Prism.Commands;
 using Project.Enums.Control;
-using Project.Events.Control;
 using System;
 using Utilities;
 using Utilities.AppTool;
 using Utilities.Extensions;
-using Utilities.UI;
 using Utilities.WPF.UI;
 
 namespace Module.Base.ViewModel.Complete

@@ -1,22 +1,11 @@
-using Module.Base.Enums;
 using Prism.Services.Dialogs;
 using System;
 using Utilities.AppTool;
-using Module.Base.Helper;
 using Service.Export.Model;
-using calriVio.Service.Messages.Media;
 using Service.Export.Model.SocailModel;
 using System.Collections.ObjectModel;
 using Utilities.ThreadInvoke;
 using Utilities;
-using Project.Entities.Base;
-using calriVio.Service.Messages.Document;
-using calriVio.Service.Authentication.Model.TransferX395;
-using Service.Export.BackInfo;
-using Service.Export.ExportHandler;
-using calriVio.Service.Messages.iMsg;
-using calriVio.Service.Messages.iMsg.Types;
-using calriVio.Service.Messages.Album;
 
 namespace Module.Base.ViewModel.DialogWindow
 {

@@ -1,7 +1,3 @@
-using DroidKit.Enum.TransferX;
-using Module.Base.Controls;
-using Module.Base.Enums.BackUp;
-using Module.Base.Event;
 using Module.Base.Model.Parameter;
 using Module.Base.Tool;
 using Prism.Commands;
@@ -12,11 +8,6 @@ using Project.AndroidData.Connect;
 using Project.Enums;
 using Project.Enums.Control;
 using Project.Enums.Control.ConfirmWindow;
-using Project.Enums.Control.Module;
-using Project.Enums.Device;
-using Project.Enums.Tabs;
-using Project.ViewModel;
-using Project.ViewModel.Modules;
 using Resource;
 using Service.Android.Connection;
 using Service.Export.Model;
@@ -29,7 +20,6 @@ using Utilities;
 using Utilities.Config;
 using Utilities.ThreadInvoke;
 using Utilities.WPF.UI;
-using Utilities.WPF.UI.Control;
 
 namespace Module.Base.ViewModel.DialogWindow
 {

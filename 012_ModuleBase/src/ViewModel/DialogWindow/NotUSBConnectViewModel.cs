@@ -1,5 +1,3 @@
-using Module.Base.Controls;
-using Module.Base.Event;
 using Prism.Commands;
 using Prism.Services.Dialogs;
 using Utilities;

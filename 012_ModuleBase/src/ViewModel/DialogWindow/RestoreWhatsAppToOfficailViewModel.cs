@@ -1,21 +1,14 @@
-using Module.Base.Enums.WhatsApp;
 using Prism.Commands;
 using Prism.Ioc;
 using Prism.Services.Dialogs;
 using Project.AndroidData.Connect;
 using Project.Enums.Control;
-using Project.Enums.Device;
-using Project.ViewModel;
-using Service.Android.BackUp.WhatsAppHandlers;
 using System;
 using System.Linq;
 using Utilities;
 using Utilities.Config;
-using Utilities.HelperTool;
 using Utilities.TWeb;
-using Utilities.WhatsApp;
 using Utilities.WPF.UI;
-using Utilities.WPF.UI.Control;
 
 namespace Module.Base.ViewModel.DialogWindow
 {

@@ -1,5 +1,3 @@
-using Module.Base.Enums.WhatsApp;
-using Module.Base.Event;
 using Module.Base.Tool;
 using Project.Enums.Common;
 using Prism.Commands;
@@ -14,19 +12,12 @@ using System.Windows;
 using System.Windows.Controls;
 using Utilities;
 using Utilities.Config;
-using Utilities.HelperTool;
 using Utilities.TWeb;
-using calriVio.Service.AnyRecover.WhatsApp;
-using Module.Base.Enums;
 using calriVio.Service.WhatsAppTransfer.BuildData;
 using System.Windows.Media;
 using Project.Enums.Control;
-using Project.Enums.Device;
-using Project.ViewModel;
 using Utilities.WPF.UI;
-using Utilities.WPF.UI.Control;
 using Utilities.ThreadInvoke;
-using DroidKit.Enum.TransferX;
 using Project.Enums.Control.ConfirmWindow;
 
 namespace Module.Base.ViewModel.DialogWindow

@@ -1,3 +1,4 @@
+using Module.Base.Activity.Enum;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -8,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using CommonServiceLocator;
 using Core.Tracing;
-using Module.Base.Activity.Enum;
 using Module.Base.Activity.Model;
 using Module.Base.Activity.Utilities;
 using Module.Base.Activity.View.FeatureDisplay;
@@ -639,7 +639,7 @@ namespace Module.Base.ViewModel.Limit
             });
         }
 
-        private void HttpResquest_ErrorEvent(VerifyResult obj)
+        private void HttpResquest_ErrorEvent(Service.DllResSvrLibrary.Resister.VerifyResult obj)
         {
             SetTracingDevice();
             TracingUserAction.Instance.SubmitAction(Core.Tracing.Enum.EventCategory.ShowPage,

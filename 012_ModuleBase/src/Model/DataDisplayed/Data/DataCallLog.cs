@@ -1,4 +1,4 @@
-using Project.Enums;
+using SocialApp = Project.Enums.SocialApp;
 using Resource.Utilities;
 using System;
 using System.Collections.Generic;

@@ -1,14 +1,10 @@
 using Prism.Commands;
 using Prism.Events;
 using Prism.Regions;
-using Project.Enums.Application;
 using Project.Enums.Control;
 using Project.Events.FunctionButton;
-using Project.Events.UIData;
-using Project.Events.UINavigation;
 using Module.Base.Model;
 using Module.Base.Model.DataDisplayed;
-using Module.Base.Model.Phone;
 using Module.Base.ViewModel.Module;
 using System;
 using System.Collections.Concurrent;

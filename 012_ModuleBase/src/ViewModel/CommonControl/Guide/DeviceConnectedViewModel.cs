@@ -1,9 +1,7 @@
-using Module.Base.Enums;
 using Module.Base.Model.Parameter;
 using Prism.Commands;
 using Prism.Regions;
 using Project.AndroidData.Connect;
-using Project.DBTable;
 using Project.Enums.Control;
 using Service.Android.Connection;
 using Service.Android.Device;

@@ -6,7 +6,6 @@ using Prism.Commands;
 using Prism.Regions;
 using Project.AndroidData.Connect;
 using Project.AndroidData.Connect.Enums;
-using Project.DBTable;
 using Project.Enums.Control;
 using Service.Android.Connection;
 using Utilities;

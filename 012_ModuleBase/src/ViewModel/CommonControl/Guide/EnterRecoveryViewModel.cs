@@ -1,10 +1,9 @@
-using Core.Tracing.Enum;
 using Module.Base.Enums;
+using Core.Tracing.Enum;
 using Module.Base.Model.Parameter;
 using Prism.Commands;
 using Prism.Regions;
 using Project.Enums.Control;
-using Utilities.ADB;
 using Utilities.Extensions;
 
 namespace Module.Base.ViewModel.CommonControl.Guide

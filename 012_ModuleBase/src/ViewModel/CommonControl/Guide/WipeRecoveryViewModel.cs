@@ -1,16 +1,12 @@
-using Core.Tracing.Enum;
 using Module.Base.Enums;
+using Core.Tracing.Enum;
 using Module.Base.Model.Parameter;
 using Prism.Commands;
 using Prism.Regions;
 using Project.Enums.Control;
 using Service.Android.Connection;
-using Service.Android.ExtractionOnline;
-using Service.Android.ExtractionOnline.Model.Wipe;
-using Service.Factory.WinUsb.WinNative;
 using System.Windows;
 using Utilities;
-using Utilities.ADB;
 
 namespace Module.Base.ViewModel.CommonControl.Guide
 {

@@ -9,8 +9,6 @@ using Prism.Services.Dialogs;
 using Project.AndroidData.Connect;
 using Project.AndroidData.Connect.Enums;
 using Project.Enums.Control;
-using Project.Enums.Text;
-using Project.Varieble;
 using Service.Android.Connection;
 using Utilities.Extensions;
 using Utilities.ThreadInvoke;

@@ -1,6 +1,5 @@
 using CommonServiceLocator;
 using Module.Base.Model.DataDisplayed;
-using Project.Defines;
 using Project.Enums.Data;
 
 namespace Module.Base.ViewModel.CommonControl.DataDisplayed.DisplayedCategory

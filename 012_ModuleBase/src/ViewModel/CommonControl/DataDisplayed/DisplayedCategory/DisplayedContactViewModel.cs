@@ -1,7 +1,5 @@
 using Project.Enums.Data;
-using Module.Base.Model.DataDisplayed.LoadData;
 using Prism.Commands;
-using Project.Defines;
 using Project.Enums.Control;
 
 namespace Module.Base.ViewModel.CommonControl.DataDisplayed.DisplayedCategory

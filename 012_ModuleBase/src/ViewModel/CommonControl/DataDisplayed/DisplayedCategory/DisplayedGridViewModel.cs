@@ -1,6 +1,5 @@
 using Module.Base.Model.DataDisplayed;
 using Project.Enums.Data;
-using Project.Enums.Export;
 
 namespace Module.Base.ViewModel.CommonControl.DataDisplayed.DisplayedCategory
 {

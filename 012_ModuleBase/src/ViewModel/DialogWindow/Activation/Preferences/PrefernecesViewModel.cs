@@ -1,3 +1,4 @@
+using Module.Base.Activity.Enum;
 using Module.Base.Activity.Utilities;
 using Module.Base.Model.Activation.Preferences;
 using Prism.Commands;

@@ -1,4 +1,3 @@
-using Module.Base.Model.Parameter.Dialog.Permission;
 using Prism.Commands;
 using Prism.Services.Dialogs;
 using Project.AndroidData.Connect;
