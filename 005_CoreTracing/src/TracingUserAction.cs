@@ -287,7 +287,7 @@ namespace Core.Tracing
         /// <param name="action"></param>
         /// <param name="lable"></param>
         /// <param name="ukase">要求得不到应允</param>
-        public void SubmitAction(EventCategory category, EventAction action, string lable, Dictionary<string, string> customDimensions = null, bool ukase = false)
+        public void SubmitAction(EventCategory category, EventAction action, string lable = "", Dictionary<string, string> customDimensions = null, bool ukase = false)
         {
             // Only a None action is rejected here; a None category passes on to the next overload,
             // which rejects it.

@@ -34,6 +34,11 @@ namespace Core.Tracing.Enum
         //Christmas
         Christmas_Incoming_2021,
         Christmas_Countdown_2021,
+
+        // Named by Module.Base: the limit dialog, the step guides and the support pages.
+        ShowPage,
+        ToolkitFollowSteps,
+        Support,
     }
     public enum EventAction
     {
@@ -129,5 +134,16 @@ namespace Core.Tracing.Enum
         Active_Result,
         Send,
         SendResult,
+
+        // Named by Module.Base: the limit dialog and the flash and wipe guides.
+        Show_Limit,
+        Limit_Click_Activate,
+        Limit_Click_Confirm,
+        Limit_Click_Buy,
+        Limit_Activate_Result,
+        FlashGuideMode,
+        FlashGuideNext,
+        WipeRecoveryMode,
+        WipeRecoveryNext,
     }
 }

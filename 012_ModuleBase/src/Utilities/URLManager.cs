@@ -190,7 +190,7 @@ namespace Module.Base.Utilities
             // The swid is saved on the instance as a side effect, and the query below reads it
             // from there.
             URL_Swid = SwidDictionary[pageType];
-            string language = Resource.Utilities.LanguageSwitchTool.Instance.Culture;
+            string language = Resource.Utilities.LanguageSwitchTool.Instance.CultureName;
             string url = _url_Buy_EN;
             // Substring matching on the culture decides the store, and the first match wins in
             // this order. A culture that matches none of them falls back to the English store.

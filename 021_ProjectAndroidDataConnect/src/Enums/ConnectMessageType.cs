@@ -29,6 +29,18 @@ namespace Project.AndroidData.Connect.Enums
         InstallADBDriverSuccessfully,
         AppMonitorInstalling,
         AppMonitorStarting,
-        DriverList
+        DriverList,
+        // Messages the pages and the connecting animation answer, for the steps of
+        // authorizing the computer and of preparing the phone's file manager on some models.
+        WaitingAuthorizer,
+        AuthorizerSuccessed,
+        PreparingMobileFileManager_LAT,
+        PreparingMobileFileManager_My_Galaxy,
+        PreparingMobileFileManager_SamsungUsMatch,
+        // Names the pages use for installing and starting the phone-side app.
+        InstallApk = AppMonitorInstalling,
+        InstallMobileFileManager = AppMonitorInstalling,
+        LanuchApk = AppMonitorStarting,
+        PreparingMobileFileManager = AppMonitorStarting
     }
 }

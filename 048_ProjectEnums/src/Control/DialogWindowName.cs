@@ -6,8 +6,6 @@ namespace Project.Enums.Control
         About,
         ActivateWindow,
         ActivationFeature,
-        AndroidCheckPermissionWindow,
-        AndroidPermission,
         AuthorizeFailedInfo,
         CancelActivation,
         CheckUpdate,
@@ -57,7 +55,6 @@ namespace Project.Enums.Control
         OfflineFailedInfo,
         Preferences,
         RecoverCorruptedSDCardOvertimeWindow,
-        ReplaceProductWindow,
         RestoreWAOfficailView,
         RgisterQueryChange,
         SamsungDisasterRecoveryHelpDialog,
@@ -76,6 +73,10 @@ namespace Project.Enums.Control
         WA_RestoreWindow,
         WhatsAppGuiderView,
         WhatsAppRestoreInstall,
-        WindowGermanRGResultWindow
+        WindowGermanRGResultWindow,
+        // Names the callers open for the page or dialog registered under the other name.
+        ReplaceProductWindow = DialogWindow_ReplaceProductView,
+        AndroidCheckPermissionWindow = DialogWindow_Android_CheckPermission,
+        AndroidPermission = DialogWindow_Android_PermissionRequest
     }
 }

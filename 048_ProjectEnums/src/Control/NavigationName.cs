@@ -17,7 +17,6 @@ namespace Project.Enums.Control
         CleanHomeView,
         CleaningView,
         CompleteView,
-        ContentUrl,
         DataDisplayView,
         DataExtractor,
         DataRecover_WhatsApp,
@@ -217,6 +216,8 @@ namespace Project.Enums.Control
         WhatsAppDataListView,
         WhatsAppDetailView,
         WhatsAppInterface,
-        WipeRecoveryGuidePage
+        WipeRecoveryGuidePage,
+        // Names the callers open for the page or dialog registered under the other name.
+        ContentUrl = GuideStepPage
     }
 }

@@ -22,6 +22,11 @@ namespace Project.Enums.SocialApp
         Rejeted,
         VideoOutcoming,
         Voicemail,
+        Dialed,
+        DialedKnown,
+        DialedNoService,
+        Received,
+        ReceivedKnown,
         // Missed calls rank above Video: a call type greater than Video counts as missed.
         Video,
         Missed,

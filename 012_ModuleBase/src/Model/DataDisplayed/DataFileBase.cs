@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Media;
+using Core.BasicHttpLib;
 using Utilities.ThreadInvoke;
 using Utilities.UnitConversion;
 using Utilities.WPF.Photo;

@@ -46,7 +46,7 @@ namespace Utilities.ImageConvert
         /// Decodes the icon bytes and fits them onto a 60x60 canvas for WPF. Returns null for null
         /// or empty input and for any failure on the way.
         /// </summary>
-        public static BitmapSource GetBitMapSource(byte[] IconByte)
+        public static BitmapSource GetBitMapSource(byte[] IconByte, int size = 60)
         {
             BitmapSource icon = null;
             try
@@ -58,7 +58,7 @@ namespace Utilities.ImageConvert
                     // stream that is closed a few lines later.
                     var bp = new Bitmap(new Bitmap(ms));
                     // GetThumbnail disposes bp, so bp must not be used after this call.
-                    var realIcon = GetThumbnail(bp, 60, 60);
+                    var realIcon = GetThumbnail(bp, size, size);
                     ms.Close();
                     // TransForm disposes realIcon itself once it has made the WPF copy.
                     icon = TransForm(realIcon);

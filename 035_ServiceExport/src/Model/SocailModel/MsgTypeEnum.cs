@@ -19,6 +19,8 @@ namespace Service.Export.Model.SocailModel
         File = 11,
         Call = 12,
         Document = 13,
+        // The name a caller uses for Text.
+        TXT = Text,
     }
 
 }

@@ -55,5 +55,12 @@ namespace Module.Base.Activity.View.FeatureDisplay
             get => _isRequesError;
             set => SetProperty(ref _isRequesError, value);
         }
+
+        /// <summary>
+        /// Shown for a function with a few free uses; FreeTimes says how many remain.
+        /// </summary>
+        public bool isFreeTimeVisibility { get; set; }
+
+        public string FreeTimes { get; set; }
     }
 }

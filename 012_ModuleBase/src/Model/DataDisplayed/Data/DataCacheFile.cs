@@ -34,52 +34,52 @@ namespace Module.Base.Model.DataDisplayed.Data
                 // example "text/plain" gets the TXT icon before the "text" test is reached.
                 if (fileType == "application/vnd.android.package-archive")
                 {
-                    CacheImage = ResourceManager.GetDefaultIamgeSource("IMG_Data_FileType_APK");
+                    CacheImage = ResourceManager.GetImageSourceValue("IMG_Data_FileType_APK");
                 }
                 else if (fileType.StartsWith("image"))
                 {
-                    CacheImage = ResourceManager.GetDefaultIamgeSource("IMG_Data_FileType_Photo_List");
+                    CacheImage = ResourceManager.GetImageSourceValue("IMG_Data_FileType_Photo_List");
                 }
                 else if (fileType.Contains("word"))
                 {
-                    CacheImage = ResourceManager.GetDefaultIamgeSource("IMG_Data_FileType_World");
+                    CacheImage = ResourceManager.GetImageSourceValue("IMG_Data_FileType_World");
                 }
                 else if (fileType.Contains("excel"))
                 {
-                    CacheImage = ResourceManager.GetDefaultIamgeSource("IMG_Data_FileType_Excel");
+                    CacheImage = ResourceManager.GetImageSourceValue("IMG_Data_FileType_Excel");
                 }
                 else if (fileType.Contains("point"))
                 {
-                    CacheImage = ResourceManager.GetDefaultIamgeSource("IMG_Data_FileType_PPT");
+                    CacheImage = ResourceManager.GetImageSourceValue("IMG_Data_FileType_PPT");
                 }
                 else if (fileType.Contains("pdf"))
                 {
-                    CacheImage = ResourceManager.GetDefaultIamgeSource("IMG_Data_FileType_PDF");
+                    CacheImage = ResourceManager.GetImageSourceValue("IMG_Data_FileType_PDF");
                 }
                 else if (fileType.Contains("plain"))
                 {
-                    CacheImage = ResourceManager.GetDefaultIamgeSource("IMG_Data_FileType_TXT");
+                    CacheImage = ResourceManager.GetImageSourceValue("IMG_Data_FileType_TXT");
                 }
                 else if (fileType.Contains("epub"))
                 {
-                    CacheImage = ResourceManager.GetDefaultIamgeSource("IMG_Data_FileType_EPUB");
+                    CacheImage = ResourceManager.GetImageSourceValue("IMG_Data_FileType_EPUB");
                 }
                 else if (fileType.Contains("text"))
                 {
-                    CacheImage = ResourceManager.GetDefaultIamgeSource("IMG_Data_FileType_Books");
+                    CacheImage = ResourceManager.GetImageSourceValue("IMG_Data_FileType_Books");
                 }
                 else if (fileType.Contains("zip") || fileType.Contains("rar") ||
                          fileType.Contains("7z") || fileType.Contains("tar"))
                 {
-                    CacheImage = ResourceManager.GetDefaultIamgeSource("IMG_Data_FileType_ZIP");
+                    CacheImage = ResourceManager.GetImageSourceValue("IMG_Data_FileType_ZIP");
                 }
                 else if (fileType.Contains("video"))
                 {
-                    CacheImage = ResourceManager.GetDefaultIamgeSource("IMG_Data_FileType_Video_List");
+                    CacheImage = ResourceManager.GetImageSourceValue("IMG_Data_FileType_Video_List");
                 }
                 else
                 {
-                    CacheImage = ResourceManager.GetDefaultIamgeSource("IMG_Data_FileType_Unknown");
+                    CacheImage = ResourceManager.GetImageSourceValue("IMG_Data_FileType_Unknown");
                 }
             }
         }

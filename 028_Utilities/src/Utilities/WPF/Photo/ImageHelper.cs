@@ -28,6 +28,14 @@ namespace Utilities.WPF.Photo
         }
 
         /// <summary>
+        /// A size x size thumbnail of the picture in data.
+        /// </summary>
+        public static BitmapSource GetBitMapSource(byte[] data, int size)
+        {
+            return ImageConvertTool.GetBitMapSource(data, size);
+        }
+
+        /// <summary>
         /// A 90-pixel-wide thumbnail of an attachment file, or null when it cannot be decoded.
         /// </summary>
         public static ImageSource GetSMSAttaThumbnailData(string path)

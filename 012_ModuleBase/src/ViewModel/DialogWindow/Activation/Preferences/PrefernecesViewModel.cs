@@ -95,7 +95,7 @@ namespace Module.Base.ViewModel.DialogWindow.Activation.Preferences
             IsLoading = true;
             // Loading runs off the UI thread, and IsLoading is cleared in the final callback even
             // if loading throws.
-            FunctionInvoke.InvokeByThread(() => LoadInfomation(), "Request_Order_Thread", finale: final =>
+            FunctionInvoke.InvokeByThread(() => LoadInfomation(), "Request_Order_Thread", null, final =>
             {
                 IsLoading = false;
             });

@@ -1,3 +1,4 @@
+using Module.Base.Model.Parameter.Dialog.Permission;
 using Prism.Commands;
 using Prism.Services.Dialogs;
 using Project.AndroidData.Connect;
