@@ -6,7 +6,7 @@ namespace Module.Base.Model.DataDisplayed
     /// <summary>
     /// A category of the displayed data (contacts, photos, ...): the group that the category list
     /// shows, with the page its items are displayed on. It is loading until the caller says it
-    /// has its items.
+    /// has its items; an encrypted (locked) category asks for its password before it is shown.
     /// </summary>
     public class DataCategoryBase : DataItemBase
     {
@@ -14,12 +14,13 @@ namespace Module.Base.Model.DataDisplayed
         private bool isLoadingData;
         private string categoryName;
 
-        public DataCategoryBase(DataCategory category, bool isLoadingData = true)
+        public DataCategoryBase(DataCategory category, bool isEncryted = false)
         {
             CategoryType = category;
             ItemType = category;
             IsAsChildren = false;
-            IsLoadingData = isLoadingData;
+            IsEncryted = isEncryted;
+            IsLoadingData = true;
             CategoryName = category.ToString();
             NavigationName = GetNavigationName(category);
         }
@@ -48,6 +49,8 @@ namespace Module.Base.Model.DataDisplayed
             get => isLoadingData;
             set => SetProperty(ref isLoadingData, value);
         }
+
+        public bool IsEncryted { get; }
 
         public bool IsHasDeletedData => GetDeletedCount() > 0;
 
