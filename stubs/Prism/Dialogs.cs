@@ -37,9 +37,19 @@ namespace Prism.Services.Dialogs
         IDialogParameters Parameters { get; }
     }
 
-    // The result a dialog closed without one gives: no button, no parameters.
+    // Without arguments, the result a dialog closed without one gives: no button, no parameters.
     public class DialogResult : IDialogResult
     {
+        public DialogResult()
+        {
+        }
+
+        public DialogResult(ButtonResult result, IDialogParameters parameters)
+        {
+            Result = result;
+            Parameters = parameters;
+        }
+
         public ButtonResult Result { get; } = ButtonResult.None;
 
         public IDialogParameters Parameters { get; } = new DialogParameters();
