@@ -9,8 +9,6 @@ namespace Project.Enums.Control
         AuthorizeFailedInfo,
         CancelActivation,
         CheckUpdate,
-        CommerceUnit,
-        ConfirmWindow,
         ConnectFailedInfo,
         DataFilerSettingWindow,
         DeviceSelectView,
@@ -38,7 +36,6 @@ namespace Project.Enums.Control
         DialogWindow_Trust_Android,
         DialogWindow_Update,
         DialogWindow_WhatsApp_Encryption,
-        EnableADB,
         ExpCompleteDialogWindow,
         ExportPath,
         ExportSupportModels,
@@ -47,10 +44,7 @@ namespace Project.Enums.Control
         FeedBack,
         FeedBackDialogWindow,
         GoogleRestorePasswordDialog,
-        GuideOpenDebug,
-        GuideSelectMTP,
         HelpDialogWindow,
-        MTPMode,
         NoConnectHelp,
         OfflineFailedInfo,
         Preferences,
@@ -77,6 +71,12 @@ namespace Project.Enums.Control
         // Names the callers open for the page or dialog registered under the other name.
         ReplaceProductWindow = DialogWindow_ReplaceProductView,
         AndroidCheckPermissionWindow = DialogWindow_Android_CheckPermission,
-        AndroidPermission = DialogWindow_Android_PermissionRequest
+        AndroidPermission = DialogWindow_Android_PermissionRequest,
+        ConfirmWindow = DialogWindow_Confirmation,
+        CommerceUnit = DialogWindow_ReplaceProductView,
+        EnableADB = DialogWindow_Open_UsbDebug,
+        GuideOpenDebug = DialogWindow_Open_UsbDebug,
+        MTPMode = DialogWindow_MTP_Android,
+        GuideSelectMTP = DialogWindow_MTP_Android
     }
 }
