@@ -4,7 +4,6 @@ namespace Project.Enums.Control
     public enum DialogWindowName
     {
         About,
-        ActivateWindow,
         ActivationFeature,
         AuthorizeFailedInfo,
         CancelActivation,
@@ -57,7 +56,6 @@ namespace Project.Enums.Control
         Select_Usb_Debug_Dialog_For_Repairsystem,
         SelectBrandWindow,
         SelectiOSWindow,
-        SendReportWindow,
         SoonPromotion,
         SwitchLanguage,
         TRANSFER_PROMPT_WINDOW,
@@ -77,6 +75,8 @@ namespace Project.Enums.Control
         EnableADB = DialogWindow_Open_UsbDebug,
         GuideOpenDebug = DialogWindow_Open_UsbDebug,
         MTPMode = DialogWindow_MTP_Android,
-        GuideSelectMTP = DialogWindow_MTP_Android
+        GuideSelectMTP = DialogWindow_MTP_Android,
+        ActivateWindow = DialogWindow_MainLimitView,
+        SendReportWindow = DialogWindow_CheckReasonView
     }
 }
