@@ -8,7 +8,8 @@ namespace Core.Samsung.Model
     public enum PrepareRomStep
     {
         download = 0,
-        decrypt = 1
+        decrypt = 1,
+        CheckPacket = download
     }
 
     /// <summary>

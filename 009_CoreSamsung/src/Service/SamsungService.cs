@@ -342,6 +342,11 @@ namespace Core.Samsung.Service
         {
             // The stop flag is cleared first so that an earlier Stop does not cancel this run.
             stop = false;
+            if (string.IsNullOrEmpty(version))
+            {
+                ErrorEvent?.Invoke(RomGetError.EmptyPDA);
+                return null;
+            }
             Reset();
             GetRomInfo(version);
             return DownloadCurrentVersion(romPath);

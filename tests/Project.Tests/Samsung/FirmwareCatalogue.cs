@@ -1,0 +1,117 @@
+using Core.Samsung.Model;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Project.Tests.Samsung
+{
+    /// <summary>
+    /// The firmware catalogue stand-in on 127.0.0.1: "/roms?model=&amp;region=" lists the entries whose model or PDA
+    /// is the one asked for, "/firmware/&lt;name&gt;" sends a package from its folder. CutShort responses are broken
+    /// off halfway. While it runs, SamsungRomServer points the service and the samloader stand-in at it, and the
+    /// test folder (cmd.exe, samloader.exe) leads PATH.
+    /// </summary>
+    sealed class FirmwareCatalogue : IDisposable
+    {
+        readonly HttpListener _listener = new HttpListener();
+        readonly string _path = Environment.GetEnvironmentVariable("PATH");
+        public readonly List<RomInfo> Roms = new List<RomInfo>();
+        public readonly string Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "roms-" + Guid.NewGuid().ToString("N"))).FullName;
+        public int CutShort, FirmwareRequests;
+
+        public FirmwareCatalogue()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            _listener.Prefixes.Add(url);
+            _listener.Start();
+            Core.Samsung.Service.DowngradeService.ServerAddress = url;
+            Environment.SetEnvironmentVariable("SamsungRomServer", url);
+            Environment.SetEnvironmentVariable("PATH", AppDomain.CurrentDomain.BaseDirectory + Path.PathSeparator + _path);
+            // Outside Windows a program is looked up in PATH only when it is marked executable.
+            if (Path.DirectorySeparatorChar == '/')
+                foreach (var program in new[] { "cmd.exe", "samloader.exe" })
+                    System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, program) + "\"").WaitForExit();
+            Task.Run(() =>
+            {
+                while (_listener.IsListening)
+                {
+                    HttpListenerContext context;
+                    try { context = _listener.GetContext(); } catch (Exception) { return; }
+                    try { Answer(context); } catch (Exception) { }
+                }
+            });
+        }
+
+        void Answer(HttpListenerContext context)
+        {
+            var request = context.Request;
+            var response = context.Response;
+            if (request.Url.AbsolutePath == "/roms")
+            {
+                string model = request.QueryString["model"], region = request.QueryString["region"];
+                var roms = Roms.Where(p => (p.Model == model || p.PDA == model) && (string.IsNullOrEmpty(region) || p.Region == region));
+                var json = System.Text.Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(roms));
+                response.OutputStream.Write(json, 0, json.Length);
+                response.Close();
+                return;
+            }
+            string file = Path.Combine(Folder, Path.GetFileName(Uri.UnescapeDataString(request.Url.AbsolutePath)));
+            Interlocked.Increment(ref FirmwareRequests);
+            if (!request.Url.AbsolutePath.StartsWith("/firmware/") || !File.Exists(file))
+            {
+                response.StatusCode = 404;
+                response.Close();
+                return;
+            }
+            var bytes = File.ReadAllBytes(file);
+            response.ContentLength64 = bytes.Length;
+            if (CutShort > 0)
+            {
+                CutShort--;
+                response.OutputStream.Write(bytes, 0, bytes.Length / 2);
+                response.Abort();
+                return;
+            }
+            response.OutputStream.Write(bytes, 0, bytes.Length);
+            response.Close();
+        }
+
+        /// <summary>Lists a firmware and puts its package (AP, BL, CP, CSC and HOME_CSC files) in the folder.</summary>
+        public RomInfo Add(string model, string region, string pda)
+        {
+            var rom = new RomInfo { Model = model, Region = region, PDA = pda, CSC = pda.Replace("XX", "OX"), ModemCP = pda, OSVersion = new Version(12, 0, 0, 0), BuildTime = new DateTime(2024, 1, 1), PhoneName = "Galaxy" };
+            Roms.Add(rom);
+            using (var zip = ZipFile.Open(Path.Combine(Folder, $"{model}_{region}_{pda}.zip"), ZipArchiveMode.Create))
+            {
+                var random = new Random(pda.Length);
+                foreach (var part in new[] { "AP_", "BL_", "CP_", "CSC_", "HOME_CSC_" })
+                {
+                    var data = new byte[part == "AP_" ? 3 << 20 : 40000];
+                    random.NextBytes(data);
+                    using (var stream = zip.CreateEntry(part + pda + ".tar.md5").Open())
+                        stream.Write(data, 0, data.Length);
+                }
+            }
+            return rom;
+        }
+
+        public void Dispose()
+        {
+            _listener.Close();
+            Core.Samsung.Service.DowngradeService.ServerAddress = null;
+            Environment.SetEnvironmentVariable("SamsungRomServer", null);
+            Environment.SetEnvironmentVariable("PATH", _path);
+            try { Directory.Delete(Folder, true); } catch (IOException) { }
+        }
+    }
+}

@@ -1,0 +1,130 @@
+using Core.Samsung.Enums;
+using Core.Samsung.Model;
+using Core.Samsung.Service;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Project.Tests.Samsung
+{
+    /// <summary>
+    /// Firmware download through the cmd.exe and samloader.exe stand-ins against the catalogue stand-in, and
+    /// flashing through the Flash.Shell stand-in.
+    /// </summary>
+    [Collection("PhoneStandIn")]
+    public class FirmwareTests : IDisposable
+    {
+        readonly FirmwareCatalogue _catalogue = new FirmwareCatalogue();
+        readonly string _roms = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dl-" + Guid.NewGuid().ToString("N"))).FullName;
+
+        public void Dispose()
+        {
+            _catalogue.Dispose();
+            Environment.SetEnvironmentVariable("PHONE_STANDIN_DIR", null);
+            try { Directory.Delete(_roms, true); } catch (IOException) { }
+        }
+
+        [Fact]
+        public void FirmwareIsDownloadedDecryptedAndChecked()
+        {
+            var rom = _catalogue.Add("SM-G973F", "XEU", "G973FXXU9FUL1");
+            var service = new SamsungService();
+            var progress = new List<(PrepareRomStep, long, long)>();
+            service.ProgressEvent += (step, done, total) => progress.Add((step, done, total));
+
+            string path = service.StartDownload(new RomInfo { Model = rom.Model, Region = rom.Region, PDA = rom.PDA, CSC = rom.CSC, ModemCP = rom.ModemCP }, _roms);
+
+            Assert.Equal(Path.Combine(_roms, "SM-G973F-XEU-G973FXXU9FUL1", "SM-G973F_XEU_G973FXXU9FUL1.zip"), path);
+            Assert.True(service.CheckRomCompleteness(path));
+            Assert.Equal(path, service.GetRomPath(_roms, rom));
+            Assert.Equal(progress.Last().Item3, progress.Last().Item2);
+            Assert.All(progress, p => Assert.Equal(PrepareRomStep.download, p.Item1));
+        }
+
+        [Fact]
+        public void NoFirmwareForTheModelOrNoVersionGivesNoPath()
+        {
+            _catalogue.Add("SM-G973F", "XEU", "G973FXXU9FUL1");
+            var service = new SamsungService();
+            var errors = new List<RomGetError>();
+            service.ErrorEvent += errors.Add;
+
+            Assert.Null(service.StartDownload(new RomInfo { Model = "SM-A000", Region = "XEU", PDA = "A000XXU1AAA1", CSC = "A000OXM1AAA1", ModemCP = "A000XXU1AAA1" }, _roms));
+            Assert.Null(service.StartDownload("G000XXU1AAA1", _roms));
+            Assert.Empty(errors);
+            Assert.Null(service.StartDownload("", _roms));
+            Assert.Equal(RomGetError.EmptyPDA, Assert.Single(errors));
+        }
+
+        [Fact]
+        public void DownloadCutShortIsFetchedAgain()
+        {
+            _catalogue.Add("SM-G973F", "XEU", "G973FXXU9FUL1");
+            _catalogue.CutShort = 1;
+
+            string path = new SamsungService().StartDownload("G973FXXU9FUL1", _roms);
+
+            Assert.Equal(2, _catalogue.FirmwareRequests);
+            Assert.True(new SamsungService().CheckRomCompleteness(path));
+        }
+
+        [Fact]
+        public void IncompleteArchiveIsRefused()
+        {
+            _catalogue.Add("SM-G973F", "XEU", "G973FXXU9FUL1");
+            var whole = File.ReadAllBytes(Path.Combine(_catalogue.Folder, "SM-G973F_XEU_G973FXXU9FUL1.zip"));
+            string part = Path.Combine(_roms, "part.zip");
+            File.WriteAllBytes(part, whole.Take(whole.Length - 1000).ToArray());
+
+            Assert.False(new SamsungService().CheckRomCompleteness(part));
+            Assert.Null(new FlashService().ExtractRom(part));
+        }
+
+        [Fact]
+        public void FlashReportsExtractAndFlashProgressThenCompletes()
+        {
+            var phone = Directory.CreateDirectory(Path.Combine(_roms, "phone")).FullName;
+            Environment.SetEnvironmentVariable("PHONE_STANDIN_DIR", phone);
+            string zip = Path.Combine(_roms, "fw.zip");
+            _catalogue.Add("SM-G973F", "XEU", "G973FXXU9FUL1");
+            File.Copy(Path.Combine(_catalogue.Folder, "SM-G973F_XEU_G973FXXU9FUL1.zip"), zip);
+            FlashService.ToolsFolder = AppDomain.CurrentDomain.BaseDirectory;
+            var service = new FlashService();
+            var steps = new List<(FlashStep step, double total, double done)>();
+            var complete = new List<bool>();
+            service.ProgressEvent += (step, total, done) => steps.Add((step, total, done));
+            service.CompleteEvent += complete.Add;
+            service.Init();
+
+            string folder = service.ExtractRom(zip);
+            service.StartFlash(folder, true);
+
+            Assert.Equal(FlashStep.Extract, steps.First().step);
+            var flash = steps.Where(p => p.step == FlashStep.FlashRom).ToList();
+            Assert.NotEmpty(flash);
+            Assert.Equal(flash.Last().total, flash.Last().done);
+            Assert.True(Assert.Single(complete));
+            var written = Directory.GetFiles(Path.Combine(phone, "download")).Select(Path.GetFileName).OrderBy(p => p);
+            Assert.Equal(new[] { "AP_G973FXXU9FUL1.tar.md5", "BL_G973FXXU9FUL1.tar.md5", "CP_G973FXXU9FUL1.tar.md5", "HOME_CSC_G973FXXU9FUL1.tar.md5" }, written);
+        }
+
+        [Fact]
+        public void FlashingProgramFailingReportsFailure()
+        {
+            string zip = Path.Combine(_roms, "fw.zip");
+            _catalogue.Add("SM-G973F", "XEU", "G973FXXU9FUL1");
+            File.Copy(Path.Combine(_catalogue.Folder, "SM-G973F_XEU_G973FXXU9FUL1.zip"), zip);
+            FlashService.ToolsFolder = AppDomain.CurrentDomain.BaseDirectory;
+            var service = new FlashService();
+            var complete = new List<bool>();
+            service.CompleteEvent += complete.Add;
+
+            // No phone in download mode: the flashing program ends with an error.
+            service.StartFlash(service.ExtractRom(zip), false);
+
+            Assert.False(Assert.Single(complete));
+        }
+    }
+}
