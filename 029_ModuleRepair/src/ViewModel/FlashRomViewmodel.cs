@@ -1,4 +1,3 @@
-using Core.Samsung;
 using Core.Samsung.Interface;
 using Core.Tracing.Enum;
 using Module.Base.Model.Parameter;

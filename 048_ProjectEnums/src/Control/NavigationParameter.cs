@@ -3,19 +3,15 @@ namespace Project.Enums.Control
 {
     public enum NavigationParameter
     {
-        ContentParameter,
         DataDisplayedVM,
         Extract,
         ExtractModeSelectIndex,
         FunctorType,
         Global_NavigateContext,
-        GuideNavigation,
         GuideParameter,
-        GuideParamter,
         InjectData,
         MainWindowModuleBase,
         ModeSelectIndex,
-        ModuleParameter,
         MyParameter,
         NaviParameter,
         Parameter,
@@ -23,8 +19,14 @@ namespace Project.Enums.Control
         PREVIOUS_DATA,
         PreviousSelectIndex,
         Recover,
-        Repair,
         StepGuide,
-        WorkingParameter
+        WorkingParameter,
+
+        // Names under which the callers hand on the values that the pages read as Parameter and StepGuide.
+        ContentParameter = Parameter,
+        ModuleParameter = Parameter,
+        GuideNavigation = StepGuide,
+        GuideParamter = StepGuide,
+        Repair = StepGuide
     }
 }

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace Module.Reinstall.View
+{
+    public partial class ReinstallFlashRomCompleteView : UserControl
+    {
+        public ReinstallFlashRomCompleteView()
+        {
+            InitializeComponent();
+        }
+    }
+}

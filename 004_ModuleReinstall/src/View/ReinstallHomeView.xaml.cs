@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace Module.Reinstall.View
+{
+    public partial class ReinstallHomeView : UserControl
+    {
+        public ReinstallHomeView()
+        {
+            InitializeComponent();
+        }
+    }
+}
