@@ -1,7 +1,7 @@
 // Stands in for cmd.exe, the Windows command processor that the firmware download drives through its
 // standard input: it prints a two-line banner and a blank line, then for each line read echoes the prompt
 // and the line and runs its '&'-separated commands in turn; "exit" ends it. A program is looked up in the
-// current folder, then in PATH, and writes to this program's own output.
+// current folder, then in PATH, and writes to this program's own output. Its own lines end in CR LF.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -15,6 +15,7 @@ namespace CmdStandIn
     {
         public static int Main()
         {
+            Console.Out.NewLine = "\r\n";
             Console.WriteLine("Command processor stand-in");
             Console.WriteLine("(runs the programs given on its input)");
             Console.WriteLine();

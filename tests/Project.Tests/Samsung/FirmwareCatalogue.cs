@@ -16,7 +16,7 @@ namespace Project.Tests.Samsung
     /// The firmware catalogue stand-in on 127.0.0.1: "/roms?model=&amp;region=" lists the entries whose model or PDA
     /// is the one asked for, "/firmware/&lt;name&gt;" sends a package from its folder. CutShort responses are broken
     /// off halfway. While it runs, SamsungRomServer points the service and the samloader stand-in at it, and the
-    /// test folder (cmd.exe, samloader.exe) leads PATH.
+    /// test folder (cmd.exe, samloader.exe, adb.exe) leads PATH.
     /// </summary>
     sealed class FirmwareCatalogue : IDisposable
     {
@@ -39,7 +39,7 @@ namespace Project.Tests.Samsung
             Environment.SetEnvironmentVariable("PATH", AppDomain.CurrentDomain.BaseDirectory + Path.PathSeparator + _path);
             // Outside Windows a program is looked up in PATH only when it is marked executable.
             if (Path.DirectorySeparatorChar == '/')
-                foreach (var program in new[] { "cmd.exe", "samloader.exe" })
+                foreach (var program in new[] { "cmd.exe", "samloader.exe", "adb.exe" })
                     System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, program) + "\"").WaitForExit();
             Task.Run(() =>
             {

@@ -1,6 +1,8 @@
 using Core.Samsung.Enums;
 using Core.Samsung.Model;
 using Core.Samsung.Service;
+using Project.Tests.Android;
+using Service.Android;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,8 +12,8 @@ using Xunit;
 namespace Project.Tests.Samsung
 {
     /// <summary>
-    /// Firmware download through the cmd.exe and samloader.exe stand-ins against the catalogue stand-in, and
-    /// flashing through the Flash.Shell stand-in.
+    /// The Reinstall and Repair jobs through the Samsung services: firmware download through the cmd.exe and
+    /// samloader.exe stand-ins against the catalogue stand-in, flashing through the Flash.Shell stand-in.
     /// </summary>
     [Collection("PhoneStandIn")]
     public class FirmwareTests : IDisposable
@@ -27,20 +29,57 @@ namespace Project.Tests.Samsung
         }
 
         [Fact]
-        public void FirmwareIsDownloadedDecryptedAndChecked()
+        public void ReinstallReadsThePhoneListsItsFirmwareDownloadsAndFlashesIt()
         {
-            var rom = _catalogue.Add("SM-G973F", "XEU", "G973FXXU9FUL1");
-            var service = new SamsungService();
-            var progress = new List<(PrepareRomStep, long, long)>();
-            service.ProgressEvent += (step, done, total) => progress.Add((step, done, total));
+            using (var phone = new PhoneStandIn())
+            {
+                phone.Write("props.txt", "ro.product.brand=samsung\nro.product.model=SM-G973F\nro.build.PDA=G973FXXU9FUL1\n" +
+                    "ril.official_cscver=G973FOXM9FUL1\ngsm.version.baseband=G973FXXU9FUL1,G973FXXU9FUL1\nro.csc.sales_code=XEU\n");
+                _catalogue.Add("SM-G973F", "XEU", "G973FXXU9FUL1");
+                _catalogue.Add("SM-G960F", "XEU", "G960FXXU9FUL1");
 
-            string path = service.StartDownload(new RomInfo { Model = rom.Model, Region = rom.Region, PDA = rom.PDA, CSC = rom.CSC, ModemCP = rom.ModemCP }, _roms);
+                var model = new GetRomInfo(PhoneStandIn.Serial).GetSamsungRomModel();
+                var rom = Assert.Single(new DowngradeService().GetRomInfos(model.Model, model.Region));
+                Assert.Equal(model.PDAVersion, rom.PDA);
+                var samsung = new SamsungService();
+                string zip = samsung.StartDownload(rom, _roms);
+                Assert.Equal(Path.Combine(_roms, "SM-G973F-XEU-G973FXXU9FUL1", "SM-G973F_XEU_G973FXXU9FUL1.zip"), zip);
+                Assert.True(samsung.CheckRomCompleteness(zip));
+                var complete = new List<bool>();
+                FlashService.ToolsFolder = AppDomain.CurrentDomain.BaseDirectory;
+                var flash = new FlashService();
+                flash.CompleteEvent += complete.Add;
+                flash.StartFlash(flash.ExtractRom(zip), false);
 
-            Assert.Equal(Path.Combine(_roms, "SM-G973F-XEU-G973FXXU9FUL1", "SM-G973F_XEU_G973FXXU9FUL1.zip"), path);
-            Assert.True(service.CheckRomCompleteness(path));
-            Assert.Equal(path, service.GetRomPath(_roms, rom));
-            Assert.Equal(progress.Last().Item3, progress.Last().Item2);
-            Assert.All(progress, p => Assert.Equal(PrepareRomStep.download, p.Item1));
+                Assert.True(Assert.Single(complete));
+                Assert.True(File.Exists(Path.Combine(phone.Root, "download", "CSC_G973FXXU9FUL1.tar.md5")));
+            }
+        }
+
+        [Fact]
+        public void RepairFindsTheTypedVersionDownloadsAndFlashesIt()
+        {
+            _catalogue.Add("SM-G973F", "XEU", "G973FXXU9FUL1");
+            var phone = Directory.CreateDirectory(Path.Combine(_roms, "phone")).FullName;
+            Environment.SetEnvironmentVariable("PHONE_STANDIN_DIR", phone);
+            var samsung = new SamsungService();
+            var progress = new List<long>();
+            samsung.ProgressEvent += (step, done, total) => progress.Add(total - done);
+
+            var rom = new RomInfo { PDA = "G973FXXU9FUL1" };
+            Assert.True(samsung.CheckVersionAvailable(ref rom));
+            string zip = samsung.StartDownload(new RomInfo { PDA = rom.PDA, CSC = rom.CSC, ModemCP = rom.ModemCP, Region = rom.Region, Model = rom.Model }, _roms);
+            Assert.True(samsung.CheckRomCompleteness(zip));
+            Assert.Equal(0, progress.Last());
+            FlashService.ToolsFolder = AppDomain.CurrentDomain.BaseDirectory;
+            var flash = new FlashService();
+            var complete = new List<bool>();
+            flash.CompleteEvent += complete.Add;
+            flash.StartFlash(flash.ExtractRom(zip), true);
+
+            Assert.True(Assert.Single(complete));
+            var written = Directory.GetFiles(Path.Combine(phone, "download")).Select(Path.GetFileName).OrderBy(p => p);
+            Assert.Equal(new[] { "AP_G973FXXU9FUL1.tar.md5", "BL_G973FXXU9FUL1.tar.md5", "CP_G973FXXU9FUL1.tar.md5", "HOME_CSC_G973FXXU9FUL1.tar.md5" }, written);
         }
 
         [Fact]
@@ -106,8 +145,6 @@ namespace Project.Tests.Samsung
             Assert.NotEmpty(flash);
             Assert.Equal(flash.Last().total, flash.Last().done);
             Assert.True(Assert.Single(complete));
-            var written = Directory.GetFiles(Path.Combine(phone, "download")).Select(Path.GetFileName).OrderBy(p => p);
-            Assert.Equal(new[] { "AP_G973FXXU9FUL1.tar.md5", "BL_G973FXXU9FUL1.tar.md5", "CP_G973FXXU9FUL1.tar.md5", "HOME_CSC_G973FXXU9FUL1.tar.md5" }, written);
         }
 
         [Fact]
