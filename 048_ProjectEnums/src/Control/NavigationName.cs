@@ -17,7 +17,6 @@ namespace Project.Enums.Control
         CleanHomeView,
         CleaningView,
         CompleteView,
-        ContentUrl,
         DataDisplayView,
         DataExtractor,
         DataRecover_WhatsApp,
@@ -219,6 +218,9 @@ namespace Project.Enums.Control
         UI_0020_P_044 = FlashFirmwareGuidePage,
         UI_0010_D_042 = ReinstallHomeView,
         UI_0014_P_045 = ReinstallRomManagerView,
-        UI_0720_P_046 = ReinstallFlashRomView
+        UI_0720_P_046 = ReinstallFlashRomView,
+
+        // Names the callers open for the page or dialog registered under the other name.
+        ContentUrl = GuideStepPage
     }
 }
