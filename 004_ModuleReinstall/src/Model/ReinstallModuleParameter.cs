@@ -1,6 +1,5 @@
 using Module.Base.Model.Parameter;
 using Project.AndroidData.Connect;
-using Project.Enums.Mode;
 using Service.Android;
 using Utilities.AppTool;
 

@@ -1,7 +1,6 @@
 using Core.Samsung.Interface;
 using Core.Samsung.Model;
 using Prism.Commands;
-using Service.Android.DataType;
 using System;
 using System.Diagnostics;
 using System.IO;

@@ -44,7 +44,7 @@ namespace Module.Reinstall.ViewModel
             // and failure.
             Commit();
             var rs = CommonServiceLocator.ServiceLocator.Current.GetInstance<Service.DllResSvrLibrary.IRegisterService>();
-            var (_, UpgradeOSTimes) = rs.ReadUsedTimes();
+            var (UpgradeOSTimes, _) = rs.ReadUsedTimes();
             // The stored use count stops growing at 3, so it never goes above 3.
             if (UpgradeOSTimes < 3)
                 rs.UpdateUsedTimes("upgradeos", UpgradeOSTimes + 1);

@@ -11,7 +11,6 @@ using Prism.Regions;
 using Project.AndroidData.Connect;
 using Project.Enums.Control;
 using Project.Enums.Control.ConfirmWindow;
-using Project.Enums.Mode;
 using Service.Android;
 using Service.Android.Connection;
 using Service.Android.Rom.Model;
@@ -479,7 +478,7 @@ namespace Module.Reinstall.ViewModel
         /// </summary>
         private void OnNext()
         {
-            if(ServiceLocator.Current.GetInstance<IRegisterService>().ReadUsedTimes().usedtimes >= 3)
+            if(ServiceLocator.Current.GetInstance<IRegisterService>().ReadUsedTimes().upgradeUsedCounter >= 3)
             {
                 if(!CheckIsRegisted((ModuleParameter as ReinstallModuleParameter).op == Operation.Reinstall ? PageType.Reinstall : PageType.Upgrade, ""))
                 {

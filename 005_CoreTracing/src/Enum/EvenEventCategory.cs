@@ -39,6 +39,10 @@ namespace Core.Tracing.Enum
         ShowPage,
         ToolkitFollowSteps,
         Support,
+
+        // Named by the Reinstall and Repair modules for their categories.
+        UpgradeOs = ReinstallOS,
+        Module_Repair = FixOS,
     }
     public enum EventAction
     {
@@ -145,5 +149,24 @@ namespace Core.Tracing.Enum
         FlashGuideNext,
         WipeRecoveryMode,
         WipeRecoveryNext,
+
+        // Named by the Reinstall module for the OS and firmware steps.
+        UpgradeOsPage = Choose_OS_Show,
+        UpgradeOs = Choose_OS_Click_Next,
+        PP_0050_P_433 = Firmware_Show,
+        PP_0051_P_007 = Firmware_Click_Download,
+        PP_0051_P_008 = Firmware_Click_Start,
+        UpgradeOsResult = OS_Result,
+
+        // Named by the Repair module for its pages and buttons.
+        Repair_Home_View = Show,
+        Repair_Home_Button = Click_Repair,
+        Repair_Select_Brand_Button = Brand_Choose_Show,
+        Repair_Recovery_Mode_Guide_View = Recovery_Mode_Show,
+        Repair_Recovery_Mode_Continue_Button = Recovery_Mode_Click_Next,
+        Repair_Complete_Version_Button = Firmware_Click_Download,
+        DidActionSuccessfulOrFail = Download_Result,
+        DidClickButton = Firmware_Click_Start,
+        Repair_Step_Writing_Bar_View = Result,
     }
 }

@@ -9,7 +9,7 @@ namespace Module.Repair.View
         {
             InitializeComponent();
             // The page starts its flow once shown.
-            Loaded += (s, e) => (DataContext as NavigationBarViewModel)?.CommandLoaded.Execute();
+            Loaded += (s, e) => (DataContext as NavigationBarViewModel)?.CommandLoaded.Execute(null);
         }
     }
 }

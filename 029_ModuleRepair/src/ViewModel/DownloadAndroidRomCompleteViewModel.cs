@@ -1,5 +1,4 @@
 using Core.Tracing.Enum;
-using Module.Base.Event;
 using Module.Base.Model.Parameter;
 using Module.Base.Utilities;
 using Module.Base.View.Animation;

@@ -1,15 +1,11 @@
 using Core.Tracing.Enum;
-using Module.Base.Event;
 using Module.Base.Model.Parameter;
-using Module.Base.Model.Parameter.Clear;
 using Module.Base.Utilities;
 using Module.Base.View.Animation;
 using Module.Base.ViewModel.Transmisstion;
 using Module.Repair.Model;
-using Project.AndroidData.Model;
 using Project.Enums.Control;
 using Project.Enums.Control.ConfirmWindow;
-using Project.Enums.ExecuteFile;
 using Core.Samsung.Interface;
 using Service.Android;
 using System.IO;

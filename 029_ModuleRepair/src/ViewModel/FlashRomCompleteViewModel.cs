@@ -1,7 +1,6 @@
 using Module.Base.ViewModel.Complete;
 using Module.Base.View.Animation;
 using Prism.Regions;
-using Module.Base.Event;
 using Project.Enums.Control;
 
 namespace Module.Repair.ViewModel

@@ -164,6 +164,10 @@ namespace Module.Repair.ViewModel
 
         }
 
+        public override void OnCommandStop()
+        {
+        }
+
         public override void StartTransfer()
         {
             base.IsWaittingAnimation = true;

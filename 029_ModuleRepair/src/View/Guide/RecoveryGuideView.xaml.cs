@@ -9,7 +9,7 @@ namespace Module.Repair.View.Guide
         {
             InitializeComponent();
             // The page starts its flow once shown.
-            Loaded += (s, e) => (DataContext as EnterRecoveryViewModel)?.CommandLoaded.Execute();
+            Loaded += (s, e) => (DataContext as EnterRecoveryViewModel)?.CommandLoaded.Execute(null);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Module.Repair.ViewModel.Guide
     {
         public override void NextPage()
         {
-            base.ModuleParameter.SubmitAction(EventAction.Repair_Recovery_Mode_Continue_Button, Module.Base.Model.Parameter.TrackingLableType.Event, "Click");
+            base.ModuleParameter.SubmitAction(EventAction.Repair_Recovery_Mode_Continue_Button, TrackingLableType.Event, "Click");
             // Continuing leads to the ROM read progress view.
             base.RequestNavigate(Region_Repair.Repair_MainView_Name, NavigationName.Repair_Rom_Read_Progress_Bar_Of_Software_To_Be_Used);
         }
