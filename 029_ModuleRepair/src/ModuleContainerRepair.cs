@@ -33,6 +33,7 @@ namespace Module.Repair
             RegisterForNavigation<DownloadAndroidRomCompleteView,DownloadAndroidRomCompleteViewModel>(NavigationName.Repair_Download_Android_Rom_Complete);
             RegisterForNavigation<FlashRomView,FlashRomViewmodel>(NavigationName.Repair_Flash_Rom);
             RegisterForNavigation<FlashRomCompleteView,FlashRomCompleteViewModel>(NavigationName.Repair_Flash_Rom_Complete);
+            RegisterDialog<SelectBrandView, SelectBrandViewModel>(DialogWindowName.SelectBrandWindow);
 
             // Single instances are registered, so every page that asks for these services shares
             // one object and its event subscriptions.
