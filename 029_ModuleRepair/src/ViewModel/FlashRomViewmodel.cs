@@ -1,4 +1,3 @@
-using Core.Samsung;
 using Core.Samsung.Interface;
 using Core.Tracing.Enum;
 using Module.Base.Model.Parameter;
@@ -163,6 +162,10 @@ namespace Module.Repair.ViewModel
         private void OnFlashMsg(FlashEventData args)
         {
 
+        }
+
+        public override void OnCommandStop()
+        {
         }
 
         public override void StartTransfer()
