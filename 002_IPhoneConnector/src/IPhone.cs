@@ -9,14 +9,14 @@ using System.Threading;
 using Microsoft.Win32;
 using LogLib;
 using IPhoneConnector.Exceptions;
-using PlistLib;
+using Utilities.Plist;
 using Win32ApiLib;
 using IPhoneConnector.Enum;
 
 
 namespace IPhoneConnector
 {
-    public class IPhone
+    public partial class IPhone
     {
         public delegate void FileCopyProgressHandler(long fileLength, long bytesCopied, int byteCopy);
         public delegate void AppProxyProgreeHandler(byte[] plistdata);

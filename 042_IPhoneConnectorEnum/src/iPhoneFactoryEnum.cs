@@ -33,6 +33,22 @@ namespace IPhoneConnector.Enum {
 
         BackCameraModuleSerialNumStringType = 12,
 
-        SerialNumberType = 13
+        SerialNumberType = 13,
+
+        // The same items under the names the device verification module uses (one value each).
+        Modelname = DeviceModelType,
+        TotalDiskCapacity = TotalDiskCapacityType,
+        Modelnumber = ModelNumberType,
+        RegulatoryModelNumber = RegulatoryModelNumberType,
+        RegionInfo = RegionInfoType,
+        BatterySerialNumber = BatteryNumberType,
+        FingerSerialNumber = FingerPrintNumberType,
+        BlueToothAddress = BluetoothAddressType,
+        EthernetAddress = EthernetAddressType,
+        WifiAddress = WifiAddressType,
+        SerialNumber = MLBSerialNumberType,
+        FrontCameraSerialNumber = FrontCameCaptityraModuleSerialNumStringType,
+        RearCameraSerialNumber = BackCameraModuleSerialNumStringType,
+        DeviceSerialNumber = SerialNumberType
     }
 }
