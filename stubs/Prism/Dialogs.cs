@@ -37,13 +37,10 @@ namespace Prism.Services.Dialogs
         IDialogParameters Parameters { get; }
     }
 
+    // Without arguments, the result a dialog closed without one gives: no button, no parameters.
     public class DialogResult : IDialogResult
     {
-        public DialogResult() : this(ButtonResult.None)
-        {
-        }
-
-        public DialogResult(ButtonResult result) : this(result, new DialogParameters())
+        public DialogResult()
         {
         }
 
@@ -53,9 +50,9 @@ namespace Prism.Services.Dialogs
             Parameters = parameters;
         }
 
-        public ButtonResult Result { get; }
+        public ButtonResult Result { get; } = ButtonResult.None;
 
-        public IDialogParameters Parameters { get; }
+        public IDialogParameters Parameters { get; } = new DialogParameters();
     }
 
     public interface IDialogAware

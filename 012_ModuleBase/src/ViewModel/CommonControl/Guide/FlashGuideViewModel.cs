@@ -1,18 +1,13 @@
+using Module.Base.Enums;
 using Core.Http;
 using Core.Tracing.Enum;
-using Module.Base.Constant;
-using Module.Base.Enums;
 using Module.Base.Model.Parameter;
 using Prism.Commands;
 using Prism.Regions;
-using Project.AndroidData.Firmware.Model;
-using Project.Constant;
-using Project.DBTable;
 using Project.Enums.Control;
 using Project.Enums.Control.ConfirmWindow;
 using Service.Android.Connection;
 using Service.Export;
-using Service.Export.Enum;
 using System;
 using Utilities;
 using Utilities.AppTool;
@@ -162,7 +157,7 @@ namespace Module.Base.ViewModel.CommonControl.Guide
             // stops.
             if (!IsEnterFlash)
             {
-                OpenConfirmationWindow(GetResourceValue("Repair_Flash_Downloading_NotConnect_Tip"));
+                OpenConfirmationWindow(GetResourceValue("Repair_Flash_Downloading_NotConnect_Tip"), ConfirmWindowButtonType.OK);
                 return;
             }
 
