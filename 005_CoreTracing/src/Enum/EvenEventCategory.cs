@@ -39,6 +39,9 @@ namespace Core.Tracing.Enum
         ShowPage,
         ToolkitFollowSteps,
         Support,
+
+        // Named by the iOS device verification: printing its report.
+        PrintReport,
     }
     public enum EventAction
     {
@@ -145,5 +148,14 @@ namespace Core.Tracing.Enum
         FlashGuideNext,
         WipeRecoveryMode,
         WipeRecoveryNext,
+
+        // Named by the iOS modules.
+        Export,
+        Click,
+        Scan,
+        operatFunction,
+        cancel,
+        button,
+        connect,
     }
 }

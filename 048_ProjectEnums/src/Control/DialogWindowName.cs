@@ -77,6 +77,12 @@ namespace Project.Enums.Control
         // Names the callers open for the page or dialog registered under the other name.
         ReplaceProductWindow = DialogWindow_ReplaceProductView,
         AndroidCheckPermissionWindow = DialogWindow_Android_CheckPermission,
-        AndroidPermission = DialogWindow_Android_PermissionRequest
+        AndroidPermission = DialogWindow_Android_PermissionRequest,
+        // The iOS modules' dialogs (device verification report, backup passwords, password export).
+        VerfyResultPrintWindow,
+        SetPassword,
+        InputPassword,
+        ExportPasswordTool,
+        InspectionReport = VerfyResultPrintWindow
     }
 }

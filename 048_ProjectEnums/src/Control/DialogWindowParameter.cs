@@ -27,6 +27,12 @@ namespace Project.Enums.Control
         UnlockFunctionEnum,
         UpdateInfo,
         WhatsApp_TransferData,
-        WindowParameters
+        WindowParameters,
+        // The iOS modules' dialog parameters; the report's view model is read under ModuleParameter.
+        ModuleParameter,
+        Device,
+        DefaultPassword,
+        Password,
+        InspectionReport = ModuleParameter
     }
 }

@@ -218,6 +218,23 @@ namespace Project.Enums.Control
         WhatsAppInterface,
         WipeRecoveryGuidePage,
         // Names the callers open for the page or dialog registered under the other name.
-        ContentUrl = GuideStepPage
+        ContentUrl = GuideStepPage,
+        // The iOS modules' pages (device verification, password manager).
+        DeviceVerifyMainView,
+        DeviceVerifyModuleIntroduceView,
+        DeviceVerifyUnconnectView,
+        DeviceVerifyView,
+        PasswordManagerMain,
+        PasswordManagerIntroduction,
+        PasswordManagerUnConnected,
+        PasswordManagerConnected,
+        PasswordManagerFinding,
+        PasswordManager,
+        PasswordManagerFailed,
+        // Pages of the iOS side that stand in no part of this repository.
+        ConnectDevice,
+        QualityInspection,
+        ModuleIntroduceView = DeviceVerifyModuleIntroduceView,
+        UnconnectView = DeviceVerifyUnconnectView
     }
 }

@@ -1,0 +1,9 @@
+namespace Service.RG.Config
+{
+    /// <summary>The licensed features of the iOS side, each checked and counted per device.</summary>
+    public enum FeatureType
+    {
+        QualityInspection,
+        PasswordManager
+    }
+}
