@@ -31,11 +31,11 @@ namespace Module.DeviceVerify
         public override void OnRegisterTypes()
         {
             // Each view is found by its SEnum key, so a request must use the same key.
-            RegisterDialog<VerfyResultPrintView, VerfyResultPrintViewModel>(Project.Structure.SEnum.DialogWindowName.VerfyResultPrintWindow);
-            RegisterForNavigation<MainView, MainViewModel>(Project.Structure.SEnum.NavigationName.DeviceVerifyMainView);
-            RegisterForNavigation<ModuleIntroduceView, ModuleIntroduceViewModel>(Project.Structure.SEnum.NavigationName.DeviceVerifyModuleIntroduceView);
-            RegisterForNavigation<UnconnectView, UnconnectViewModel>(Project.Structure.SEnum.NavigationName.DeviceVerifyUnconnectView);
-            RegisterForNavigation<DeviceVerifyView, DeviceVerifyViewModel>(Project.Structure.SEnum.NavigationName.DeviceVerifyView);
+            RegisterDialog<VerfyResultPrintView, VerfyResultPrintViewModel>(Project.Enums.Control.DialogWindowName.VerfyResultPrintWindow);
+            RegisterForNavigation<MainView, MainViewModel>(Project.Enums.Control.NavigationName.DeviceVerifyMainView);
+            RegisterForNavigation<ModuleIntroduceView, ModuleIntroduceViewModel>(Project.Enums.Control.NavigationName.DeviceVerifyModuleIntroduceView);
+            RegisterForNavigation<UnconnectView, UnconnectViewModel>(Project.Enums.Control.NavigationName.DeviceVerifyUnconnectView);
+            RegisterForNavigation<DeviceVerifyView, DeviceVerifyViewModel>(Project.Enums.Control.NavigationName.DeviceVerifyView);
         }
         #endregion
     }

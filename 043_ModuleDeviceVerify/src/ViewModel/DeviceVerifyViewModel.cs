@@ -1,12 +1,15 @@
 using LogLib;
-using Module.Base.Manager;
 using Module.Base.Utilities;
+using Module.Base.ViewModel;
 using Module.Base.ViewModel.Common.Inherit;
 using Module.DeviceVerify.Model;
-using Module.DeviceVerify.Utilities;
 using Prism.Commands;
 using Prism.Regions;
 using Project.Structure.SEnum;
+using NavigationName = Project.Enums.Control.NavigationName;
+using NavigationParameter = Project.Enums.Control.NavigationParameter;
+using DialogWindowName = Project.Enums.Control.DialogWindowName;
+using DialogWindowParameter = Project.Enums.Control.DialogWindowParameter;
 using Project.Structure.SEvent.Events;
 using Resource.Utilities;
 using Service.iOSSupport.Model;
@@ -852,13 +855,13 @@ namespace Module.DeviceVerify.ViewModel
             // 监测到收藏的设备的断开事件
             if (device.Ecid == ModuleParameter.Device.Ecid)
             {
-                RequestNavigate(RegionName.ModuleWindow, NavigationName.ConnectDevice, Resource.Utilities.NavigationAnimationType.BackOut);
+                RequestNavigate(RegionName.ModuleWindow, NavigationName.ConnectDevice, Project.Structure.SEnum.NavigationAnimationType.BackOut);
             }
         }
         protected override void OnGoBack()
         {
             base.OnGoBack();
-            RequestNavigate(RegionName.ModuleWindow, NavigationName.QualityInspection, Resource.Utilities.NavigationAnimationType.BackOut);
+            RequestNavigate(RegionName.ModuleWindow, NavigationName.QualityInspection, Project.Structure.SEnum.NavigationAnimationType.BackOut);
         }
         #endregion
 

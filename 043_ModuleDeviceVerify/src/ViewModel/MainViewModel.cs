@@ -2,6 +2,10 @@ using Module.Base.ViewModel;
 using Module.DeviceVerify.Model;
 using Resource.Utilities;
 using Project.Structure.SEnum;
+using NavigationName = Project.Enums.Control.NavigationName;
+using NavigationParameter = Project.Enums.Control.NavigationParameter;
+using DialogWindowName = Project.Enums.Control.DialogWindowName;
+using DialogWindowParameter = Project.Enums.Control.DialogWindowParameter;
 
 namespace Module.DeviceVerify.ViewModel
 {

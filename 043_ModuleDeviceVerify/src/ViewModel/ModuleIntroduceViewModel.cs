@@ -102,15 +102,15 @@ namespace Module.DeviceVerify.ViewModel
                 if (CheckDeviceModeIsSupport(connectedDevice))
                 {
                     // 导航到检测页面
-                    RequestNavigate(Project.Structure.SEnum.RegionName.ModuleRegion, Project.Structure.SEnum.NavigationName.DeviceVerifyView,
-                        Resource.Utilities.NavigationAnimationType.NavigationForward);
+                    RequestNavigate(Project.Structure.SEnum.RegionName.ModuleRegion, Project.Enums.Control.NavigationName.DeviceVerifyView,
+                        Project.Structure.SEnum.NavigationAnimationType.NavigationForward);
                 }
             }
             else
             {
                 // With no device the user is sent to the page that waits for a connection.
-                RequestNavigate(Project.Structure.SEnum.RegionName.ModuleRegion, Project.Structure.SEnum.NavigationName.UnconnectView,
-                    Resource.Utilities.NavigationAnimationType.NavigationForward);
+                RequestNavigate(Project.Structure.SEnum.RegionName.ModuleRegion, Project.Enums.Control.NavigationName.UnconnectView,
+                    Project.Structure.SEnum.NavigationAnimationType.NavigationForward);
             }
         }
 

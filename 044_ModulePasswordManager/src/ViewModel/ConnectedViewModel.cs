@@ -2,6 +2,10 @@ using Module.Base.Utilities;
 using Module.Base.ViewModel.Common.Inherit;
 using Module.PasswordManager.Model;
 using Project.Structure.SEnum;
+using NavigationName = Project.Enums.Control.NavigationName;
+using NavigationParameter = Project.Enums.Control.NavigationParameter;
+using DialogWindowName = Project.Enums.Control.DialogWindowName;
+using DialogWindowParameter = Project.Enums.Control.DialogWindowParameter;
 using Service.iOSSupport.Model;
 using System;
 using System.Collections.Generic;
@@ -52,7 +56,7 @@ namespace Module.PasswordManager.ViewModel
                 if (result.Result == true)
                 {
                     ModuleParameter.IsSetDefaultPassword = true;
-                    RequestNavigate(RegionName.PasswordManager, NavigationName.PasswordManagerFinding, Resource.Utilities.NavigationAnimationType.NextForward);
+                    RequestNavigate(RegionName.PasswordManager, NavigationName.PasswordManagerFinding, Project.Structure.SEnum.NavigationAnimationType.NextForward);
                 }
                 else
                 {
@@ -73,7 +77,7 @@ namespace Module.PasswordManager.ViewModel
                 ModuleParameter.BackupPassword = result.Parameters.GetValue<string>(DialogWindowParameter.Password.ToString());
                 if (result.Result == true)
                 {
-                    RequestNavigate(RegionName.PasswordManager, NavigationName.PasswordManagerFinding, Resource.Utilities.NavigationAnimationType.NextForward);
+                    RequestNavigate(RegionName.PasswordManager, NavigationName.PasswordManagerFinding, Project.Structure.SEnum.NavigationAnimationType.NextForward);
                 }
             }
         }
@@ -85,7 +89,7 @@ namespace Module.PasswordManager.ViewModel
             // other devices are ignored.
             if (ModuleParameter.device.DeviceHandle == obj)
             {
-                RequestNavigate(RegionName.PasswordManager, NavigationName.PasswordManagerUnConnected, Resource.Utilities.NavigationAnimationType.NextForward);
+                RequestNavigate(RegionName.PasswordManager, NavigationName.PasswordManagerUnConnected, Project.Structure.SEnum.NavigationAnimationType.NextForward);
             }
         }
 
@@ -96,7 +100,7 @@ namespace Module.PasswordManager.ViewModel
         protected override void OnGoBack()
         {
             base.OnGoBack();
-            RequestNavigate(RegionName.PasswordManager, NavigationName.PasswordManagerIntroduction, Resource.Utilities.NavigationAnimationType.NextForward);
+            RequestNavigate(RegionName.PasswordManager, NavigationName.PasswordManagerIntroduction, Project.Structure.SEnum.NavigationAnimationType.NextForward);
         }
     }
 }

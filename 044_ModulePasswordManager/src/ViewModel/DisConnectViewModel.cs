@@ -3,6 +3,10 @@ using Module.Base.Utilities;
 using Module.Base.ViewModel.Common.Inherit;
 using Module.PasswordManager.Model;
 using Project.Structure.SEnum;
+using NavigationName = Project.Enums.Control.NavigationName;
+using NavigationParameter = Project.Enums.Control.NavigationParameter;
+using DialogWindowName = Project.Enums.Control.DialogWindowName;
+using DialogWindowParameter = Project.Enums.Control.DialogWindowParameter;
 using Service.iOSSupport.Model;
 
 namespace Module.PasswordManager.ViewModel
@@ -42,14 +46,14 @@ namespace Module.PasswordManager.ViewModel
             // Navigation to the connected step happens only if the device mode passes this check.
             if (CheckDeviceModeIsSupport(device, false, false))
             {
-                RequestNavigate(RegionName.PasswordManager, NavigationName.PasswordManagerConnected, Resource.Utilities.NavigationAnimationType.NextForward);
+                RequestNavigate(RegionName.PasswordManager, NavigationName.PasswordManagerConnected, Project.Structure.SEnum.NavigationAnimationType.NextForward);
             }
         }
 
         protected override void OnGoBack()
         {
             base.OnGoBack();
-            RequestNavigate(RegionName.PasswordManager, NavigationName.PasswordManagerIntroduction, Resource.Utilities.NavigationAnimationType.NextForward);
+            RequestNavigate(RegionName.PasswordManager, NavigationName.PasswordManagerIntroduction, Project.Structure.SEnum.NavigationAnimationType.NextForward);
         }
     }
 }

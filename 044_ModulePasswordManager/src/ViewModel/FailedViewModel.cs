@@ -5,6 +5,10 @@ using Module.PasswordManager.Model;
 using Prism.Commands;
 using Prism.Regions;
 using Project.Structure.SEnum;
+using NavigationName = Project.Enums.Control.NavigationName;
+using NavigationParameter = Project.Enums.Control.NavigationParameter;
+using DialogWindowName = Project.Enums.Control.DialogWindowName;
+using DialogWindowParameter = Project.Enums.Control.DialogWindowParameter;
 using Service.iOSSupport.Model;
 
 namespace Module.PasswordManager.ViewModel
@@ -31,7 +35,7 @@ namespace Module.PasswordManager.ViewModel
         protected override void OnGoBack()
         {
             base.OnGoBack();
-            RequestNavigate(RegionName.PasswordManager, NavigationName.PasswordManagerIntroduction, Resource.Utilities.NavigationAnimationType.NextForward);
+            RequestNavigate(RegionName.PasswordManager, NavigationName.PasswordManagerIntroduction, Project.Structure.SEnum.NavigationAnimationType.NextForward);
         }
 
         /// <summary>
@@ -43,7 +47,7 @@ namespace Module.PasswordManager.ViewModel
 
         protected override void OnRightButtonClick()
         {
-            RequestNavigate(RegionName.PasswordManager, NavigationName.PasswordManagerIntroduction, Resource.Utilities.NavigationAnimationType.NextForward);
+            RequestNavigate(RegionName.PasswordManager, NavigationName.PasswordManagerIntroduction, Project.Structure.SEnum.NavigationAnimationType.NextForward);
         }
     }
 }

@@ -10,6 +10,10 @@ using System.Threading.Tasks;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using Project.Structure.SEnum;
+using NavigationName = Project.Enums.Control.NavigationName;
+using NavigationParameter = Project.Enums.Control.NavigationParameter;
+using DialogWindowName = Project.Enums.Control.DialogWindowName;
+using DialogWindowParameter = Project.Enums.Control.DialogWindowParameter;
 using Module.Base.ViewModel.DialogWindow;
 using Prism.Commands;
 
