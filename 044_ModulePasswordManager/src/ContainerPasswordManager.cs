@@ -38,6 +38,9 @@ namespace Module.PasswordManager
             // The export dialog is registered as a dialog window rather than a navigation target,
             // so it is opened by name, not navigated to.
             RegisterDialog<ExportControlView, ExportControlViewModel>(DialogWindowName.ExportPasswordTool);
+            // The backup password dialogs the connected step opens.
+            RegisterDialog<SetPasswordView, SetPasswordViewModel>(DialogWindowName.SetPassword);
+            RegisterDialog<InputPasswordView, InputPasswordViewModel>(DialogWindowName.InputPassword);
         }
     }
 }

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace Module.PasswordManager.View.Window
+{
+    public partial class SetPasswordView : UserControl
+    {
+        public SetPasswordView()
+        {
+            InitializeComponent();
+        }
+    }
+}
