@@ -38,7 +38,7 @@ namespace Project.Tests.iOS
                     ["WiFiAddress"] = Wifi, ["BluetoothAddress"] = Bluetooth, ["ModelNumber"] = "MN8X2", ["RegionInfo"] = "LL/A",
                 },
                 ["com.apple.disk_usage"] = new Dictionary<string, object> { ["TotalDiskCapacity"] = 32000000000L },
-                ["com.apple.mobile.backup"] = new Dictionary<string, object> { ["WillEncrypt"] = encrypted },
+                ["com.apple.mobile.backup"] = new Dictionary<string, object> { ["WillEncrypt"] = encrypted, ["Password"] = encrypted ? "secret" : "" },
                 ["com.apple.mobile.factory"] = new Dictionary<string, object>
                 {
                     ["SerialNumberType"] = Serial, ["ModelNumberType"] = "MN8X2", ["WifiAddressType"] = Wifi.ToUpper(),

@@ -50,15 +50,26 @@ namespace Project.Tests.iOS
             {
                 var manager = new DeviceManager();
                 manager.Start();
-                Assert.False(manager.GetCurrentDevice().CheckDeviceBackupIsEncrypted());
+                var device = manager.GetCurrentDevice();
+                // Not encrypted: the set-password dialog sets one, after which the backup counts as encrypted.
+                Assert.False(device.CheckDeviceBackupIsEncrypted());
+                Assert.Equal(0, device.IPhone.ChangeBackupPassword(device.IPhone.DeviceId, "", "secret"));
+                Assert.True(device.CheckDeviceBackupIsEncrypted());
             }
+        }
+
+        [Fact]
+        public void EncryptedBackup_OnlyItsPasswordIsTaken()
+        {
             using (new IPhoneStandIn(encrypted: true))
             {
                 var manager = new DeviceManager();
                 manager.Start();
                 var device = manager.GetCurrentDevice();
                 Assert.True(device.CheckDeviceBackupIsEncrypted());
-                Assert.True(device.IPhone.isBackupEncrypt);
+                // The input-password dialog accepts the password only when the device takes it as the current one.
+                Assert.NotEqual(0, device.IPhone.ChangeBackupPassword(device.IPhone.DeviceId, "wrong", "wrong"));
+                Assert.Equal(0, device.IPhone.ChangeBackupPassword(device.IPhone.DeviceId, "secret", "secret"));
             }
         }
 

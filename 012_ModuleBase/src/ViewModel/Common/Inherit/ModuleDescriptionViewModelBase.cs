@@ -48,6 +48,8 @@ namespace Module.Base.ViewModel.Common.Inherit
             var nodes = CreateDescriptionNodes();
             nodes.ForEach(n => n.Text = GetResourceStringValue(n.Key));
             DescriptionNodes = nodes;
+            // The devices already attached are connected now, so the next click finds the current one.
+            Service.iOSSupport.DeviceManager.Instance().Start();
         }
     }
 }
