@@ -23,7 +23,7 @@ namespace Service.iOSSupport
         public event Action<DeviceData> DeviceDisconnected;
         /// <summary>A device waits for its passcode to be entered before it pairs.</summary>
         public event Action<DeviceData> NeedInputPasscode;
-        /// <summary>A device could not be connected (ConnectResult holds the status).</summary>
+        /// <summary>A device could not be connected: ConnectResult holds the status, or iTunes or the driver is too old.</summary>
         public event Action<DeviceData> ConnectFailed;
 
         /// <summary>The one manager the modules share.</summary>
@@ -63,6 +63,11 @@ namespace Service.iOSSupport
             catch (IPhoneNeedInputPasscodeException)
             {
                 NeedInputPasscode?.Invoke(device);
+                return;
+            }
+            catch (Exception e) when (e is DownloadNewtestiTunesException || e is MobileDriverVersionTooLowException)
+            {
+                ConnectFailed?.Invoke(device);
                 return;
             }
             if (!iphone.IsConnected)
