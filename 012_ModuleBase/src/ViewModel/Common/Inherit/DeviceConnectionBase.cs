@@ -8,6 +8,7 @@ using Project.Events;
 using Service.iOSSupport;
 using Service.iOSSupport.Model;
 using Service.RG.Config;
+using Utilities.ThreadInvoke;
 
 namespace Module.Base.ViewModel.Common.Inherit
 {
@@ -19,16 +20,18 @@ namespace Module.Base.ViewModel.Common.Inherit
     {
         protected virtual void OnDeviceDisconnected(DeviceData device) { }
 
+        private void Disconnected(DeviceData device) => FunctionInvoke.InvokeByMainThread(() => OnDeviceDisconnected(device));
+
         protected override void OnEnterView(NavigationContext navigationContext)
         {
             base.OnEnterView(navigationContext);
-            DeviceManager.Instance().DeviceDisconnected += OnDeviceDisconnected;
+            DeviceManager.Instance().DeviceDisconnected += Disconnected;
         }
 
         protected override void OnQuitView(NavigationContext navigationContext)
         {
             base.OnQuitView(navigationContext);
-            DeviceManager.Instance().DeviceDisconnected -= OnDeviceDisconnected;
+            DeviceManager.Instance().DeviceDisconnected -= Disconnected;
         }
 
         /// <summary>Whether the feature may be used on the device; unregistered, it opens the activation window when asked.</summary>

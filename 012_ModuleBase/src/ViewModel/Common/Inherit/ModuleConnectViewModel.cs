@@ -4,6 +4,7 @@ using Prism.Commands;
 using Prism.Regions;
 using Service.iOSSupport;
 using Service.iOSSupport.Model;
+using Utilities.ThreadInvoke;
 
 namespace Module.Base.ViewModel.Common.Inherit
 {
@@ -30,7 +31,7 @@ namespace Module.Base.ViewModel.Common.Inherit
 
         protected virtual void OnDeviceDisconnecting(IntPtr deviceHandle) { }
 
-        private void OnDisconnected(DeviceData device) => OnDeviceDisconnecting(device.DeviceHandle);
+        private void OnDisconnected(DeviceData device) => FunctionInvoke.InvokeByMainThread(() => OnDeviceDisconnecting(device.DeviceHandle));
 
         protected override void OnEnterView(NavigationContext navigationContext)
         {

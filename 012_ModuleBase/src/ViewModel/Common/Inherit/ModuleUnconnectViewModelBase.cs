@@ -4,6 +4,7 @@ using Module.Base.ViewModel.Module;
 using Prism.Regions;
 using Service.iOSSupport;
 using Service.iOSSupport.Model;
+using Utilities.ThreadInvoke;
 
 namespace Module.Base.ViewModel.Common.Inherit
 {
@@ -32,14 +33,17 @@ namespace Module.Base.ViewModel.Common.Inherit
 
         protected virtual bool OnNeedTrust(DeviceData device) => false;
 
-        private void Passcode(DeviceData device) => OnNeedInputPasscode(device);
+        // The device manager reports from its own thread; the pages act on the main one.
+        private void Connected(DeviceData device, bool isAdded) => FunctionInvoke.InvokeByMainThread(() => OnDeviceConnected(device, isAdded));
+
+        private void Passcode(DeviceData device) => FunctionInvoke.InvokeByMainThread(() => OnNeedInputPasscode(device));
 
         protected override void OnEnterView(NavigationContext navigationContext)
         {
             base.OnEnterView(navigationContext);
             Tip = GetResourceStringValue(TipKey);
             var manager = DeviceManager.Instance();
-            manager.DeviceConnected += OnDeviceConnected;
+            manager.DeviceConnected += Connected;
             manager.NeedInputPasscode += Passcode;
             manager.Start();
         }
@@ -47,7 +51,7 @@ namespace Module.Base.ViewModel.Common.Inherit
         protected override void OnQuitView(NavigationContext navigationContext)
         {
             base.OnQuitView(navigationContext);
-            DeviceManager.Instance().DeviceConnected -= OnDeviceConnected;
+            DeviceManager.Instance().DeviceConnected -= Connected;
             DeviceManager.Instance().NeedInputPasscode -= Passcode;
         }
 
