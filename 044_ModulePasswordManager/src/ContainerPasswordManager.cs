@@ -5,6 +5,10 @@ using Module.PasswordManager.ViewModel;
 using Module.PasswordManager.ViewModel.Window;
 using Prism.Ioc;
 using Project.Structure.SEnum;
+using NavigationName = Project.Enums.Control.NavigationName;
+using NavigationParameter = Project.Enums.Control.NavigationParameter;
+using DialogWindowName = Project.Enums.Control.DialogWindowName;
+using DialogWindowParameter = Project.Enums.Control.DialogWindowParameter;
 using System.Windows;
 
 namespace Module.PasswordManager
@@ -34,6 +38,9 @@ namespace Module.PasswordManager
             // The export dialog is registered as a dialog window rather than a navigation target,
             // so it is opened by name, not navigated to.
             RegisterDialog<ExportControlView, ExportControlViewModel>(DialogWindowName.ExportPasswordTool);
+            // The backup password dialogs the connected step opens.
+            RegisterDialog<SetPasswordView, SetPasswordViewModel>(DialogWindowName.SetPassword);
+            RegisterDialog<InputPasswordView, InputPasswordViewModel>(DialogWindowName.InputPassword);
         }
     }
 }

@@ -40,6 +40,8 @@ namespace Core.Tracing.Enum
         ToolkitFollowSteps,
         Support,
 
+        // Named by the iOS device verification: printing its report.
+        PrintReport,
         // Named by the Reinstall and Repair modules for their categories.
         UpgradeOs = ReinstallOS,
         Module_Repair = FixOS,
@@ -150,6 +152,14 @@ namespace Core.Tracing.Enum
         WipeRecoveryMode,
         WipeRecoveryNext,
 
+        // Named by the iOS modules.
+        Export,
+        Click,
+        Scan,
+        operatFunction,
+        cancel,
+        button,
+        connect,
         // Named by the Reinstall module for the OS and firmware steps.
         UpgradeOsPage = Choose_OS_Show,
         UpgradeOs = Choose_OS_Click_Next,

@@ -66,10 +66,16 @@ namespace Project.Enums.Control
         WhatsAppGuiderView,
         WhatsAppRestoreInstall,
         WindowGermanRGResultWindow,
+        // The iOS modules' dialogs (device verification report, backup passwords, password export).
+        VerfyResultPrintWindow,
+        SetPassword,
+        InputPassword,
+        ExportPasswordTool,
         // Names the callers open for the page or dialog registered under the other name.
         ReplaceProductWindow = DialogWindow_ReplaceProductView,
         AndroidCheckPermissionWindow = DialogWindow_Android_CheckPermission,
         AndroidPermission = DialogWindow_Android_PermissionRequest,
+        InspectionReport = VerfyResultPrintWindow,
         ConfirmWindow = DialogWindow_Confirmation,
         CommerceUnit = DialogWindow_ReplaceProductView,
         EnableADB = DialogWindow_Open_UsbDebug,
