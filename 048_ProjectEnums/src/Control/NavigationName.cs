@@ -205,6 +205,22 @@ namespace Project.Enums.Control
         WhatsAppInterface,
         WipeRecoveryGuidePage,
 
+        // The iOS modules' pages (device verification, password manager).
+        DeviceVerifyMainView,
+        DeviceVerifyModuleIntroduceView,
+        DeviceVerifyUnconnectView,
+        DeviceVerifyView,
+        PasswordManagerMain,
+        PasswordManagerIntroduction,
+        PasswordManagerUnConnected,
+        PasswordManagerConnected,
+        PasswordManagerFinding,
+        PasswordManager,
+        PasswordManagerFailed,
+        // Pages of the iOS side that stand in no part of this repository.
+        ConnectDevice,
+        QualityInspection,
+
         // Reinstall and Repair pages named by their callers under another name.
         View_RepairModeView = Repair_Main_Entry,
         View_ReinstallSelectModeView = ReinstallMainView,
@@ -222,21 +238,6 @@ namespace Project.Enums.Control
 
         // Names the callers open for the page or dialog registered under the other name.
         ContentUrl = GuideStepPage,
-        // The iOS modules' pages (device verification, password manager).
-        DeviceVerifyMainView,
-        DeviceVerifyModuleIntroduceView,
-        DeviceVerifyUnconnectView,
-        DeviceVerifyView,
-        PasswordManagerMain,
-        PasswordManagerIntroduction,
-        PasswordManagerUnConnected,
-        PasswordManagerConnected,
-        PasswordManagerFinding,
-        PasswordManager,
-        PasswordManagerFailed,
-        // Pages of the iOS side that stand in no part of this repository.
-        ConnectDevice,
-        QualityInspection,
         ModuleIntroduceView = DeviceVerifyModuleIntroduceView,
         UnconnectView = DeviceVerifyUnconnectView
     }
