@@ -507,14 +507,13 @@ namespace Core.Http
             {
                 var boundary = Guid.NewGuid().ToString();
                 var builder = new StringBuilder();
-                builder.Append(string.Format("--{0}\r\n", boundary));
-                // Content-Type is written once after the first boundary, ahead of every attribute
-                // part.
-                builder.Append("Content-Type: text/plain; charset=utf-8\r\n");
                 if (attributes != null && attributes.Count > 0)
                 {
+                    // Each attribute is a part of its own, opened by the boundary.
                     foreach (var key in attributes.Keys)
                     {
+                        builder.Append(string.Format("--{0}\r\n", boundary));
+                        builder.Append("Content-Type: text/plain; charset=utf-8\r\n");
                         builder.Append("Content-Disposition: form-data; name=\"" + key + "\"\r\n\r\n");
                         builder.Append(attributes[key] + "\r\n");
                     }
