@@ -4,7 +4,6 @@ namespace Module.FeedBack
     using Module.FeedBack.ViewModels;
     using Project.Enums.Control;
     using Module.FeedBack.Views;
-    using Utilities.Reports;
     using Prism.Ioc;
 
    

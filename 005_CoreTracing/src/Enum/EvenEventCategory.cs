@@ -122,6 +122,9 @@ namespace Core.Tracing.Enum
 
         Data_Click_Clean,
         Data_Clean_Result,
+        // Named by the feedback dialog.
+        SubmitButton,
+        SubmitSucceed,
 
         First,
         Open,

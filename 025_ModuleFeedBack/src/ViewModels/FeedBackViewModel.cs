@@ -2,14 +2,11 @@ using Core.Json;
 using Core.Tracing;
 using Core.Tracing.Enum;
 using Module.Base;
-using Module.Base.Services.Telemetry;
 using Module.Base.ViewModel.DialogWindow;
 using Module.Base.ViewModel.Module;
-using Module.Device.Uitilites;
 using Module.FeedBack.Models;
 using Module.FeedBack.Uitilites;
 using Utilities.ThreadInvoke;
-using Project.Enums.Context;
 using Project.Enums.Control;
 using Prism.Commands;
 using Prism.Events;
@@ -25,12 +22,7 @@ using System.Windows.Media;
 using Utilities;
 using Utilities.AppTool;
 using Utilities.Config;
-using Utilities.Config.Model;
-using Utilities.ConfirmWindow;
 using Utilities.FileOperation;
-using Utilities.HpInfo;
-using Utilities.IO;
-using Utilities.Logging;
 using Utilities.TWeb;
 using Utilities.WPF.UI;
 using Utilities.ZIP;
@@ -38,7 +30,6 @@ using Utilities.ZIP;
 using Utilities.WPF.UI;
 using Utilities.Exceptions;
 
-using Project.Enums.Sample;
 using System.Collections.ObjectModel;
 using Prism.Commands;
 using System.IO;
@@ -48,8 +39,6 @@ using System.Linq;
 using Utilities.ThreadInvoke;
 
 using System.Threading;
-using Utilities.WPF.Converter;
-using Core.Locale;
 using System.Diagnostics;
 
 namespace Module.FeedBack.ViewModels
@@ -709,7 +698,7 @@ namespace Module.FeedBack.ViewModels
         {
             base.DialogOpened(parameters);
             _versionGA = GetResourceValue("Product_Version_GA");
-            _language = Resource.Utilities.LanguageSwitchTool.Instance.GetCurrentCultureName();
+            _language = Resource.Utilities.LanguageSwitchTool.Instance.CultureName;
             // Only the ErrorLog folder is gathered. The null check below can never fire after this
             // assignment.
             folderList = new List<string>()

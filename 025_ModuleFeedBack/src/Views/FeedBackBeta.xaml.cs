@@ -1,18 +1,13 @@
 namespace Module.FeedBack.Views
 {
-    using Project.Enums.Help;
     using System.Windows;
     using System.Windows.Controls;
-    using Module.Base.ViewModel.UserControls;
     using Utilities.ThreadInvoke;
-    using Project.Enums.Page;
     using Project.Enums.Control;
     using Prism.Events;
     using Resource;
-    using Project.PubSubEvents;
     using Utilities.WPF.UI;
     using System.Windows.Media.Animation;
-    using Utilities.IO;
     using Prism.Commands;
     using Utilities.TWeb;
     using Core.Tracing;
