@@ -28,6 +28,8 @@ namespace Core.Tracing.Enum
         FixOS,
         ReinstallOS,
         UnlockScreen,
+        // Named by the clean module.
+        Clean,
         BypassFRP,
         SystemClean,
 
@@ -125,6 +127,12 @@ namespace Core.Tracing.Enum
         // Named by the feedback dialog.
         SubmitButton,
         SubmitSucceed,
+        // Named by the clean module's pages.
+        EnterPage,
+        DeviceConnectPageClick,
+        DeviceConnected,
+        DeviceConnectedPageClick,
+        TransferClick,
 
         First,
         Open,

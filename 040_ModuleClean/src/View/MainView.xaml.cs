@@ -16,7 +16,7 @@ namespace Module.Clean.View
         /// </summary>
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
-            (DataContext as MainViewModel)?.CommandLoaded.Execute();
+            (DataContext as MainViewModel)?.CommandLoaded.Execute(null);
         }
     }
 }

@@ -5,6 +5,7 @@ using Service.DllResSvrLibrary;
 using CommonServiceLocator;
 using Module.Base.ViewModel.Complete;
 using Prism.Regions;
+using Project.Enums.Control;
 using Utilities.AppTool;
 using Core.Tracing.Enum;
 using Utilities.Extensions;

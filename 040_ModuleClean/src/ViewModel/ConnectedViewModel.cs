@@ -3,7 +3,6 @@ using Prism.Regions;
 using Project.Enums.Control;
 using Module.Base.ViewModel.CommonControl.Guide;
 using Project.AndroidData.Connect;
-using Module.Base.ViewModel.Common;
 using Module.Base.ViewModel.Module;
 using Module.Base.Model.Parameter;
 using Module.Clean.Model;

@@ -143,7 +143,7 @@ namespace Module.Base.Model.DataDisplayed
                 item.ShowAllData();
         }
 
-        public virtual List<object> GetSelectedItem(bool isDeleted)
+        public virtual List<object> GetSelectedItem(bool isDeleted = false)
         {
             var result = new List<object>();
             foreach (var item in AllChild)
