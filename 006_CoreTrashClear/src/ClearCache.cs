@@ -40,9 +40,9 @@ namespace Core.Trash.Clear
             string html = new HttpReqNetClientExtend().RequestHttpData(url, 10000, "POST", json);
 
 
-            // Only the replies "001" and "007" count as failure, so any other body, including an
-            // empty one, is reported as a successful delete.
-            if (html == "001"|| html == "007")
+            // No answer (the request failed, e.g. the phone is gone) and the replies "001" and "007"
+            // count as failure; any other body is a successful delete.
+            if (html == null || html == "001"|| html == "007")
             {
                 //删除失败
                 return false;
