@@ -48,7 +48,7 @@ namespace Module.Clean.ViewModel
             var running = new DataCategoryBase(DataCategory.App_Running);
             foreach (var category in new[] { cache, apk, running })
             {
-                category.IsLoadingData = true;
+                category.Parent = CategoryRoot;
                 CategoryRoot.Child.Add(category);
                 CategoryItems.Add(category);
             }
@@ -57,32 +57,31 @@ namespace Module.Clean.ViewModel
             FunctionInvoke.InvokeByThread(() =>
             {
                 _clean.InitCleanService(AndroidDeviceTool.Instance.GetDeviceFromSerialNumber(serialNumber));
+                // Each category is filled as soon as its scan ends, so a scan that fails leaves the ones before it shown.
                 var caches = new List<CacheModel>();
                 Scan(h => _clean.CleanCacheFilesEvent += h, h => _clean.CleanCacheFilesEvent -= h,
                     h => _clean.CleanCacheFilesCompleteEvent += h, h => _clean.CleanCacheFilesCompleteEvent -= h,
                     caches, () => _clean.ScanCacheFiles(JunkFileTypes));
+                FunctionInvoke.InvokeByMainThread(() => cache.Child.AddRange(caches.Select(c => new DataCacheFile
+                {
+                    FileName = System.IO.Path.GetFileName(c.Path), FileSize = c.Size, FileType = c.FileType, OriginalData = c, Parent = cache
+                })));
+
+                var apks = _clean.ScanApkFiles();
+                FunctionInvoke.InvokeByMainThread(() => apk.Child.AddRange(apks.Select(a => new DataApk
+                {
+                    FileName = a.FileName, FileSize = a.FileSize, PackageName = a.PackageName, VersionString = a.Version, OriginalData = a, Parent = apk
+                })));
+
                 var processes = new List<RuningAppModel>();
                 Scan(h => _clean.CleanRuningAppEvent += h, h => _clean.CleanRuningAppEvent -= h,
                     h => _clean.CleanRuningAppCompleteEvent += h, h => _clean.CleanRuningAppCompleteEvent -= h,
                     processes, _clean.ScanProcess);
-                var apks = _clean.ScanApkFiles();
                 var apps = processes.Count > 0 ? _clean.GetRuningApp(processes) : processes;
-
-                FunctionInvoke.InvokeByMainThread(() =>
+                FunctionInvoke.InvokeByMainThread(() => running.Child.AddRange(apps.Select(a => new DataRuningApp
                 {
-                    cache.Child.AddRange(caches.Select(c => new DataCacheFile
-                    {
-                        FileName = System.IO.Path.GetFileName(c.Path), FileSize = c.Size, FileType = c.FileType, OriginalData = c
-                    }));
-                    apk.Child.AddRange(apks.Select(a => new DataApk
-                    {
-                        FileName = a.FileName, FileSize = a.FileSize, PackageName = a.PackageName, VersionString = a.Version, OriginalData = a
-                    }));
-                    running.Child.AddRange(apps.Select(a => new DataRuningApp
-                    {
-                        AppName = a.AppName, FileName = a.AppName, FileSize = a.MemorySize, PackageName = a.PackageName, VersionString = a.AppVersion, OriginalData = a
-                    }));
-                });
+                    AppName = a.AppName, FileName = a.AppName, FileSize = a.MemorySize, PackageName = a.PackageName, VersionString = a.AppVersion, OriginalData = a, Parent = running
+                })));
                 LoadDataFinished();
             }, "Clean_Scan", error => LoadDataFinished());
         }
