@@ -28,6 +28,8 @@ namespace Core.Tracing.Enum
         FixOS,
         ReinstallOS,
         UnlockScreen,
+        // Named by the clean module.
+        Clean,
         BypassFRP,
         SystemClean,
 
@@ -128,6 +130,15 @@ namespace Core.Tracing.Enum
 
         Data_Click_Clean,
         Data_Clean_Result,
+        // Named by the feedback dialog.
+        SubmitButton,
+        SubmitSucceed,
+        // Named by the clean module's pages.
+        EnterPage,
+        DeviceConnectPageClick,
+        DeviceConnected,
+        DeviceConnectedPageClick,
+        TransferClick,
 
         First,
         Open,
