@@ -24,6 +24,7 @@ namespace Module.Recover
         {
             // Page
             this.RegisterDialog<View.Windows.SDCardNotSupportView, ViewModel.Windows.SDCardNotSupportViewModel>(DialogWindowName.RecoverCorruptedSDCardOvertimeWindow);
+            this.RegisterDialog<View.Windows.TransferPromptView, ViewModel.Windows.TransferPromptViewModel>(DialogWindowName.TRANSFER_PROMPT_WINDOW);
 
             // Pae
             this.RegisterForNavigation<MainView, MainViewModel>(NavigationName.Recover_MainView);

@@ -1,4 +1,3 @@
-using DataProvider.ReadData;
 using Module.Base.Model.Parameter;
 using Module.Recover.Enums;
 using Module.Recover.Model.Device;

@@ -22,8 +22,6 @@ using Utilities.CorrectString;
 using Resource.Utilities;
 using Service.Android.Device;
 
-using AndroidFileSystem = Core.AndroidSupport.AndroidFileSystem;
-
 namespace Module.Recover.Service
 {
     /// <summary>

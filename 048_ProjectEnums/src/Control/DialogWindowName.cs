@@ -6,8 +6,6 @@ namespace Project.Enums.Control
         About,
         ActivateWindow,
         ActivationFeature,
-        AndroidCheckPermissionWindow,
-        AndroidPermission,
         AuthorizeFailedInfo,
         CancelActivation,
         CheckUpdate,
@@ -41,7 +39,6 @@ namespace Project.Enums.Control
         DialogWindow_Update,
         DialogWindow_WhatsApp_Encryption,
         EnableADB,
-        ExpCompleteDialogWindow,
         ExportPath,
         ExportSupportModels,
         Extract_SelectDevice,
@@ -61,11 +58,9 @@ namespace Project.Enums.Control
         RestoreWAOfficailView,
         RgisterQueryChange,
         SamsungDisasterRecoveryHelpDialog,
-        SDCardDetectedFailWindow,
         Select_MobilePhone,
         Select_Usb_Debug_Dialog_For_Repairsystem,
         SelectBrandWindow,
-        SelectiOSWindow,
         SendReportWindow,
         SoonPromotion,
         SwitchLanguage,
@@ -73,9 +68,16 @@ namespace Project.Enums.Control
         Transfer_RestoreChatToDeviceDialog,
         Transfer_RestoreContactPCDialog,
         UnlockGermanyIPModule,
-        WA_RestoreWindow,
         WhatsAppGuiderView,
         WhatsAppRestoreInstall,
-        WindowGermanRGResultWindow
+        WindowGermanRGResultWindow,
+
+        // Dialogs that the recover pages open under another name than the one they are registered under.
+        AndroidCheckPermissionWindow = DialogWindow_Android_CheckPermission,
+        AndroidPermission = DialogWindow_Android_PermissionRequest,
+        ExpCompleteDialogWindow = DialogWindow_Export_Fomat,
+        SDCardDetectedFailWindow = RecoverCorruptedSDCardOvertimeWindow,
+        SelectiOSWindow = DeviceSelectView,
+        WA_RestoreWindow = WhatsAppGuiderView
     }
 }

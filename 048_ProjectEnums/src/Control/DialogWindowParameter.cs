@@ -10,7 +10,6 @@ namespace Project.Enums.Control
         ConfirmWindowParameter,
         CSelectedData,
         CUpdateInfo,
-        CurrentAdbDevice,
         CurrentDevice,
         DialogParameters,
         ExpiredProduct,
@@ -26,7 +25,10 @@ namespace Project.Enums.Control
         Type,
         UnlockFunctionEnum,
         UpdateInfo,
-        WhatsApp_TransferData,
-        WindowParameters
+        WindowParameters,
+
+        // Parameters that are set under one name and read under another.
+        WhatsApp_TransferData = CSelectedData,
+        CurrentAdbDevice = CurrentDevice
     }
 }

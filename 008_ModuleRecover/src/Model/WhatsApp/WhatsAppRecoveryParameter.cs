@@ -1,4 +1,3 @@
-using DataProvider.ReadData;
 using Module.Base.Model.Parameter;
 using Project.AndroidData.Connect;
 using Service.Export.Model.SocailModel;

@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using static Project.Enums.iOS.WhatsApp.FeatureType;
-using static Project.Enums.iOS.WhatsApp.FilterType;
 
 namespace Module.Recover.View.Analysis
 {

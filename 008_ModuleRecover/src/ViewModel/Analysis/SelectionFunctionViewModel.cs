@@ -7,7 +7,6 @@ using Module.Base.ViewModel.Module;
 using Module.Recover.Model;
 using Prism.Regions;
 using Project.Enums.Control;
-using Res = ResourcesBridge.GlobalResources.Module.Recover.GetString;
 
 namespace Module.Recover.ViewModel.Analysis
 {

@@ -75,9 +75,8 @@ namespace Module.Recover.ViewModel.Transmission
         private void _goolgeRetore_CompleteEvent(bool msg)
         {
 
-            // First() throws if TransferData has no WhatsApp attachment entry, so that category
-            // must always be present.
-            List<object> source = _recoverParameter.whatsAppRecoveryParameter.TransferData.Where((KeyValuePair<Project.Enums.Data.DataCategory, List<object>> j) => j.Key == Project.Enums.Data.DataCategory.WhatsAppAttachment).First().Value;
+            // The data page puts the WhatsApp attachments (photos, audio, video, documents) under the Photo key.
+            List<object> source = _recoverParameter.whatsAppRecoveryParameter.TransferData.Where((KeyValuePair<Project.Enums.Data.DataCategory, List<object>> j) => j.Key == Project.Enums.Data.DataCategory.Photo).First().Value;
             if (msg == true && _recoverParameter.IsToDevice == true && source.Count > 0)
             {
                 // After a successful transfer to the phone that included attachments, an extra

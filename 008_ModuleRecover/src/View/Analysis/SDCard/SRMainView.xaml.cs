@@ -2,7 +2,6 @@ using CustomControls.Controls.IElement;
 using Module.Recover.Model;
 using Module.Recover.ViewModel.Analysis;
 using Module.Recover.ViewModel.Analysis.Quick;
-using Project.Enums.iOS.WhatsApp;
 using Resource;
 using Resource.Utilities;
 using System.Windows;

@@ -6,11 +6,9 @@ using Module.Recover.Enums;
 using Module.Recover.Model;
 using Project.AndroidData.Connect;
 using Project.Enums.Control;
-using Project.Enums.Device;
 using Prism.Regions;
 using Service.Android.Connection;
 using Service.Android.Device;
-using Service.WhatsApp.Database;
 using Core.Tracing.Enum;
 
 namespace Module.Recover.ViewModel.Analysis.Guide

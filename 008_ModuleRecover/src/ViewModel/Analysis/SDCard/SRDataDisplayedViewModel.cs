@@ -32,7 +32,6 @@ using Utilities.AppTool;
 using System.IO;
 using Utilities.Disk;
 using Module.Base.Utilities;
-using Module.Recover.Utilities;
 using Core.Tracing.Enum;
 
 namespace Module.Recover.ViewModel.Analysis.SDCard
