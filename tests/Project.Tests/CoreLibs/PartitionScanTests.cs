@@ -12,7 +12,7 @@ namespace Project.Tests.CoreLibs
     public class PartitionScanTests
     {
         // FAT32, 512-byte sectors, 1 sector a cluster, 32 reserved, 2 FATs of 8 sectors: cluster 2 (root) is sector 48.
-        static string MakeFat32Image(byte[] keepData, byte[] deletedData)
+        internal static string MakeFat32Image(byte[] keepData, byte[] deletedData)
         {
             var image = new byte[160 * 512];
             void U(int at, long v, int n) { for (int i = 0; i < n; i++) image[at + i] = (byte)(v >> (8 * i)); }
