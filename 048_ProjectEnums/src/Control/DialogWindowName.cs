@@ -54,7 +54,6 @@ namespace Project.Enums.Control
         OfflineFailedInfo,
         Preferences,
         RecoverCorruptedSDCardOvertimeWindow,
-        ReplaceProductWindow,
         RestoreWAOfficailView,
         RgisterQueryChange,
         SamsungDisasterRecoveryHelpDialog,
@@ -71,10 +70,12 @@ namespace Project.Enums.Control
         WhatsAppGuiderView,
         WhatsAppRestoreInstall,
         WindowGermanRGResultWindow,
-
-        // Dialogs that the recover pages open under another name than the one they are registered under.
+        // Names the callers open for the page or dialog registered under the other name.
+        ReplaceProductWindow = DialogWindow_ReplaceProductView,
         AndroidCheckPermissionWindow = DialogWindow_Android_CheckPermission,
         AndroidPermission = DialogWindow_Android_PermissionRequest,
+
+        // Dialogs that the recover pages open under another name than the one they are registered under.
         ExpCompleteDialogWindow = DialogWindow_Export_Fomat,
         SDCardDetectedFailWindow = RecoverCorruptedSDCardOvertimeWindow,
         SelectiOSWindow = DeviceSelectView,

@@ -17,7 +17,6 @@ namespace Project.Enums.Control
         CleanHomeView,
         CleaningView,
         CompleteView,
-        ContentUrl,
         DataDisplayView,
         DataExtractor,
         DisplayedAlbumPhoto,
@@ -181,6 +180,8 @@ namespace Project.Enums.Control
         WhatsAppDataListView,
         WhatsAppDetailView,
         WipeRecoveryGuidePage,
+        // Names the callers open for the page or dialog registered under the other name.
+        ContentUrl = GuideStepPage,
 
         // Recover pages that the code opens under another name than the one they are registered under.
         WhatsApp = Recover_Analysis_WhatsApp_MainView,

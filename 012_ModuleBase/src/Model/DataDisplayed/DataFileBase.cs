@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Media;
-using calriVio.HttpLib;
+using Core.BasicHttpLib;
 using Utilities.ThreadInvoke;
 using Utilities.UnitConversion;
 using Utilities.WPF.Photo;
