@@ -1,10 +1,8 @@
-using Module.Base.Model.Common;
 using Module.Base.Model.Parameter;
 using Module.Base.ViewModel.CommonControl;
 using Module.Recover.Model;
 using Project.Enums.Control;
 using Prism.Commands;
-using Prism.Interactivity.InteractionRequest;
 using Prism.Regions;
 using Resource;
 

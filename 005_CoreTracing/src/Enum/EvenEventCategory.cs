@@ -39,6 +39,13 @@ namespace Core.Tracing.Enum
         ShowPage,
         ToolkitFollowSteps,
         Support,
+
+        // Named by Module.Recover for its four functions and for its pages opened from Extract.
+        WhatsApp = Recover_WhatsApp,
+        SelectQuick = Recover_Quick,
+        SelectDeep = Recover_Deep,
+        SDCard = Recover_SDCard,
+        Extract = Extract_Device,
     }
     public enum EventAction
     {
@@ -145,5 +152,34 @@ namespace Core.Tracing.Enum
         FlashGuideNext,
         WipeRecoveryMode,
         WipeRecoveryNext,
+
+        // Named by Module.Recover: its other page views, clicks and results.
+        DaraCategoryPageLoaded,
+        DaraCategoryPageBtnNextClick,
+        Recover,
+        Scan,
+        GoToPage,
+        ModuleStart,
+        Click,
+        ModuleContinue,
+        ModuleNext,
+        ModuleFunction,
+        DataExport,
+        MouseLeftClick,
+        ToNewPage,
+        Extract,
+        NavigateEvent,
+        FinishEdit,
+        // Named by Module.Recover: the deep recovery's root pages and its connect and data pages.
+        DRRootGuideLoaded = Unroot_Show,
+        DRUnrootDeepScanClick = Unroot_Click_Root,
+        DRUnrootQuickScanClick = Unroot_Click_QR,
+        DRRootFailedShowed = Root_Failed_Show,
+        DRRootFailedRetryScanClick = Root_Failed_Click_QR,
+        DRRootFailedCancelClick = Root_Failed_Click_Back,
+        DeviceConnectedPageLoaded = Connected_Show,
+        ConnectedDeviceClick = Connected_Click_Next,
+        ShowResult = Data_Show,
+        ExportToComputer = Data_Export_to_PC,
     }
 }

@@ -5,6 +5,7 @@ namespace Module.Recover.Enums
     /// </summary>
     public enum FunctionType
     {
+        None,
         WhatsApp,
         Quick,
         Deep,

@@ -9,7 +9,6 @@ using System.Text.RegularExpressions;
 using Project.Enums.Data;
 using Project.Enums.SocialApp;
 
-using Module.Base.Model.DataDisplayed.DataBase;
 using Module.Base.Model.DataDisplayed;
 using Module.Base.Model.DataDisplayed.Data;
 using Module.Base.Model;

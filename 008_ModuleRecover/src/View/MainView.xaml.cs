@@ -16,7 +16,7 @@ namespace Module.Recover
         /// </summary>
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
-            (DataContext as NavigationBarViewModel)?.CommandLoaded.Execute();
+            (DataContext as NavigationBarViewModel)?.CommandLoaded.Execute(null);
         }
     }
 }

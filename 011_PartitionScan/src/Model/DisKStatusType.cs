@@ -7,5 +7,7 @@ namespace PartitionScan.Model
     {
         Connection,
         Remove,
+        // The name the recover module uses for Connection.
+        Insert = Connection
     }
 }

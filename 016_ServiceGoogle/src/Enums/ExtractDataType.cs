@@ -18,5 +18,7 @@ namespace Service.Google.Enums
         /// 谷歌云盘数据
         /// </summary>
         GoogleCloud,
+        // The name the recover module uses for Whatsapp.
+        WhatsApp = Whatsapp
     }
 }

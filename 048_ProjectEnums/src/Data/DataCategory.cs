@@ -54,7 +54,6 @@ namespace Project.Enums.Data
         Files,
         History,
         iBooks,
-        Image,
         Invalid,
         KakaoTalkAttachment,
         KakaoTalkChat,
@@ -154,6 +153,7 @@ namespace Project.Enums.Data
         Data_App_Line = LineDetail,
         Data_App_Line_Attachment = Line,
         Data_App_WhatsApp = WhatsAppDetail,
-        Data_App_WhatsApp_Attachment = WhatsApp
+        Data_App_WhatsApp_Attachment = WhatsApp,
+        Image = Photos
     }
 }

@@ -8,8 +8,6 @@ using Core.Tracing.Enum;
 using Module.Base.Model;
 using Module.Base.Model.Parameter;
 using Module.Base.Model.Parameter.Dialog.Permission;
-using Module.Base.Parameter.Model;
-using Module.Base.Parameter.Model.Finish;
 using Module.Base.Utilities;
 using Module.Base.ViewModel.Complete;
 using Module.Recover.Enums;

@@ -11,7 +11,7 @@ namespace Module.Recover.ViewModel.Transmission
     class DeviceTransmissionViewModel : TransmissionBaseViewModel
     {
         RecoverModuleParameter Parameter;
-        Service.Export.ExportService.ExportBase _export;
+        global::Service.Export.ExportService.ExportBase _export;
 
         public DeviceTransmissionViewModel(Base.Model.Parameter.ModuleParameterBase parameterBase) : base(parameterBase)
         {
@@ -28,13 +28,13 @@ namespace Module.Recover.ViewModel.Transmission
             // computer.
             if (Parameter.IsToDevice == true)
             {
-                _export = new Service.Export.ExportService.Android.ExportToDeviceService(
+                _export = new global::Service.Export.ExportService.Android.ExportToDeviceService(
                         Parameter.DeviceRecoverParameter.DeviceNumber,
                         Parameter.DeviceRecoverParameter.SelectedData);
             }
             else
             {
-                _export = new Service.Export.ExportService.Android.ExportToPCService(
+                _export = new global::Service.Export.ExportService.Android.ExportToPCService(
                         Parameter.DeviceRecoverParameter.DeviceNumber,
                         Parameter.DeviceRecoverParameter.SelectedData);
             }

@@ -1,4 +1,3 @@
-using Module.Base.Base;
 using Module.Base.ViewModel.DialogWindow;
 using Prism.Commands;
 

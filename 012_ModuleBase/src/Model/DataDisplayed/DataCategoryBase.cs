@@ -84,24 +84,19 @@ namespace Module.Base.Model.DataDisplayed
                 case DataCategory.ContactSIM:
                 case DataCategory.SIMContacts:
                 case DataCategory.SIM_卡_联系人:
-                case DataCategory.DataCategory_Contact:
                     return NavigationName.DisplayedContact;
                 case DataCategory.Calllog:
                 case DataCategory.CallLog:
                 case DataCategory.Call_log:
                 case DataCategory.calllog:
-                case DataCategory.DataCategory_CallLog:
                     return NavigationName.DisplayedCallLog;
-                case DataCategory.Message:
                 case DataCategory.chat:
                 case DataCategory.SMS:
                 case DataCategory.WhatsApp_Chat:
-                case DataCategory.DataCategory_Message:
                     return NavigationName.DisplayedChat;
                 case DataCategory.Calendar:
                 case DataCategory.Calendars:
                 case DataCategory.Calendar_Event:
-                case DataCategory.DataCategory_Calendar:
                     return NavigationName.DisplayedCalendar;
                 case DataCategory.Photo_Album:
                 case DataCategory.Album:
@@ -111,7 +106,6 @@ namespace Module.Base.Model.DataDisplayed
                     return NavigationName.DisplayedVideo;
                 case DataCategory.Music:
                 case DataCategory.music:
-                case DataCategory.Audio:
                     return NavigationName.DisplayedMusic;
                 case DataCategory.Documents:
                 case DataCategory.document:

@@ -72,6 +72,14 @@ namespace Module.Base.Model.DataDisplayed
         }
 
         /// <summary>
+        /// Checked items below this node; with isDeleted only the deleted ones among them.
+        /// </summary>
+        public int GetCheckedCount(bool isDeleted)
+        {
+            return isDeleted ? GetDeletedCount(true) : GetCheckedCount();
+        }
+
+        /// <summary>
         /// Deleted items below this node; with isChecked only those that are also checked.
         /// </summary>
         public int GetDeletedCount(bool isChecked = false)
@@ -143,7 +151,7 @@ namespace Module.Base.Model.DataDisplayed
                 item.ShowAllData();
         }
 
-        public virtual List<object> GetSelectedItem(bool isDeleted)
+        public virtual List<object> GetSelectedItem(bool isDeleted = false)
         {
             var result = new List<object>();
             foreach (var item in AllChild)

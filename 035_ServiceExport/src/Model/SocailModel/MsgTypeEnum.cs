@@ -21,6 +21,17 @@ namespace Service.Export.Model.SocailModel
         Document = 13,
         // The name a caller uses for Text.
         TXT = Text,
+        // The names the recover module's WhatsApp page uses; nothing here produces a link message.
+        TEXT = Text,
+        IMAGE = Image,
+        VIDEO = Video,
+        AUDIO = Audio,
+        DOCUMENT = Document,
+        LOCATION = Location,
+        VIDEO_MSG = VideoRemark,
+        VCARD = Contact,
+        GROUPS = System,
+        LINK = 14
     }
 
 }

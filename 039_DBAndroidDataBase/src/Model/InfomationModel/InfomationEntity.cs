@@ -71,6 +71,12 @@ namespace DB.AndroidDataBase.Model.InfomationModel
         /// <summary>
         /// 阻止电话
         /// </summary>
-        CallBlock = 0x06
+        CallBlock = 0x06,
+
+        // The names the recover module's call log reader uses.
+        OutComming = OutgoingCall,
+        Missed = MissedCall,
+        Incomming = IncomingCall,
+        Rejected = CanceledCall
     }
 }

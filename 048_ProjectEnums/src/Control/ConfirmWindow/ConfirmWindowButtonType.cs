@@ -20,6 +20,7 @@ namespace Project.Enums.Control.ConfirmWindow
         YesandNo,
         YesNo,
         YesOnly,
-        YesOrNo
+        YesOrNo,
+        ConfirmWindowButtonType_OK = OK
     }
 }

@@ -1,5 +1,4 @@
 using Module.Base.Model.DataDisplayed;
-using Module.Base.Model.Device;
 using Module.Base.Model.Parameter;
 using Module.Base.ViewModel.CommonControl.Guide;
 using Module.Recover.Enums;

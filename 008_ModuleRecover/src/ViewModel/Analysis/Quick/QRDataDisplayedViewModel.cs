@@ -5,7 +5,6 @@ using Module.Base.Model.Parameter;
 using Module.Base.Model.Parameter.Dialog.Permission;
 using Module.Base.Tool;
 using Module.Base.Utilities;
-using Module.Base.ViewModel.CommonControl.ConfirmationWindow;
 using Module.Base.ViewModel.CommonControl.DataDisplayed;
 using Module.Recover.Enums;
 using Module.Recover.Model;
@@ -547,6 +546,10 @@ namespace Module.Recover.ViewModel.Analysis.Quick
         /// Export to the computer takes every checked item, deleted or not, so CheckCanContinue
         /// gets false.
         /// </summary>
+        public override void OnCommandToTrash()
+        {
+        }
+
         public override void OnCommandToPC()
         {
             ((RecoverModuleParameter)ModuleParameter).IsToDevice = false;

@@ -1,7 +1,6 @@
 namespace Module.Recover.ViewModel.Analysis.SDCard
 {
     using Project.Enums.Control;
-    using Module.Base.Extentions;
     using Module.Base.Model.Parameter;
     using Module.Base.ViewModel.Module;
     using Module.Recover.Model;

@@ -22,7 +22,7 @@ namespace Module.Recover.ViewModel.Analysis.WhatsApp
 
         private void OnStart()
         {
-            this.ModuleParameter.SubmitAction(Core.Tracing.Enum.EventAction.MouseLeftClick, Base.Model.Parameter.TrackingLableType.Click, "Click");
+            this.ModuleParameter.SubmitAction(Core.Tracing.Enum.EventAction.MouseLeftClick, TrackingLableType.Click, "Click");
             // The next page is the same either way; only the target viewport changes, Viewport4
             // with a phone connected and Viewport2 without one.
             if (AndroidConnect.Instance.IsHasDevice)

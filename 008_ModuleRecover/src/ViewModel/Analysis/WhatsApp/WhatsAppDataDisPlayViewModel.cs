@@ -124,7 +124,7 @@ namespace Module.Recover.ViewModel.Analysis.WhatsApp
                 // With nothing selected, a confirmation window is shown and the restore stops.
                 if (items.Count == 0)
                 {
-                    this.OpenConfirmationWindow(GetResourceValue("Not_Connect_Device_Dialog_Title"), ConfirmWindow.ConfirmWindowButtonType.ConfirmWindowButtonType_OK);
+                    this.OpenConfirmationWindow(GetResourceValue("Not_Connect_Device_Dialog_Title"), Project.Enums.Control.ConfirmWindow.ConfirmWindowButtonType.ConfirmWindowButtonType_OK);
                     return;
                 }
                 var transferData = new Dictionary<DataCategory, List<object>>();

@@ -9,6 +9,9 @@ namespace Core.PartitionScan.Enum
         Photo,
         Audio,
         Video,
-        Document
+        Document,
+        // The names the recover module uses for Photo and Audio.
+        Image = Photo,
+        Voice = Audio
     }
 }

@@ -1,10 +1,8 @@
 namespace Module.Recover.ViewModel.Analysis.SDCard.Guid
 {
     using PartitionScan.Model;
-    using Module.Base.Extentions;
     using Module.Base.Model.Parameter;
     using Module.Base.ViewModel.CommonControl.Guide;
-    using global::ResourcesBridge;
     using Module.Recover.Model.SDCard;
     using Module.Recover.Model;
     using PartitionScan.Partition;

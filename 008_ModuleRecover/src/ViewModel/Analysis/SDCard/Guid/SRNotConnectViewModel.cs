@@ -2,7 +2,6 @@ namespace Module.Recover.ViewModel.Analysis.SDCard.Guid
 {
     using PartitionScan.Model;
     using Module.Base.ViewModel.CommonControl.Guide;
-    using global::ResourcesBridge;
     using PartitionScan.Utilities;
     using Project.Enums.Control;
     using Prism.Commands;
