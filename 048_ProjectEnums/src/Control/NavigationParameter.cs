@@ -10,21 +10,22 @@ namespace Project.Enums.Control
         FunctorType,
         Global_NavigateContext,
         GuideNavigation,
-        GuideParameter,
         GuideParamter,
-        InjectData,
         MainWindowModuleBase,
         ModeSelectIndex,
         ModuleParameter,
         MyParameter,
-        NaviParameter,
         Parameter,
         ParentsViewModel,
-        PREVIOUS_DATA,
         PreviousSelectIndex,
-        Recover,
         Repair,
         StepGuide,
-        WorkingParameter
+        WorkingParameter,
+        // Names under which the recover pages hand on the values that the pages read as Parameter and StepGuide.
+        InjectData = Parameter,
+        Recover = Parameter,
+        NaviParameter = Parameter,
+        PREVIOUS_DATA = Parameter,
+        GuideParameter = StepGuide
     }
 }

@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using calriVio.Service.WhatsApp.Backup;
+using calriVio.Service.WhatsApp.Merge;
+using CommonServiceLocator;
 using Core.AndroidConnect.New;
 using Module.Base.Model.DataDisplayed;
 using Module.Base.Model.DataDisplayed.Data;
@@ -12,13 +14,14 @@ using PartitionScan.Model.PartitionData;
 using PartitionScan.Model.Recover;
 using PartitionScan.Utilities;
 using Project.AndroidData.Connect;
+using Prism.Events;
+using Prism.Unity;
 using Project.DB.WhatsApp.AndroidEntity;
 using Project.Enums.Data;
 using Project.Tests.Android;
 using Project.Tests.CoreLibs;
 using Project.Tests.Databases;
 using Service.Android.Device;
-using Service.Google;
 using Xunit;
 
 namespace Project.Tests.Recover
@@ -31,6 +34,15 @@ namespace Project.Tests.Recover
     [Collection("PhoneStandIn")]
     public class RecoverTests
     {
+        /// <summary>The data models reach the event aggregator through the service locator, as the program sets it.</summary>
+        static RecoverTests()
+        {
+            var container = new UnityContainerExtension();
+            container.RegisterInstance(typeof(IEventAggregator), new EventAggregator());
+            var locator = new UnityServiceLocator(container.Instance);
+            ServiceLocator.SetLocatorProvider(() => locator);
+        }
+
         static void Attach(PhoneStandIn phone) => DeviceConnection._adbDevices = new Dictionary<string, AdbDevice>
         {
             [PhoneStandIn.Serial] = new AdbDevice { SerialNumber = PhoneStandIn.Serial, IP = phone.HttpAddress }
@@ -55,7 +67,7 @@ namespace Project.Tests.Recover
                 var contacts = category.Child.Cast<DataContact>().ToList();
                 Assert.Equal(new[] { "Ann Lee", "Bob Stone" }, contacts.Select(c => c.NickName));
                 Assert.Equal("+15550002", contacts[1].PhoneNumber.Single().Value);
-                contacts[1].IsChecked = false;
+                contacts[0].IsChecked = true;
                 Assert.Equal(new object[] { contacts[0].OriginalData }, category.GetSelectedItem(false));
             }
         }
@@ -133,13 +145,15 @@ namespace Project.Tests.Recover
         {
             using (var phone = new PhoneStandIn())
             {
-                var db = TestDb.Create(typeof(messages));
-                TestDb.Insert(db, "messages", new { _id = 1, key_remote_jid = "4915@s.whatsapp.net", key_from_me = 1, key_id = "k1", data = "hello", timestamp = 1000, media_wa_type = 0 });
+                var db = TestDb.Create(typeof(chat), typeof(jid), typeof(messages), typeof(message_media), typeof(receipts), typeof(group_participants), typeof(call_log), typeof(labels), typeof(labeled_messages));
+                TestDb.Insert(db, "jid", new { _id = 1, user = "4915", server = "s.whatsapp.net", type = 0, raw_string = "4915@s.whatsapp.net" });
+                TestDb.Insert(db, "chat", new { _id = 1, jid_row_id = 1, sort_timestamp = 1000 });
+                TestDb.Insert(db, "messages", new { _id = 1, key_remote_jid = "4915@s.whatsapp.net", key_from_me = 1, key_id = "k1", data = "hello", timestamp = 1000, received_timestamp = 1000, receipt_server_timestamp = -1, media_wa_type = 0 });
                 phone.Write("root/data/data/com.fwhatsapp/databases/msgstore.db", File.ReadAllBytes(db));
-                phone.Write("sdcard/WhatsApp/Media/WhatsApp Images/IMG-1.jpg", Encoding.ASCII.GetBytes("jpeg"));
                 string address = connected ? phone.HttpAddress : "127.0.0.1:9";
 
-                // As the WhatsApp data page joins them: back up into a cache folder, then read the backup.
+                // As the WhatsApp data page joins them: back up into a cache folder, then read the backup
+                // with the reader the Google service's GetAndroidWhatsAppData wraps.
                 string path = null;
                 bool? ok = null;
                 var backup = new BackupAndroid(address, Path.Combine(phone.Root, "wa"));
@@ -149,9 +163,9 @@ namespace Project.Tests.Recover
                 Assert.Equal(connected, ok);
                 if (!connected)
                     return;
-                var detail = ((IGoogle)new GoolgeRestoreServer()).GetAndroidWhatsAppData(path);
-                var chat = Assert.Single(detail.ChatCollection);
-                Assert.Equal(new[] { "hello" }, chat.MsgList.Select(m => m.MsgText));
+                var chat = Assert.Single(new FromAndroid(path).GetWAChats());
+                Assert.Equal("4915@s.whatsapp.net", chat.ChatAccount);
+                Assert.Equal(new[] { "hello" }, chat.Messages.Select(m => m.Text));
             }
         }
     }
