@@ -146,7 +146,6 @@ namespace Project.Enums.Control
         ScreenCapture,
         ScreenMirroring,
         ScreenRecorder,
-        SDCardRecoverDataReview,
         SelectionFunctionView,
         SIMAndroidConnectedView,
         SIMAndroidNotConnectView,
@@ -220,6 +219,7 @@ namespace Project.Enums.Control
         Recover_ExportSelectPage = Recover_Transmission_RecoverTransmissionView,
         SDRecoverView = Recover_Transmission_RecoverTransmissionView,
         MAIN_WINDOW_CONTENT_REGION = Recover_Complete_RecoverCompleteView,
+        SDCardRecoverDataReview = Recover_SDCard_AllCategoryDisplayView,
         View_RecoverModeView = Recover_MainView
     }
 }

@@ -1,16 +1,16 @@
-using System.Collections.Generic;
 using Module.Base.Model.DataDisplayed;
+using System.Collections.Generic;
 
 namespace Module.Base.Model.Parameter
 {
     /// <summary>
-    /// What the Extract module hands to the recover pages it opens: that it opened them, and the data
-    /// categories it chose.
+    /// What one module hands on to the pages of another: the data categories chosen and where
+    /// the work comes from.
     /// </summary>
     public class ExtendParameter
     {
-        public bool IsFromExtractModule { get; set; }
-
         public List<DataCategoryBase> SelectedCategorys { get; set; }
+
+        public bool IsFromExtractModule { get; set; }
     }
 }

@@ -16,14 +16,11 @@ namespace Module.Base.Model.Parameter
         /// </summary>
         public string Feature { get; set; }
 
-        /// <summary>
-        /// Set by the Extract module when it hands its selection to the recover pages.
-        /// </summary>
-        public ExtendParameter ExtendParameter { get; set; }
-
         public bool IsTransferSuccess { get; set; }
 
         public bool IsTransferSkiped { get; set; }
+
+        public ExtendParameter ExtendParameter { get; set; }
 
         public event Func<bool> RequestCanGoHomeEvent;
 
