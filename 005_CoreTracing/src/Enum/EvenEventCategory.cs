@@ -47,6 +47,12 @@ namespace Core.Tracing.Enum
         // Named by the Reinstall and Repair modules for their categories.
         UpgradeOs = ReinstallOS,
         Module_Repair = FixOS,
+        // Named by Module.Recover for its four functions and for its pages opened from Extract.
+        WhatsApp = Recover_WhatsApp,
+        SelectQuick = Recover_Quick,
+        SelectDeep = Recover_Deep,
+        SDCard = Recover_SDCard,
+        Extract = Extract_Device,
     }
     public enum EventAction
     {
@@ -171,6 +177,21 @@ namespace Core.Tracing.Enum
         cancel,
         button,
         connect,
+        // Named by Module.Recover: its other page views, clicks and results.
+        DaraCategoryPageLoaded,
+        DaraCategoryPageBtnNextClick,
+        Recover,
+        GoToPage,
+        ModuleStart,
+        ModuleContinue,
+        ModuleNext,
+        ModuleFunction,
+        DataExport,
+        MouseLeftClick,
+        ToNewPage,
+        Extract,
+        NavigateEvent,
+        FinishEdit,
         // Named by the Reinstall module for the OS and firmware steps.
         UpgradeOsPage = Choose_OS_Show,
         UpgradeOs = Choose_OS_Click_Next,
@@ -189,5 +210,17 @@ namespace Core.Tracing.Enum
         DidActionSuccessfulOrFail = Download_Result,
         DidClickButton = Firmware_Click_Start,
         Repair_Step_Writing_Bar_View = Result,
+
+        // Named by Module.Recover: the deep recovery's root pages and its connect and data pages.
+        DRRootGuideLoaded = Unroot_Show,
+        DRUnrootDeepScanClick = Unroot_Click_Root,
+        DRUnrootQuickScanClick = Unroot_Click_QR,
+        DRRootFailedShowed = Root_Failed_Show,
+        DRRootFailedRetryScanClick = Root_Failed_Click_QR,
+        DRRootFailedCancelClick = Root_Failed_Click_Back,
+        DeviceConnectedPageLoaded = Connected_Show,
+        ConnectedDeviceClick = Connected_Click_Next,
+        ShowResult = Data_Show,
+        ExportToComputer = Data_Export_to_PC,
     }
 }

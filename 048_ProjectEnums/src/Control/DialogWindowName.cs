@@ -35,7 +35,6 @@ namespace Project.Enums.Control
         DialogWindow_Trust_Android,
         DialogWindow_Update,
         DialogWindow_WhatsApp_Encryption,
-        ExpCompleteDialogWindow,
         ExportPath,
         ExportSupportModels,
         Extract_SelectDevice,
@@ -51,18 +50,15 @@ namespace Project.Enums.Control
         RestoreWAOfficailView,
         RgisterQueryChange,
         SamsungDisasterRecoveryHelpDialog,
-        SDCardDetectedFailWindow,
         Select_MobilePhone,
         Select_Usb_Debug_Dialog_For_Repairsystem,
         SelectBrandWindow,
-        SelectiOSWindow,
         SoonPromotion,
         SwitchLanguage,
         TRANSFER_PROMPT_WINDOW,
         Transfer_RestoreChatToDeviceDialog,
         Transfer_RestoreContactPCDialog,
         UnlockGermanyIPModule,
-        WA_RestoreWindow,
         WhatsAppGuiderView,
         WhatsAppRestoreInstall,
         WindowGermanRGResultWindow,
@@ -83,6 +79,12 @@ namespace Project.Enums.Control
         MTPMode = DialogWindow_MTP_Android,
         GuideSelectMTP = DialogWindow_MTP_Android,
         ActivateWindow = DialogWindow_MainLimitView,
-        SendReportWindow = DialogWindow_CheckReasonView
+        SendReportWindow = DialogWindow_CheckReasonView,
+
+        // Dialogs that the recover pages open under another name than the one they are registered under.
+        ExpCompleteDialogWindow = DialogWindow_Export_Fomat,
+        SDCardDetectedFailWindow = RecoverCorruptedSDCardOvertimeWindow,
+        SelectiOSWindow = DeviceSelectView,
+        WA_RestoreWindow = WhatsAppGuiderView
     }
 }

@@ -10,7 +10,6 @@ namespace Project.Enums.Control
         ConfirmWindowParameter,
         CSelectedData,
         CUpdateInfo,
-        CurrentAdbDevice,
         CurrentDevice,
         DialogParameters,
         ExpiredProduct,
@@ -26,13 +25,16 @@ namespace Project.Enums.Control
         Type,
         UnlockFunctionEnum,
         UpdateInfo,
-        WhatsApp_TransferData,
         WindowParameters,
         // The iOS modules' dialog parameters; the report's view model is read under ModuleParameter.
         ModuleParameter,
         Device,
         DefaultPassword,
         Password,
-        InspectionReport = ModuleParameter
+        InspectionReport = ModuleParameter,
+
+        // Parameters that are set under one name and read under another.
+        WhatsApp_TransferData = CSelectedData,
+        CurrentAdbDevice = CurrentDevice
     }
 }

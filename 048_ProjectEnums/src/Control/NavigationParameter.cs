@@ -8,17 +8,12 @@ namespace Project.Enums.Control
         ExtractModeSelectIndex,
         FunctorType,
         Global_NavigateContext,
-        GuideParameter,
-        InjectData,
         MainWindowModuleBase,
         ModeSelectIndex,
         MyParameter,
-        NaviParameter,
         Parameter,
         ParentsViewModel,
-        PREVIOUS_DATA,
         PreviousSelectIndex,
-        Recover,
         StepGuide,
         WorkingParameter,
 
@@ -27,6 +22,11 @@ namespace Project.Enums.Control
         ModuleParameter = Parameter,
         GuideNavigation = StepGuide,
         GuideParamter = StepGuide,
-        Repair = StepGuide
+        Repair = StepGuide,
+        InjectData = Parameter,
+        Recover = Parameter,
+        NaviParameter = Parameter,
+        PREVIOUS_DATA = Parameter,
+        GuideParameter = StepGuide
     }
 }

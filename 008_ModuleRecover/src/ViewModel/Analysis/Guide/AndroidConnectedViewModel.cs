@@ -1,16 +1,13 @@
 using Module.Base.Model.DataDisplayed;
-using Module.Base.Model.Device;
 using Module.Base.Model.Parameter;
 using Module.Base.ViewModel.CommonControl.Guide;
 using Module.Recover.Enums;
 using Module.Recover.Model;
 using Project.AndroidData.Connect;
 using Project.Enums.Control;
-using Project.Enums.Device;
 using Prism.Regions;
 using Service.Android.Connection;
 using Service.Android.Device;
-using Service.WhatsApp.Database;
 using Core.Tracing.Enum;
 
 namespace Module.Recover.ViewModel.Analysis.Guide
