@@ -2,6 +2,7 @@ using Core.AndroidSupport.Communicate.Restore;
 using Core.AndroidSupport.Communicate.Wifi;
 using Core.AndroidSupport.Communicate.Wifi.entity;
 using Core.Downloader.Business;
+using Core.Downloader.Events;
 using Core.Google.AndroidBackup;
 using Core.Google.AndroidBackup.Models;
 using Core.Google.Data.DriveApi;

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using Core.Downloader.Events;
 
 namespace Core.Downloader.Business
 {
@@ -60,23 +61,5 @@ namespace Core.Downloader.Business
         {
             _stop = true;
         }
-    }
-
-    public class DownloadingInfoEventArgs : EventArgs
-    {
-        public DownloadingInfoEventArgs(long currentSize, long totalSize)
-        {
-            CurrentSize = currentSize;
-            TotalSize = totalSize;
-        }
-
-        public long CurrentSize { get; }
-
-        /// <summary>
-        /// -1 when the server sends no length.
-        /// </summary>
-        public long TotalSize { get; }
-
-        public double CurrentProgressInPercent => TotalSize > 0 ? CurrentSize * 100.0 / TotalSize : 0;
     }
 }

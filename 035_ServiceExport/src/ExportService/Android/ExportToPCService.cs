@@ -1,5 +1,6 @@
 using Google.Protobuf.Collections;
 using Core.Downloader.Business;
+using Core.Downloader.Events;
 using Project.Enums.Data;
 using Service.Android.Device;
 using Service.Export.ExportFormat;
