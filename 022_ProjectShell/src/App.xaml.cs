@@ -80,6 +80,8 @@ namespace Project.Shell
             // Prism creates the container and the shell here, after language and theme have been
             // set.
             base.OnStartup(e);
+            // From here RG answers the modules' registration checks and device commits.
+            _ = RG.Instance;
             TracingUserAction.Instance.SubmitAction(EventCategory.Option, EventAction.AppStartup, "Success");
         }
 

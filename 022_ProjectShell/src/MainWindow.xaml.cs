@@ -34,6 +34,11 @@ namespace Project.Shell
             menu.PlacementTarget = button;
             menu.IsOpen = true;
         }
+        // The view model's start (navigation home, update check, device monitoring) runs when the window is loaded.
+        private void CustomWindow_Loaded(object sender, RoutedEventArgs e)
+        {
+            ((MainWindowViewModel)DataContext).LoadedCommand.Execute();
+        }
         private void CustomWindow_Activated(object sender, EventArgs e)
         {
             // Published on a worker thread so subscribers do not block window activation.

@@ -25,8 +25,9 @@ namespace Project.Enums.Control
         SelectedTransferData,
         Type,
         UnlockFunctionEnum,
-        UpdateInfo,
         WhatsApp_TransferData,
-        WindowParameters
+        // Keys a dialog is given under one name and reads under the other.
+        UpdateInfo = CUpdateInfo,
+        WindowParameters = DialogParameters
     }
 }

@@ -87,7 +87,6 @@ namespace Project.Enums.Control
         GoogleDriver,
         GuideForYou,
         GuideStepPage,
-        Home,
         Main_CodeCheckView,
         Main_LaserModeView,
         Main_ModeSelectView,
@@ -205,18 +204,20 @@ namespace Project.Enums.Control
         UI_0020_P_044,
         UI_0720_P_046,
         View_BypassModeView,
-        View_ISayOutView,
         View_ISuRemoveBypassSelectModeView,
-        View_ModeView,
-        View_RecoverModeView,
-        View_ReinstallSelectModeView,
-        View_RepairModeView,
         Viewport2,
         Viewport4,
         WhatsApp,
         WhatsAppDataListView,
         WhatsAppDetailView,
         WhatsAppInterface,
-        WipeRecoveryGuidePage
+        WipeRecoveryGuidePage,
+        // Names the shell navigates to for the page registered under the other name.
+        Home = MainView,
+        View_RecoverModeView = Recover_MainView,
+        View_ModeView = Extract_MainView,
+        View_RepairModeView = Repair_Main_Entry,
+        View_ReinstallSelectModeView = ReinstallMainView,
+        View_ISayOutView = Clean
     }
 }

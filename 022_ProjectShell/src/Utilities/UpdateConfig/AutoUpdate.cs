@@ -76,7 +76,11 @@ namespace Project.Shell.Utilities.UpdateConfig
 
         #region Methods (10)
 
-        private string _configUrl = "https://dl.calrivio.com/config/droidkit.xml";
+        /// <summary>
+        /// The update config's address: the app setting UpdateConfigUrl (a file:// address or a local server
+        /// serves one), else the product's own.
+        /// </summary>
+        public static string ConfigUrl { get; set; } = System.Configuration.ConfigurationManager.AppSettings["UpdateConfigUrl"] ?? "https://dl.calrivio.com/config/droidkit.xml";
 
         /// <summary>
         /// 查询软件更新信息
@@ -149,7 +153,7 @@ namespace Project.Shell.Utilities.UpdateConfig
         private void DownloadUpdateConfigNew(String configSavePath)
         {
             Core.Downloader.Business.Downloader down = new Core.Downloader.Business.Downloader();
-            down.Download(_configUrl, configSavePath);
+            down.Download(ConfigUrl, configSavePath);
         }
         private UpdateInfo AnalysisConfig(String configSavePath)
         {

@@ -15,5 +15,12 @@ namespace Project.Shell.Utilities.UpdateConfig
         ServerRespondError,      //服务器响应错误
         NetworkNotAllowAccess,   //网络不允许访问
         BadRequest,              //请求格式不正确
+        // The results the update window tells apart.
+        CNetworkEmpty,
+        CSearchErr,
+        CTimeOut,
+        CCfgFileErr,
+        COtherError,
+        CAlreadNew,
     }
 }

@@ -28,7 +28,10 @@ namespace Project.Shell.ViewModel.Window
         private string _tempPath;
 
 
-        private string _7zUrl = "https://dl.calrivio.com/droidkit.7z";
+        /// <summary>
+        /// The update package's address: the app setting UpdatePackageUrl, else the product's own.
+        /// </summary>
+        private string _7zUrl = System.Configuration.ConfigurationManager.AppSettings["UpdatePackageUrl"] ?? "https://dl.calrivio.com/droidkit.7z";
 
         public UpdateViewModel()
         {
