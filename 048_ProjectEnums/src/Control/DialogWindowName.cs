@@ -3,8 +3,6 @@ namespace Project.Enums.Control
 {
     public enum DialogWindowName
     {
-        AndroidCheckPermissionWindow,
-        AndroidPermission,
         CommerceUnit,
         DataFilerSettingWindow,
         DeviceSelectView,
@@ -58,6 +56,10 @@ namespace Project.Enums.Control
         WhatsAppGuiderView,
         WhatsAppRestoreInstall,
         WindowGermanRGResultWindow,
+        // Names the callers open for the page or dialog registered under the other name.
+        ReplaceProductWindow = DialogWindow_ReplaceProductView,
+        AndroidCheckPermissionWindow = DialogWindow_Android_CheckPermission,
+        AndroidPermission = DialogWindow_Android_PermissionRequest,
         // Names the shell and Module.Base open for the dialog registered under the other name.
         About = DialogWindow_About,
         CheckUpdate = DialogWindow_CheckUpdate,
@@ -76,7 +78,6 @@ namespace Project.Enums.Control
         GuideOpenDebug = DialogWindow_Open_UsbDebug,
         MTPMode = DialogWindow_MTP_Android,
         GuideSelectMTP = DialogWindow_MTP_Android,
-        ConfirmWindow = DialogWindow_Confirmation,
-        ReplaceProductWindow = DialogWindow_ReplaceProductView
+        ConfirmWindow = DialogWindow_Confirmation
     }
 }

@@ -17,7 +17,6 @@ namespace Project.Enums.Control
         CleanHomeView,
         CleaningView,
         CompleteView,
-        ContentUrl,
         DataDisplayView,
         DataExtractor,
         DataRecover_WhatsApp,
@@ -212,6 +211,8 @@ namespace Project.Enums.Control
         WhatsAppDetailView,
         WhatsAppInterface,
         WipeRecoveryGuidePage,
+        // Names the callers open for the page or dialog registered under the other name.
+        ContentUrl = GuideStepPage,
         // Names the shell navigates to for the page registered under the other name.
         Home = MainView,
         View_RecoverModeView = Recover_MainView,
