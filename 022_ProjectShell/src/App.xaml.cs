@@ -1,4 +1,3 @@
-using Core.Connection.Android;
 using Core.Tracing;
 using Core.Tracing.Enum;
 using Module.Base;

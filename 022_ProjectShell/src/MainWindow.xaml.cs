@@ -37,7 +37,7 @@ namespace Project.Shell
         // The view model's start (navigation home, update check, device monitoring) runs when the window is loaded.
         private void CustomWindow_Loaded(object sender, RoutedEventArgs e)
         {
-            ((MainWindowViewModel)DataContext).LoadedCommand.Execute();
+            ((MainWindowViewModel)DataContext).LoadedCommand.Execute(null);
         }
         private void CustomWindow_Activated(object sender, EventArgs e)
         {

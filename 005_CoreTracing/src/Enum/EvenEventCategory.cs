@@ -39,6 +39,16 @@ namespace Core.Tracing.Enum
         ShowPage,
         ToolkitFollowSteps,
         Support,
+
+        // Named by the shell: the start, the install check and the main window's close.
+        Option,
+        InstallApp,
+        click,
+        // Named by the shell for the categories above: the update, and the Christmas sale window
+        // running ("CMI") and over ("CMC").
+        Update = SoftWare_Update,
+        ActivityUniversal = Christmas_Incoming_2021,
+        BlackFriday = Christmas_Countdown_2021,
     }
     public enum EventAction
     {
@@ -145,5 +155,10 @@ namespace Core.Tracing.Enum
         FlashGuideNext,
         WipeRecoveryMode,
         WipeRecoveryNext,
+
+        // Named by the shell: the start and the first start after the installer.
+        AppStartup,
+        NewUserFromShell,
+        close = Close,
     }
 }

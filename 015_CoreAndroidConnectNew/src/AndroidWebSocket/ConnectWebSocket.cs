@@ -130,6 +130,11 @@ namespace Core.AndroidConnect.New.AndroidWebSocket
 		AppBG = 901,
 		ScreenLighten = 902,
 		ScreenShut = 903,
-		Unknown = 904
+		Unknown = 904,
+		// The network and connection states the shell tells apart (it does nothing with them yet).
+		NetworkDisabled = 930,
+		WifiConnected = 931,
+		WifiDisconnected = 932,
+		WebsocketDisconnected = 933
 	}
 }

@@ -38,6 +38,10 @@ namespace Project.AndroidData.Connect.Enums
         DeviceIncorrectConnect,
         DeviceOffline,
         DeviceUnauthorized,
-        UsbPermissionDenyAdbHuawei
+        UsbPermissionDenyAdbHuawei,
+        // Names the shell reads for the errors the connection raises: a phone on USB without USB debugging,
+        // and one that has not authorized this computer.
+        UsbNotOfAndroidDebug = DeviceIncorrectConnect,
+        Unauthorized = DeviceUnauthorized
     }
 }

@@ -55,7 +55,7 @@ namespace Project.Shell.Utilities
         {
             // Shown only when the track source contains "de" and also contains the current culture
             // name.
-            var language = Resource.Utilities.LanguageSwitchTool.Instance.GetCurrentCultureName();
+            var language = Resource.Utilities.LanguageSwitchTool.Instance.CultureName;
             if (!GoogleSubmitManager.trackSource.Contains("de") || !GoogleSubmitManager.trackSource.Contains(language))
                 return false;
 

@@ -6,7 +6,7 @@ namespace Project.Shell.View
     /// <summary>
     /// Interaction logic for GoogleTest.xaml
     /// </summary>
-    public partial class GoogleTest : Window
+    public partial class GoogleTest : System.Windows.Window
     {
         public GoogleTest()
         {

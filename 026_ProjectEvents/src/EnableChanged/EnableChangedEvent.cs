@@ -6,7 +6,11 @@ namespace Project.Events.EnableChanged
     public enum EnableChangedType
     {
         //切换语言
-        SwitchLanguage
+        SwitchLanguage,
+        // The shell publishes the home page's global controls (the language switch) under one name and
+        // reads them under the other.
+        Global = SwitchLanguage,
+        ForbidLanguage = SwitchLanguage
     }
     public class EnableChangedPublishEvent : EventBase<EnableChangedModel>
     {

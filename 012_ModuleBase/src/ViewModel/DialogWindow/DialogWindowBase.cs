@@ -9,7 +9,7 @@ namespace Module.Base.ViewModel.DialogWindow
     /// Base of the dialog view models: the title, the parameters the dialog was opened with, and
     /// closing with a result, also when DialogWindowTool asks the dialog's guid to close.
     /// </summary>
-    public abstract class DialogWindowBase : ViewModelBase, IDialogAware
+    public abstract partial class DialogWindowBase : ViewModelBase, IDialogAware
     {
         private string title;
 

@@ -1,6 +1,5 @@
 using Module.Base.ViewModel.DialogWindow;
 using Prism.Commands;
-using Project.Shell.Enum;
 using Project.Shell.View.AndroidGuide;
 using System;
 using System.Windows;

@@ -134,7 +134,7 @@ namespace Project.Shell.ViewModel.Window
             }
             if (UpdateData.IsHasUpdate)
             {
-                UpdateDetailViewModel model = new UpdateDetailViewModel(UpdateData, LanguageSwitchTool.Instance.Culture);
+                UpdateDetailViewModel model = new UpdateDetailViewModel(UpdateData, LanguageSwitchTool.Instance.CultureName);
                 UpdateInfo = model.Releaselog;
 
                 NewVersion = model.Version.ToString();

@@ -38,7 +38,7 @@ namespace Project.Shell.ViewModel.Window
         private void CommandSaveExcute()
         {
             Language currentModel = DataList.FirstOrDefault(p => p.IsSelected);
-            if (currentModel != null && currentModel.languageModel.LKey != LanguageSwitchTool.Instance.Culture)
+            if (currentModel != null && currentModel.languageModel.LKey != LanguageSwitchTool.Instance.CultureName)
             {
                 LanguageSwitchTool.Instance.SetLanguage(currentModel.languageModel.LKey);
                 GetInstance<IEventAggregator>().GetEvent<LanguageChanged>().Publish();
