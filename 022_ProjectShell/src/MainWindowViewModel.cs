@@ -313,7 +313,7 @@ namespace Project.Shell
         {
             // The flag is copied into GermanRG.IsRegister, which the activation handler reads.
             // Nothing further runs when it is false.
-            bool isRegister = ConfigTool.Instance.GetValueOfSecondNode<bool>(CRootKey.Localconfig, CSecondNodeKey.IsRgister);
+            bool isRegister = ConfigTool.Instance.GetValueOfSecondNode<bool>(CRootKey.IsRegister, CSecondNodeKey.IsRegister);
 
             Module.Base.Activity.Utilities.GermanRG.IsRegister = isRegister;
 

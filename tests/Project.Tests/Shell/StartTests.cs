@@ -27,7 +27,7 @@ namespace Project.Tests.Shell
         [Fact]
         public void RefusedActivationLeavesTheProgramUnregistered()
         {
-            new Licence.ActivationTests();
+            new Licence.ActivationTests(); // gives ConfigTool an empty settings table (no WMI under Mono)
             using (var server = new Licence.RefusingLicenceServer())
             {
                 RegisterTools.Host = server.Address;
@@ -39,7 +39,7 @@ namespace Project.Tests.Shell
                 Assert.NotNull(RG.Instance);
 
                 Assert.Empty(ServiceLocator.Current.GetInstance<IRegisterService>().ActivateFeature("user@example.com", "ORDER-1"));
-                VerifyResult result = null;
+                Service.DllResSvrLibrary.VerifyResult result = null;
                 events.GetEvent<CheckRegistedPubSubEvent>().Publish(verify => result = verify(new VerifyModel { DeviceID = "serial-1", Feature = "35-004" }));
 
                 Assert.Equal(new[] { "/api/v3/activation" }, server.Paths);
