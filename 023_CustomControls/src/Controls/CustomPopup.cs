@@ -52,21 +52,21 @@ namespace CustomControls.Controls
                   .GetParent(sender as Popup);
             // Walks up the visual tree until it reaches a Window. If there is no Window above the
             // popup, parent ends as null and nothing is attached.
-            while (parent != null && !(parent is Window))
+            while (parent != null && !(parent is System.Windows.Window))
             {
                 parent = System.Windows.Media.VisualTreeHelper.GetParent(parent);
             }
             // Handlers are always removed before they are added. This keeps one subscription per
             // window when both Loaded and the property callback run, and it makes setting the
             // property to false detach them.
-            if (parent is Window)
+            if (parent is System.Windows.Window)
             {
-                (parent as Window).LocationChanged -= PositionChanged;
-                (parent as Window).SizeChanged -= PositionChanged;
+                (parent as System.Windows.Window).LocationChanged -= PositionChanged;
+                (parent as System.Windows.Window).SizeChanged -= PositionChanged;
                 if (IsPositionUpdate)
                 {
-                    (parent as Window).LocationChanged += PositionChanged;
-                    (parent as Window).SizeChanged += PositionChanged;
+                    (parent as System.Windows.Window).LocationChanged += PositionChanged;
+                    (parent as System.Windows.Window).SizeChanged += PositionChanged;
                 }
             }
         }
