@@ -8,6 +8,8 @@ using Xunit;
 
 namespace Project.Tests.Licence
 {
+    // The licence server's address is one per process: the tests that set it run one at a time.
+    [Collection("LicenceServer")]
     public class ActivationTests
     {
         public ActivationTests()

@@ -18,6 +18,7 @@ using Xunit;
 
 namespace Project.Tests.Shell
 {
+    [Collection("LicenceServer")]
     public class StartTests
     {
         /// <summary>

@@ -1,9 +1,6 @@
 using System;
 using System.IO;
-using System.IO.Compression;
-using Core.Downloader.Business;
 using Project.Shell.Utilities.UpdateConfig;
-using Update.Utilities;
 using Xunit;
 
 namespace Project.Tests.Shell
@@ -48,35 +45,6 @@ namespace Project.Tests.Shell
 
             AutoUpdate.ConfigUrl = new Uri(Path.Combine(_root, "missing.xml")).AbsoluteUri;
             Assert.Null(AutoUpdate.Instance.QuerySoftwareUpate(false).AppVersion);
-        }
-
-        /// <summary>
-        /// The update window's path: the package is downloaded from its address and Update.exe's UpdateTool
-        /// puts it into the program folder.
-        /// </summary>
-        [Fact]
-        public void UpdatePackageIsFetchedAndHandedToUpdateTool()
-        {
-            var package = Path.Combine(_root, "package");
-            Directory.CreateDirectory(package);
-            File.WriteAllText(Path.Combine(package, "Module.Base.dll"), "new");
-            var served = Path.Combine(_root, "served.zip");
-            ZipFile.CreateFromDirectory(package, served);
-            var program = Path.Combine(_root, "program");
-            Directory.CreateDirectory(program);
-            File.WriteAllText(Path.Combine(program, "Module.Base.dll"), "old");
-            var downloaded = Path.Combine(_root, "temp", "droidkit.7z");
-            long received = 0;
-            var downloader = new Downloader();
-            downloader.DownloadingCallback += (s, e) => received = e.CurrentSize;
-
-            Assert.True(downloader.Download(new Uri(served).AbsoluteUri, downloaded));
-            Assert.Equal(new FileInfo(served).Length, received);
-            LogMesage.Instance.Init(_root);
-            UpdateTool.Instance.Extract(downloaded, program, "Project.Shell.exe");
-
-            Assert.Equal("new", File.ReadAllText(Path.Combine(program, "Module.Base.dll")));
-            Assert.Equal("1", File.ReadAllText(Path.Combine(program, "setup.ini")));
         }
     }
 }

@@ -16,8 +16,11 @@ namespace Project.Tests.Update
             Directory.CreateDirectory(Path.Combine(package, "sub"));
             File.WriteAllText(Path.Combine(package, "a.txt"), "new");
             File.WriteAllText(Path.Combine(package, "sub", "b.txt"), "new");
+            var served = Path.Combine(root, "served.zip");
+            ZipFile.CreateFromDirectory(package, served);
+            // The shell's update window downloads the package (app setting UpdatePackageUrl) and hands it to Update.exe.
             var source = Path.Combine(root, "update.zip");
-            ZipFile.CreateFromDirectory(package, source);
+            Assert.True(new Core.Downloader.Business.Downloader().Download(new Uri(served).AbsoluteUri, source));
             var target = Path.Combine(root, "app");
             Directory.CreateDirectory(target);
             File.WriteAllText(Path.Combine(target, "a.txt"), "old");
