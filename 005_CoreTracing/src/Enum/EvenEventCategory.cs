@@ -44,6 +44,10 @@ namespace Core.Tracing.Enum
 
         // Named by the iOS device verification: printing its report.
         PrintReport,
+        // Named by the shell: the start, the install check and the main window's close.
+        Option,
+        InstallApp,
+        click,
         // Named by the Reinstall and Repair modules for their categories.
         UpgradeOs = ReinstallOS,
         Module_Repair = FixOS,
@@ -53,6 +57,12 @@ namespace Core.Tracing.Enum
         SelectDeep = Recover_Deep,
         SDCard = Recover_SDCard,
         Extract = Extract_Device,
+
+        // Named by the shell for the categories above: the update, and the Christmas sale window
+        // running ("CMI") and over ("CMC").
+        Update = SoftWare_Update,
+        ActivityUniversal = Christmas_Incoming_2021,
+        BlackFriday = Christmas_Countdown_2021,
     }
     public enum EventAction
     {
@@ -192,6 +202,9 @@ namespace Core.Tracing.Enum
         Extract,
         NavigateEvent,
         FinishEdit,
+        // Named by the shell: the start and the first start after the installer.
+        AppStartup,
+        NewUserFromShell,
         // Named by the Reinstall module for the OS and firmware steps.
         UpgradeOsPage = Choose_OS_Show,
         UpgradeOs = Choose_OS_Click_Next,
@@ -222,5 +235,8 @@ namespace Core.Tracing.Enum
         ConnectedDeviceClick = Connected_Click_Next,
         ShowResult = Data_Show,
         ExportToComputer = Data_Export_to_PC,
+
+        // Named by the shell: the main window's close.
+        close = Close,
     }
 }

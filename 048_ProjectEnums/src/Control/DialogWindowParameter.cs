@@ -24,8 +24,6 @@ namespace Project.Enums.Control
         SelectedTransferData,
         Type,
         UnlockFunctionEnum,
-        UpdateInfo,
-        WindowParameters,
         // The iOS modules' dialog parameters; the report's view model is read under ModuleParameter.
         ModuleParameter,
         Device,
@@ -35,6 +33,8 @@ namespace Project.Enums.Control
 
         // Parameters that are set under one name and read under another.
         WhatsApp_TransferData = CSelectedData,
-        CurrentAdbDevice = CurrentDevice
+        CurrentAdbDevice = CurrentDevice,
+        UpdateInfo = CUpdateInfo,
+        WindowParameters = DialogParameters
     }
 }

@@ -83,7 +83,6 @@ namespace Project.Enums.Control
         GoogleDriver,
         GuideForYou,
         GuideStepPage,
-        Home,
         Main_CodeCheckView,
         Main_LaserModeView,
         Main_ModeSelectView,
@@ -160,9 +159,7 @@ namespace Project.Enums.Control
         Trivial_ExportDataReview,
         Trivial_Feature_HomeView,
         View_BypassModeView,
-        View_ISayOutView,
         View_ISuRemoveBypassSelectModeView,
-        View_ModeView,
         WhatsAppDataListView,
         WhatsAppDetailView,
         WipeRecoveryGuidePage,
@@ -241,6 +238,10 @@ namespace Project.Enums.Control
         SDRecoverView = Recover_Transmission_RecoverTransmissionView,
         MAIN_WINDOW_CONTENT_REGION = Recover_Complete_RecoverCompleteView,
         SDCardRecoverDataReview = Recover_SDCard_AllCategoryDisplayView,
-        View_RecoverModeView = Recover_MainView
+        View_RecoverModeView = Recover_MainView,
+        // Names the shell navigates to for the page registered under the other name.
+        Home = MainView,
+        View_ModeView = Extract_MainView,
+        View_ISayOutView = Clean
     }
 }
