@@ -5,7 +5,6 @@ namespace Project.Enums.Control
     {
         AdbConnect,
         AndroidCheckPermisionParameter,
-        AndroidPermissionType,
         CommonStringAndInt,
         ConfirmWindowParameter,
         CSelectedData,
@@ -17,7 +16,6 @@ namespace Project.Enums.Control
         Extract,
         FunctionModel,
         Guid,
-        ImportData,
         Parameter,
         ReplaceProductParm,
         SelectedMobilePhone,
@@ -34,6 +32,8 @@ namespace Project.Enums.Control
         // Parameters that are set under one name and read under another.
         WhatsApp_TransferData = CSelectedData,
         CurrentAdbDevice = CurrentDevice,
+        ImportData = Parameter,
+        AndroidPermissionType = Parameter,
         UpdateInfo = CUpdateInfo,
         WindowParameters = DialogParameters
     }
