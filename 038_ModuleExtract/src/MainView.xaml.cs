@@ -11,5 +11,10 @@ namespace Module.Extract
     /// </summary>
     partial class MainView
     {
+        public MainView()
+        {
+            InitializeComponent();
+            Loaded += (s, e) => (DataContext as Module.Base.ViewModel.CommonControl.NavigationBarViewModel)?.CommandLoaded.Execute();
+        }
     }
 }

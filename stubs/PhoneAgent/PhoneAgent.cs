@@ -1,6 +1,6 @@
 // Stands in for the phone-side agent app: serves, on 127.0.0.1, the HTTP endpoints (AdHttpRequestURLManager's
 // paths) and the WebSockets (status 9999, cleaning 2487) the code calls, on the local ports that the adb stand-in
-// forwards. Every answer is computed from the device folder <root>/devices/<serial>/ (props.txt, contacts.json,
+// forwards. Every answer is computed from the device folder <root>/devices/<serial>/ (props.txt, contacts.json, simcontacts.json,
 // calllog.json, messages.json, packages.txt, sdcard/..., root/... for paths outside the storage, such as /data/data/...);
 // uploads are written there at the path they name. <root>/devices/<serial>/errors.txt lines "<path> <code>"
 // make that path answer with the HTTP error code. It stops by itself after an idle period.
@@ -158,7 +158,8 @@ namespace PhoneAgentStandIn
             switch (request.Path)
             {
                 case "/deviceinfo": Respond(stream, 200, JsonConvert.SerializeObject(DeviceInfo(dir))); return;
-                case "/backup/contact": Respond(stream, 200, Contacts(dir)); return;
+                case "/backup/contact": Respond(stream, 200, Contacts(dir, "contacts.json")); return;
+                case "/simcontact": Respond(stream, 200, Contacts(dir, "simcontacts.json")); return;
                 case "/backup/calllog": Respond(stream, 200, CallLog(dir)); return;
                 case "/backup/photo": Respond(stream, 200, Photos(dir)); return;
                 case "/backup/app": Respond(stream, 200, Apps(dir, request.Body)); return;
@@ -258,11 +259,11 @@ namespace PhoneAgentStandIn
             return device.ToArray();
         }
 
-        private static byte[] Contacts(string dir)
+        private static byte[] Contacts(string dir, string file)
         {
             Pb device = new Pb();
             int id = 0;
-            foreach (JObject c in ReadJson(dir, "contacts.json"))
+            foreach (JObject c in ReadJson(dir, file))
             {
                 Pb contact = new Pb().I64(1, ++id).Msg(101, new Pb().Str(1, "name").Str(2, (string)c["name"]));
                 foreach (JToken phone in c["phones"] ?? new JArray())

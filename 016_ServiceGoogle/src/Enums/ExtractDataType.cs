@@ -18,5 +18,9 @@ namespace Service.Google.Enums
         /// 谷歌云盘数据
         /// </summary>
         GoogleCloud,
+        // The social-media routes the extract pages name.
+        SocialResotre,
+        SocialExtraction,
+        SocialTakeout,
     }
 }

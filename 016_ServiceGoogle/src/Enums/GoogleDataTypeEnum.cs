@@ -49,5 +49,10 @@ namespace Service.Google.Enums
         /// Album
         /// </summary>
         Album,
+        // The extract pages' names for the same data types.
+        Contact = Contacts,
+        Calendar = Calender,
+        GooglePhoto = Phone,
+        WifiData = WiFi,
     }
 }

@@ -15,7 +15,6 @@ namespace Project.Enums.Control
         ConfirmWindow,
         ConnectFailedInfo,
         DataFilerSettingWindow,
-        DeviceSelectView,
         DialogWindow_About,
         DialogWindow_ActiveView,
         DialogWindow_Android_CheckPermission,
@@ -44,7 +43,6 @@ namespace Project.Enums.Control
         ExpCompleteDialogWindow,
         ExportPath,
         ExportSupportModels,
-        Extract_SelectDevice,
         ExtractSelectDataTypeView,
         FeedBack,
         FeedBackDialogWindow,
@@ -62,8 +60,6 @@ namespace Project.Enums.Control
         RgisterQueryChange,
         SamsungDisasterRecoveryHelpDialog,
         SDCardDetectedFailWindow,
-        Select_MobilePhone,
-        Select_Usb_Debug_Dialog_For_Repairsystem,
         SelectBrandWindow,
         SelectiOSWindow,
         SendReportWindow,
@@ -76,6 +72,11 @@ namespace Project.Enums.Control
         WA_RestoreWindow,
         WhatsAppGuiderView,
         WhatsAppRestoreInstall,
-        WindowGermanRGResultWindow
+        WindowGermanRGResultWindow,
+        // Names the Extract module opens, joined to the dialogs registered for them.
+        DeviceSelectView = DialogWindow_DeviceConnectionView,
+        Extract_SelectDevice = DialogWindow_DeviceConnectionView,
+        Select_MobilePhone = DialogWindow_DeviceConnectionView,
+        Select_Usb_Debug_Dialog_For_Repairsystem = DialogWindow_Open_UsbDebug
     }
 }

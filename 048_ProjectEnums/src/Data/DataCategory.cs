@@ -114,8 +114,6 @@ namespace Project.Enums.Data
         ScreenShot,
         SD_All,
         SDALL,
-        SIM_卡_PC,
-        SIM_卡_联系人,
         SIMContacts,
         SMS,
         SMSUnsupportAttachment,
@@ -153,6 +151,9 @@ namespace Project.Enums.Data
         Contact = Contacts,
         Document = Documents,
         Photo = Photos,
-        Video = Videos
+        Video = Videos,
+        // The SIM route's names for the SIM contacts it reads and exports.
+        SIM_卡_PC = ContactSIM,
+        SIM_卡_联系人 = SIMContacts
     }
 }

@@ -4,10 +4,11 @@ namespace Project.Enums.Data
     public enum TransferType
     {
         Android,
-        AndroidBackup_ToPC,
-        AndroidBackup_ToPhone,
         PC,
-        ToDevice,
-        ToPC
+        // The pages' names for the two directions that the transfer and result pages read.
+        AndroidBackup_ToPC = PC,
+        AndroidBackup_ToPhone = Android,
+        ToDevice = Android,
+        ToPC = PC
     }
 }

@@ -1,3 +1,5 @@
+using Module.Extract.ViewModel.GoogleBackup;
+using System.Windows;
 using System.Windows.Controls;
 
 namespace Module.Extract.View.GoogleBackup
@@ -14,6 +16,18 @@ namespace Module.Extract.View.GoogleBackup
         public GoogleAccountLoginView()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// A PasswordBox does not bind, so its text is handed to the view model at sign-in.
+        /// </summary>
+        private void OnLogin(object sender, RoutedEventArgs e)
+        {
+            if (DataContext is GoogleAccountLoginViewModel vm)
+            {
+                vm.Password = PasswordInput.Password;
+                vm.LoginCommand.Execute();
+            }
         }
     }
 }

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace Module.Extract.View.GoogleBackup
+{
+    public partial class ExtractTransferView : UserControl
+    {
+        public ExtractTransferView()
+        {
+            InitializeComponent();
+        }
+    }
+}
