@@ -1,7 +1,6 @@
 using Module.Extract.View.SystemBrokenPhone;
 using Module.Extract.ViewModel.SystemBrokenPhone;
 using Prism.Services.Dialogs;
-using CustomControls.Common;
 using System.Windows;
 
 namespace Module.Extract

@@ -1,4 +1,3 @@
-using CustomControls.Common;
 using Module.Base.ViewModel.CommonControl;
 using Module.Base;
 using Module.Extract.Model;

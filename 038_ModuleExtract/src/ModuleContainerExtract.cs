@@ -21,7 +21,6 @@ using Prism.Ioc;
 using Project.Enums.Control;
 using Service.Google;
 using Service.WhatsAppGoogleBackupDecrypt;
-using calriVio.Service.WhatsAppGoogleBackupDecrypt;
 
 namespace Module.Extract
 {

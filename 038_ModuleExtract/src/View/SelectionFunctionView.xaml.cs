@@ -1,4 +1,3 @@
-using CustomControls.Common;
 using CustomControls.Controls.IElement;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,10 +1,8 @@
 using Module.Base.ViewModel.CommonControl.Guide;
 using Module.Extract.Model;
-using Module.Extract.View.CommonControl;
 using Prism.Commands;
 using Prism.Regions;
 using Project.Enums.Control;
-using Project.Resources.Control;
 using System.Windows;
 
 namespace Module.Extract.ViewModel.GoogleBackup

@@ -2,12 +2,10 @@ using Core.AndroidSupport.AdbTool;
 using Module.Base.ViewModel.CommonControl.Guide;
 using Prism.Commands;
 using Prism.Events;
-using Prism.Interactivity.InteractionRequest;
 using Prism.Regions;
 using Project.AndroidData.Connect;
 using Project.Enums.Control;
 using Project.Events.FunctionButton;
-using ResourcesBridge;
 using Service.Android.Connection;
 using Module.Extract.Model;
 

@@ -2,8 +2,6 @@ using Module.Extract.Model;
 using Prism.Regions;
 using Service.Export.ExportService;
 using Utilities;
-using Utilities.Extensions.File;
-using Module.Extract.Properties;
 using Module.Base.Model.Parameter;
 using Module.Base.Utilities;
 using Module.Base.ViewModel.Complete;
@@ -12,7 +10,6 @@ using Microsoft.Win32;
 using Utilities.Win32;
 using Project.Enums.Control;
 using Core.Tracing.Enum;
-using Microsoft.WindowsAPICodePack.Taskbar;
 namespace Module.Extract.ViewModel.SIMCard
 {
     public class SIMTransmissionCompleteViewModel : CompletedBaseViewModel

@@ -1,11 +1,9 @@
 using Prism.Regions;
 using Service.Export.ExportService;
-using Microsoft.WindowsAPICodePack.Taskbar;
 using Module.Base.ViewModel.Transmisstion;
 using Module.Extract.Model;
 using Utilities;
 using Module.Extract.Service;
-using Module.Extract.Service.Implement;
 using Project.Enums.Control;
 using Project.Enums.Control.ConfirmWindow;
 using Service.Export.ExportService.Android;

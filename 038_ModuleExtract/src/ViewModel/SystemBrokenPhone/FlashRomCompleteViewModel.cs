@@ -8,7 +8,6 @@ using Module.Base.View.Animation;
 using Module.Base.ViewModel.Complete;
 using Module.Extract.Model;
 using Project.Enums.Control;
-using ResourcesBridge;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Regions;

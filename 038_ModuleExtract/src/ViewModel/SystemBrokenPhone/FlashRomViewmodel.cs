@@ -1,8 +1,5 @@
 #region using
 
-using Core.AS;
-using Core.Google.Error;
-using Core.Samsung.Error;
 using Core.Samsung.Interface;
 using Core.Samsung.Model;
 using Core.Tracing.Enum;
@@ -20,18 +17,15 @@ using Project.Enums.Control;
 using Project.Enums.Control.ConfirmWindow;
 using Project.Events;
 using Project.Events.FunctionButton;
-using ResourcesBridge;
 using Service.Android.Connection;
 using System;
 using Utilities;
 using Utilities.ThreadInvoke;
 using Utilities.Extensions;
-using Utilities.WPF.AttachedProperties;
 using Module.Base.View.Chart;
 using Module.Extract.Model;
 using Project.AndroidData.Connect;
 using System.Reflection;
-using Service.Android.STEP;
 using Module.Base.Model.LogEvent;
 using System.Security.Cryptography;
 

@@ -2,7 +2,6 @@ using Module.Base.Model.Parameter;
 using Module.Base.Model.Step;
 using Module.Base.Utilities;
 using Module.Base.ViewModel.CommonControl.Guide;
-using Module.Extract.Model.SystemRecovery;
 using Prism.Commands;
 using Prism.Regions;
 using Project.Enums.Control;

@@ -13,7 +13,6 @@ using Prism.Regions;
 using Project.Enums.Control;
 using Project.Enums.Control.ConfirmWindow;
 using Project.Events.FunctionButton;
-using ResourcesBridge;
 using Service.Android.Connection;
 using System;
 using System.Reflection;
@@ -25,14 +24,11 @@ using Utilities.Extensions;
 
 namespace Module.Extract.ViewModel.SystemBrokenPhone
 {
-    using Core.Google.Error;
-    using Core.Samsung.Error;
     using Core.Samsung.Interface;
     using Core.Samsung.Model;
     using Module.Base.Error;
     using Module.Base.Model.Step;
     using Module.Extract.Model;
-    using Module.Extract.ViewModel.Extract_Download_Google_Package;
 
     /// <summary>
     /// Page where the user enters the firmware code, checked with the Samsung service before

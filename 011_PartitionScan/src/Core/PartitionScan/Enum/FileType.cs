@@ -9,6 +9,11 @@ namespace Core.PartitionScan.Enum
         Photo,
         Audio,
         Video,
-        Document
+        Document,
+        // The names the WhatsApp pages match media files by.
+        Media_Photo = Photo,
+        Media_Audio = Audio,
+        Media_Video = Video,
+        Media_Docuemnt = Document
     }
 }

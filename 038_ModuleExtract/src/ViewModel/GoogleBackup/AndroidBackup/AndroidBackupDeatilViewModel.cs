@@ -26,6 +26,7 @@ using Utilities;
 using Utilities.AppTool;
 using Utilities.Config;
 using Utilities.Converts;
+using AndroidDevice = Core.Google.AndroidBackup.Models.DeviceModel;
 using Utilities.ThreadInvoke;
 
 namespace Module.Extract.ViewModel.GoogleBackup.AndroidBackup

@@ -31,9 +31,6 @@ using Core.Google.Data.Model.calendar;
 using Core.Google.Data.DriveApi.model;
 using Service.Google.Model;
 using Module.Extract.Enums;
-using Utilities.Extensions.Click;
-using Module.Extract.Control.SwitchListView;
-using Project.Enums.Control.PageName;
 
 namespace Module.Extract.ViewModel.GoogleBackup.GoogleCloud
 {

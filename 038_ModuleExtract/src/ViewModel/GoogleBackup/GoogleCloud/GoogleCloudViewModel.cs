@@ -1,20 +1,15 @@
 using System;
-using Core.Google.Data.Models.user;
+using Core.Google.Data.Model.user;
 using Core.Tracing.Enum;
-using CoreGoogle;
-using CoreGoogle.Enum;
 using Module.Base.Model.Parameter;
 using Module.Base.ViewModel.Module;
 using Module.Extract.Model;
-using Module.Extract.Model.GoogleCloud;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Regions;
 using Project.Enums.Control;
 using Project.Events.FunctionButton;
-using Project.Events.TransferProgressEvent;
 using Utilities;
-using LoginStatus = Core.Google.Data.Enum.LoginStatus;
 
 namespace Module.Extract.ViewModel.GoogleBackup.GoogleCloud
 {

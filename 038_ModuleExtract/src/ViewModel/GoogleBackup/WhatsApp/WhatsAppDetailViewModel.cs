@@ -1,9 +1,7 @@
-using AndroidData.Connect;
 using CommonServiceLocator;
 using Core.PartitionScan.Enum;
 using Core.Tracing.Enum;
 using Microsoft.WindowsAPICodePack.Shell;
-using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 using Module.Base.Enums;
 using Module.Base.Model;
 using Module.Base.Model.DataDisplayed;
