@@ -3,7 +3,6 @@ namespace Project.Enums.Control
 {
     public enum DialogWindowParameter
     {
-        AdbConnect,
         AndroidCheckPermisionParameter,
         AndroidPermissionType,
         CommonStringAndInt,
@@ -21,12 +20,14 @@ namespace Project.Enums.Control
         ImportData,
         Parameter,
         ReplaceProductParm,
-        SelectedMobilePhone,
         SelectedTransferData,
         Type,
         UnlockFunctionEnum,
         UpdateInfo,
         WhatsApp_TransferData,
-        WindowParameters
+        WindowParameters,
+        // The Extract pages' names for the device a device dialog hands back.
+        AdbConnect = CurrentDevice,
+        SelectedMobilePhone = CurrentDevice
     }
 }
