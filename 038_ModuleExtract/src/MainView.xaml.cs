@@ -13,7 +13,7 @@ namespace Module.Extract
         public MainView()
         {
             InitializeComponent();
-            Loaded += (s, e) => (DataContext as Module.Base.ViewModel.CommonControl.NavigationBarViewModel)?.CommandLoaded.Execute();
+            Loaded += (s, e) => (DataContext as Module.Base.ViewModel.CommonControl.NavigationBarViewModel)?.CommandLoaded.Execute(null);
         }
     }
 }

@@ -34,6 +34,11 @@ namespace Core.Tracing.Enum
         //Christmas
         Christmas_Incoming_2021,
         Christmas_Countdown_2021,
+
+        // Named by Module.Extract: the SIM and broken-phone routes.
+        ExtractCard,
+        FunctionSelection_ExtractPhone,
+        FunctionSelection_Sim,
     }
     public enum EventAction
     {
@@ -129,5 +134,32 @@ namespace Core.Tracing.Enum
         Active_Result,
         Send,
         SendResult,
+
+        // Named by Module.Extract: its pages' clicks, page views and results.
+        AndroidToDevice,
+        AndroidToPc,
+        Click,
+        Click_Detail,
+        Click_ToDevice,
+        Click_continue,
+        Command,
+        EnterPage,
+        GoogleCloudDetail,
+        GoogleCloudExportToDevice,
+        GoogleCloudExportToPC,
+        LoadData,
+        Login,
+        NEXT_BTN_CLICKED,
+        RepairSIMCard,
+        RepairSystemContinueClicked,
+        RepairSystemEnterPageView,
+        RepairSystemEnterRecoveryContinueClicked,
+        RepairSystemEnterRecoveryPageView,
+        RepairSystemTransferContinueClicked,
+        SIMCardTransferContinueClicked,
+        SIMCardTransferPageView,
+        SelectedDataType,
+        Transmit,
+        WHATSAPP_BACKUP_LOADED_TOCLOUD,
     }
 }

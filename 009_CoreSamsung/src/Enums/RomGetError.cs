@@ -6,6 +6,8 @@ namespace Core.Samsung.Enums
     public enum RomGetError
     {
         matchError,
-        downloadError
+        downloadError,
+        // The Extract module's name for a firmware code that matches no version.
+        GetVersionFail = matchError
     }
 }

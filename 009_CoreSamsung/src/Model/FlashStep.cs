@@ -8,6 +8,11 @@ namespace Core.Samsung.Model
         Extract = 0,
         ExtractAP = 1,
         BaleAP = 2,
-        FlashRom = 3
+        FlashRom = 3,
+        // The Extract module's names for the same steps.
+        ExtractingSoft = Extract,
+        ExtractingUserData = ExtractAP,
+        WaitingMemoryDone = BaleAP,
+        StartFlash = FlashRom
     }
 }

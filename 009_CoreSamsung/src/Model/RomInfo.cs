@@ -8,7 +8,9 @@ namespace Core.Samsung.Model
     public enum PrepareRomStep
     {
         download = 0,
-        decrypt = 1
+        decrypt = 1,
+        // The Extract module's name for the download step.
+        DownLoadFile = download
     }
 
     /// <summary>

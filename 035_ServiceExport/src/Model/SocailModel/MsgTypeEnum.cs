@@ -19,6 +19,14 @@ namespace Service.Export.Model.SocailModel
         File = 11,
         Call = 12,
         Document = 13,
+        // Named by the Extract module's WhatsApp page: three kinds of their own and its names for
+        // three above.
+        Sticker = 14,
+        VcardsWithContactName = 15,
+        GroupProfilePic = 16,
+        Locations = Location,
+        VCard = Contact,
+        DocumentWithCaption = Document,
     }
 
 }

@@ -26,7 +26,7 @@ namespace Module.Extract.View.GoogleBackup
             if (DataContext is GoogleAccountLoginViewModel vm)
             {
                 vm.Password = PasswordInput.Password;
-                vm.LoginCommand.Execute();
+                vm.LoginCommand.Execute(null);
             }
         }
     }

@@ -8,7 +8,7 @@ namespace Module.Extract.View.SystemBrokenPhone
         public RecoveryGuideView()
         {
             InitializeComponent();
-            Loaded += (s, e) => (DataContext as EnterRecoveryViewModel)?.CommandLoaded.Execute();
+            Loaded += (s, e) => (DataContext as EnterRecoveryViewModel)?.CommandLoaded.Execute(null);
         }
     }
 }

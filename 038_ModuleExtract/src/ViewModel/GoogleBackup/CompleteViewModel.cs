@@ -11,7 +11,6 @@ using Prism.Regions;
 using Project.Enums.Control;
 using Project.Enums.Data;
 using Project.Events.FunctionButton;
-using Module.Base.Model.Manager;
 using System.Diagnostics;
 using Service.Export.ExportService;
 using Module.Base.Model.Parameter;
@@ -25,6 +24,7 @@ using Microsoft.Win32;
 using Utilities.Win32;
 using Core.Tracing.Enum;
 using Module.Extract.Enums;
+using AppTool = Utilities.AppTool;
 
 namespace Module.Extract.ViewModel.GoogleBackup
 {

@@ -1,6 +1,4 @@
 using Module.Base.Enums;
-using Module.Base.Events.ExceptionEvent;
-using Module.Base.Utilities.ExceptionHandle;
 using Module.Base.ViewModel.Transmisstion;
 using Module.Extract.Model;
 using Module.Extract.Service;

@@ -4,7 +4,6 @@ using System.Linq;
 using Project.AndroidData.Connect;
 using Service.Android.Connection;
 using Utilities;
-using Module.Base.Model.ApplicationFunction;
 using Module.Base.Model.DataDisplayed;
 using Module.Base.Model.DataDisplayed.Data;
 using Module.Base.Model.Parameter;
@@ -22,6 +21,7 @@ using Module.Base.Enums;
 using Utilities.AppTool;
 using Utilities.ThreadInvoke;
 using Core.Tracing.Enum;
+using AppTool = Utilities.AppTool;
 
 namespace Module.Extract.ViewModel.SIMCard
 {

@@ -10,6 +10,7 @@ using Microsoft.Win32;
 using Utilities.Win32;
 using Project.Enums.Control;
 using Core.Tracing.Enum;
+using AppTool = Utilities.AppTool;
 namespace Module.Extract.ViewModel.SIMCard
 {
     public class SIMTransmissionCompleteViewModel : CompletedBaseViewModel

@@ -7,7 +7,6 @@ using Module.Extract.Service;
 using Project.Enums.Control;
 using Project.Enums.Control.ConfirmWindow;
 using Service.Export.ExportService.Android;
-using Module.Base.Model.ApplicationFunction;
 using Utilities.ThreadInvoke;
 using Utilities.ThreadOperation;
 

@@ -34,7 +34,7 @@ namespace Module.Extract.ViewModel.SystemBrokenPhone
                 SelectedCategoryString = (ModuleParameter as ExtractModuleParameter).SelectedTypeString
             };
             AddNavigateParameter(NavigationParameter.WorkingParameter, parameter);
-            ModuleParameter.SubmitAction(Core.Tracing.Enum.EventAction.Click, Module.Base.Model.Parameter.TrackingLableType.Phone, "Click", (ModuleParameter as ExtractModuleParameter).SelectedTypeString);
+            ModuleParameter.SubmitAction(Core.Tracing.Enum.EventAction.Click, TrackingLableType.Phone, "Click", (ModuleParameter as ExtractModuleParameter).SelectedTypeString);
             // If the guide page is not registered, navigation stops here, but the parameter and
             // tracking call above have already been submitted.
             if (!CheckIsRegisted(PageType.GuideForYou, string.Empty, true)) return;

@@ -122,7 +122,7 @@ namespace Module.Extract.ViewModel.SystemBrokenPhone
                 _romGetError = true;
                 if(ModuleParameter is ExtractModuleParameter eModel)
                 {
-                    eModel.SubmitAction(Core.Tracing.Enum.EventAction.Transmit, Module.Base.Model.Parameter.TrackingLableType.FlashIteam, eModel.SelectedTypeString, "Stop");
+                    eModel.SubmitAction(Core.Tracing.Enum.EventAction.Transmit, TrackingLableType.FlashIteam, eModel.SelectedTypeString, "Stop");
                 }
                 return;
             }
@@ -131,14 +131,14 @@ namespace Module.Extract.ViewModel.SystemBrokenPhone
                 _romGetError = true;
                 if (ModuleParameter is ExtractModuleParameter eModel)
                 {
-                    eModel.SubmitAction(Core.Tracing.Enum.EventAction.Transmit, Module.Base.Model.Parameter.TrackingLableType.FlashIteam, eModel.SelectedTypeString, "Failure");
+                    eModel.SubmitAction(Core.Tracing.Enum.EventAction.Transmit, TrackingLableType.FlashIteam, eModel.SelectedTypeString, "Failure");
                 }
             }
             else if (TransmissionProgress < 99 && !_samsungService.CheckRomCompleteness(romPath))//下载失败重试
             {
                 if (ModuleParameter is ExtractModuleParameter eModel)
                 {
-                    eModel.SubmitAction(Core.Tracing.Enum.EventAction.Transmit, Module.Base.Model.Parameter.TrackingLableType.FlashIteam, eModel.SelectedTypeString, "Partial Success");
+                    eModel.SubmitAction(Core.Tracing.Enum.EventAction.Transmit, TrackingLableType.FlashIteam, eModel.SelectedTypeString, "Partial Success");
                 }
                 FileInfo fileInfo = new FileInfo(romPath);
                 DirectoryTool.DeleteFolder(fileInfo.DirectoryName);
@@ -153,7 +153,7 @@ namespace Module.Extract.ViewModel.SystemBrokenPhone
             (ModuleParameter as ExtractModuleParameter).phoneParameter.romPath = romPath;
             if (ModuleParameter is ExtractModuleParameter eModel2)
             {
-                eModel2.SubmitAction(Core.Tracing.Enum.EventAction.Transmit, Module.Base.Model.Parameter.TrackingLableType.FlashIteam, eModel2.SelectedTypeString, "Successfully");
+                eModel2.SubmitAction(Core.Tracing.Enum.EventAction.Transmit, TrackingLableType.FlashIteam, eModel2.SelectedTypeString, "Successfully");
             }
         }
 

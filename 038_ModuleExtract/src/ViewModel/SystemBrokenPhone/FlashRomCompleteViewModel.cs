@@ -2,7 +2,6 @@
 
 using Module.Base.Model;
 using Module.Base.Model.DataDisplayed;
-using Module.Base.Model.Parameter.Navigate;
 using Module.Base.Utilities;
 using Module.Base.View.Animation;
 using Module.Base.ViewModel.Complete;

@@ -4,7 +4,6 @@ using Core.Samsung.Interface;
 using Core.Samsung.Model;
 using Core.Tracing.Enum;
 using Module.Base.Enums;
-using Module.Base.Error;
 using Module.Base.Model;
 using Module.Base.Model.Parameter;
 using Module.Base.View.Animation;
@@ -22,11 +21,9 @@ using System;
 using Utilities;
 using Utilities.ThreadInvoke;
 using Utilities.Extensions;
-using Module.Base.View.Chart;
 using Module.Extract.Model;
 using Project.AndroidData.Connect;
 using System.Reflection;
-using Module.Base.Model.LogEvent;
 using System.Security.Cryptography;
 
 #endregion

@@ -21,14 +21,10 @@ using Utilities;
 using Utilities.WPF.UI;
 using System.Windows.Controls;
 using Prism.Regions;
-using Module.Base.Error;
-using Module.Base.Model.Step;
 using System.Windows;
 using Project.Events;
 using Core.Tracing.Enum;
-using Module.Base.Model.LogEvent;
 using Project.AndroidData.Connect;
-using Module.Base.ViewModel.IOS;
 using Module.Extract.Model;
 
 #endregion

@@ -1,5 +1,4 @@
 using Module.Base.Model.Parameter;
-using Module.Base.Model.Step;
 using Module.Base.Utilities;
 using Module.Base.ViewModel.CommonControl.Guide;
 using Prism.Commands;

@@ -26,8 +26,6 @@ namespace Module.Extract.ViewModel.SystemBrokenPhone
 {
     using Core.Samsung.Interface;
     using Core.Samsung.Model;
-    using Module.Base.Error;
-    using Module.Base.Model.Step;
     using Module.Extract.Model;
 
     /// <summary>
@@ -166,7 +164,7 @@ namespace Module.Extract.ViewModel.SystemBrokenPhone
             else
             {
                 var extractModuleParameter = (ModuleParameter as ExtractModuleParameter).phoneParameter;
-                extractModuleParameter.SamRomModel = new Service.Android.Rom.Model.SamRomModel();
+                extractModuleParameter.SamRomModel = new global::Service.Android.Rom.Model.SamRomModel();
                 extractModuleParameter.SamRomModel.PDAVersion = romInfo.PDA;
                 extractModuleParameter.SamRomModel.CSCVersion = romInfo.CSC;
                 extractModuleParameter.SamRomModel.MODEMVersion = romInfo.ModemCP;

@@ -112,7 +112,7 @@ namespace Module.Extract.ViewModel.GoogleBackup.WhatsApp
 
         private void OnExtract()
         {
-            ((Base.Model.Parameter.NavigateParameterBase)ModuleParameter).SubmitAction(Core.Tracing.Enum.EventAction.NEXT_BTN_CLICKED, Base.Model.Parameter.TrackingLableType.COMMON_LABEL, "Click");
+            ((Base.Model.Parameter.NavigateParameterBase)ModuleParameter).SubmitAction(Core.Tracing.Enum.EventAction.NEXT_BTN_CLICKED, TrackingLableType.COMMON_LABEL, "Click");
 
             if (!GoogleBackups.Any(j => j.IsSelected))
             {
@@ -206,7 +206,7 @@ namespace Module.Extract.ViewModel.GoogleBackup.WhatsApp
             }, "LoadDevice", (System.Action<string>)((string error) => { Trace.TraceError("Load Google Whatsapp failed," + error); }),
             (System.Action<bool>)((bool result) =>
             {
-                ((Base.Model.Parameter.NavigateParameterBase)ModuleParameter).SubmitAction(Core.Tracing.Enum.EventAction.WHATSAPP_BACKUP_LOADED_TOCLOUD, Base.Model.Parameter.TrackingLableType.NUMBER_VALUE, GoogleBackups.Count());
+                ((Base.Model.Parameter.NavigateParameterBase)ModuleParameter).SubmitAction(Core.Tracing.Enum.EventAction.WHATSAPP_BACKUP_LOADED_TOCLOUD, TrackingLableType.NUMBER_VALUE, GoogleBackups.Count());
             }));
         }
 

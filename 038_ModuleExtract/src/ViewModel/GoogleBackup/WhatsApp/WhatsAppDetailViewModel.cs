@@ -34,6 +34,7 @@ using Utilities;
 using Utilities.AppTool;
 using Utilities.Config;
 using ConfirmWindowButtonType = Project.Enums.Control.ConfirmWindow.ConfirmWindowButtonType;
+using ThreadInvoke = Utilities.ThreadInvoke;
 
 namespace Module.Extract.ViewModel.GoogleBackup.WhatsApp
 {
