@@ -45,6 +45,11 @@ namespace Project.Enums.Control
         Way,
         WhatsAppFinishRecovery,
         WhatsAppFinishRecoveryButtonLeft,
-        WithDevice
+        WithDevice,
+        // Named by the Extract module's pages.
+        COMMON_LABEL,
+        FlashIteam,
+        NUMBER_VALUE,
+        Phone
     }
 }
