@@ -39,10 +39,10 @@ namespace Core.Tracing
         public string TrackVersion { get; set; }
 
         /// <summary>
-        /// Address the events are sent to, from the appSetting "TrackingServer" (e.g. https://www.google-analytics.com/collect);
-        /// unset, they go to the local stand-in on 127.0.0.1:8731.
+        /// Address the events are sent to, from the appSetting "TrackingServer" (a run here points it at the
+        /// stand-in, e.g. http://127.0.0.1:8731/collect); unset, they go to https://www.google-analytics.com/collect.
         /// </summary>
-        public string TrackingServer { get; set; } = ConfigurationManager.AppSettings["TrackingServer"] ?? "http://127.0.0.1:8731/collect";
+        public string TrackingServer { get; set; } = ConfigurationManager.AppSettings["TrackingServer"] ?? "https://www.google-analytics.com/collect";
 
         /// <summary>
         /// Language of the app
@@ -287,7 +287,7 @@ namespace Core.Tracing
         /// <param name="action"></param>
         /// <param name="lable"></param>
         /// <param name="ukase">要求得不到应允</param>
-        public void SubmitAction(EventCategory category, EventAction action, string lable, Dictionary<string, string> customDimensions = null, bool ukase = false)
+        public void SubmitAction(EventCategory category, EventAction action, string lable = "", Dictionary<string, string> customDimensions = null, bool ukase = false)
         {
             // Only a None action is rejected here; a None category passes on to the next overload,
             // which rejects it.

@@ -39,6 +39,10 @@ namespace Core.Tracing.Enum
         ExtractCard,
         FunctionSelection_ExtractPhone,
         FunctionSelection_Sim,
+        // Named by Module.Base: the limit dialog, the step guides and the support pages.
+        ShowPage,
+        ToolkitFollowSteps,
+        Support,
     }
     public enum EventAction
     {
@@ -161,5 +165,15 @@ namespace Core.Tracing.Enum
         SelectedDataType,
         Transmit,
         WHATSAPP_BACKUP_LOADED_TOCLOUD,
+        // Named by Module.Base: the limit dialog and the flash and wipe guides.
+        Show_Limit,
+        Limit_Click_Activate,
+        Limit_Click_Confirm,
+        Limit_Click_Buy,
+        Limit_Activate_Result,
+        FlashGuideMode,
+        FlashGuideNext,
+        WipeRecoveryMode,
+        WipeRecoveryNext,
     }
 }

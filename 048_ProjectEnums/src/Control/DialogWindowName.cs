@@ -6,8 +6,6 @@ namespace Project.Enums.Control
         About,
         ActivateWindow,
         ActivationFeature,
-        AndroidCheckPermissionWindow,
-        AndroidPermission,
         AuthorizeFailedInfo,
         CancelActivation,
         CheckUpdate,
@@ -55,7 +53,6 @@ namespace Project.Enums.Control
         OfflineFailedInfo,
         Preferences,
         RecoverCorruptedSDCardOvertimeWindow,
-        ReplaceProductWindow,
         RestoreWAOfficailView,
         RgisterQueryChange,
         SamsungDisasterRecoveryHelpDialog,
@@ -77,6 +74,10 @@ namespace Project.Enums.Control
         DeviceSelectView = DialogWindow_DeviceConnectionView,
         Extract_SelectDevice = DialogWindow_DeviceConnectionView,
         Select_MobilePhone = DialogWindow_DeviceConnectionView,
-        Select_Usb_Debug_Dialog_For_Repairsystem = DialogWindow_Open_UsbDebug
+        Select_Usb_Debug_Dialog_For_Repairsystem = DialogWindow_Open_UsbDebug,
+        // Names the callers open for the page or dialog registered under the other name.
+        ReplaceProductWindow = DialogWindow_ReplaceProductView,
+        AndroidCheckPermissionWindow = DialogWindow_Android_CheckPermission,
+        AndroidPermission = DialogWindow_Android_PermissionRequest
     }
 }

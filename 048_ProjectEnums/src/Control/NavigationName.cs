@@ -16,7 +16,6 @@ namespace Project.Enums.Control
         CleanHomeView,
         CleaningView,
         CompleteView,
-        ContentUrl,
         DataDisplayView,
         DataExtractor,
         DataRecover_WhatsApp,
@@ -218,6 +217,8 @@ namespace Project.Enums.Control
         GoogleCloud = GoogleCloudView,
         Extract_SwitchFunction = GoogleCloudDetailView,
         SwitchFunctionGoogleFileDisplayed = GoogleCloudDetailView,
-        GoogleDriver = GoogleCloudDetailView
+        GoogleDriver = GoogleCloudDetailView,
+        // Names the callers open for the page or dialog registered under the other name.
+        ContentUrl = GuideStepPage
     }
 }

@@ -27,6 +27,8 @@ namespace Service.Export.Model.SocailModel
         Locations = Location,
         VCard = Contact,
         DocumentWithCaption = Document,
+        // The name a caller uses for Text.
+        TXT = Text,
     }
 
 }

@@ -1,3 +1,4 @@
+using Module.Base.Activity.Enum;
 using Module.Base.Activity.Utilities;
 using Module.Base.Model.Activation.Preferences;
 using Prism.Commands;
@@ -94,7 +95,7 @@ namespace Module.Base.ViewModel.DialogWindow.Activation.Preferences
             IsLoading = true;
             // Loading runs off the UI thread, and IsLoading is cleared in the final callback even
             // if loading throws.
-            FunctionInvoke.InvokeByThread(() => LoadInfomation(), "Request_Order_Thread", finale: final =>
+            FunctionInvoke.InvokeByThread(() => LoadInfomation(), "Request_Order_Thread", null, final =>
             {
                 IsLoading = false;
             });
