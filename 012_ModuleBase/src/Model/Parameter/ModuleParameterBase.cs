@@ -20,6 +20,8 @@ namespace Module.Base.Model.Parameter
 
         public bool IsTransferSkiped { get; set; }
 
+        public ExtendParameter ExtendParameter { get; set; }
+
         public event Func<bool> RequestCanGoHomeEvent;
 
         public Action GoBackEvent;

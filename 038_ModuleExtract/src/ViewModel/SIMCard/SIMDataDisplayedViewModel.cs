@@ -77,7 +77,7 @@ namespace Module.Extract.ViewModel.SIMCard
             var category = CategoryItems.FirstOrDefault(p => p.CategoryType == DataCategory.SIM_卡_联系人);
             // Takes the selection from the first category item, not from the looked-up category;
             // LoadData only ever adds the single SIM contact category, so the two match.
-            _extractParameter.sIMParameter.TransferData.Add(DataCategory.SIM_卡_PC, CategoryItems.First().GetSelectedItem());
+            _extractParameter.sIMParameter.TransferData.Add(DataCategory.SIM_卡_PC, CategoryItems.First().GetSelectedItem(false));
             #endregion
 
             #region 统计
