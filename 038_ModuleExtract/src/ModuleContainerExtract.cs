@@ -3,6 +3,7 @@ using Module.Base.View.DialogWindow;
 using Module.Base.ViewModel.DialogWindow;
 using Module.Extract.Service;
 using Module.Extract.View;
+using Module.Extract.View.DialogWindow;
 using Module.Extract.View.GoogleBackup;
 using Module.Extract.View.GoogleBackup.AndroidBackup;
 using Module.Extract.View.GoogleBackup.GoogleCloud;
@@ -10,6 +11,7 @@ using Module.Extract.View.GoogleBackup.WhatsApp;
 using Module.Extract.View.SIMCard;
 using Module.Extract.View.SystemBrokenPhone;
 using Module.Extract.ViewModel;
+using Module.Extract.ViewModel.DialogWindow;
 using Module.Extract.ViewModel.GoogleBackup;
 using Module.Extract.ViewModel.GoogleBackup.AndroidBackup;
 using Module.Extract.ViewModel.GoogleBackup.GoogleCloud;
@@ -35,6 +37,10 @@ namespace Module.Extract
             // view breaks every caller.
             this.RegisterDialog<WhatsAppGuiderView, WhatsAppGuiderViewModel>(DialogWindowName.WhatsAppGuiderView);
             this.RegisterDialog<RestoreWhatsAppToOfficailView, RestoreWhatsAppToOfficailViewModel>(DialogWindowName.RestoreWAOfficailView);
+            this.RegisterDialog<GoogleRestorePasswordView, GoogleRestorePasswordViewModel>(DialogWindowName.GoogleRestorePasswordDialog);
+            this.RegisterDialog<SelectedDataConfirmView, SelectedDataConfirmViewModel>(DialogWindowName.ExtractSelectDataTypeView);
+            this.RegisterDialog<SelectedDataConfirmView, SelectedDataConfirmViewModel>(DialogWindowName.Transfer_RestoreContactPCDialog);
+            this.RegisterDialog<ExportPathView, ExportPathViewModel>(DialogWindowName.ExportPath);
             // Each service instance is created once here and shared by every view model that
             // resolves the interface. Any state these services hold is therefore shared across the
             // whole module.

@@ -221,7 +221,7 @@ namespace Module.Extract.ViewModel.GoogleBackup.WhatsApp
                     ThreadInvoke.FunctionInvoke.InvokeByMainThread(() =>
                     {
                         DialogParameters chatParameters = new DialogParameters();
-                        chatParameters.Add(DialogWindowParameter.Parameter.ToString(), extract._currentDevice);
+                        chatParameters.Add(DialogWindowParameter.CurrentAdbDevice.ToString(), extract._currentDevice);
                         if (OpenDialogWindowNew(Project.Enums.Control.DialogWindowName.Transfer_RestoreChatToDeviceDialog, chatParameters, "", true).Result == true)
                         {
                             RequestNavigate(RegionName.Extract_SwitchFunction, NavigationName.Extract_TransferConnectDevice);

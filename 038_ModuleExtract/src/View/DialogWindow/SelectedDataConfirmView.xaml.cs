@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace Module.Extract.View.DialogWindow
+{
+    public partial class SelectedDataConfirmView : UserControl
+    {
+        public SelectedDataConfirmView()
+        {
+            InitializeComponent();
+        }
+    }
+}
