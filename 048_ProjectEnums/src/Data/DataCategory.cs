@@ -27,8 +27,6 @@ namespace Project.Enums.Data
         Backup_WhatsApp,
         Books,
         Calendar,
-        Calendar_Event,
-        Calendars,
         Call,
         Call_log,
         CallHistory,
@@ -154,6 +152,9 @@ namespace Project.Enums.Data
         Video = Videos,
         // The SIM route's names for the SIM contacts it reads and exports.
         SIM_卡_PC = ContactSIM,
-        SIM_卡_联系人 = SIMContacts
+        SIM_卡_联系人 = SIMContacts,
+        // The Google cloud page's and the calendar rows' names for the calendar category.
+        Calendars = Calendar,
+        Calendar_Event = Calendar
     }
 }

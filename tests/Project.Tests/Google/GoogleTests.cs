@@ -30,7 +30,7 @@ namespace Project.Tests.Google
 {
     public class GoogleTests : IDisposable
     {
-        private const string Email = "tester@example.com";
+        internal const string Email = "tester@example.com";
         private readonly GoogleStandInServer _server = new GoogleStandInServer();
 
         public GoogleTests()
@@ -57,7 +57,7 @@ namespace Project.Tests.Google
         /// sign-in address is requested and the stand-in's redirect gives the code; then the token and the
         /// profile load through OnlineAuth's own steps, and the account is kept as LoginAccount keeps it.
         /// </summary>
-        private async Task<AccountAuth> SignIn()
+        internal static async Task<AccountAuth> SignIn(string email = Email)
         {
             const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
             var account = new AccountAuth();
@@ -71,10 +71,10 @@ namespace Project.Tests.Google
             await (Task)typeof(AccountAuth).GetMethod("GetUserInfo", Private).Invoke(account, null);
             if (account.AccountInfo == null)
                 return null;
-            typeof(AccountContainer).GetMethod("AddAccount", Private).Invoke(AccountContainer.Instance, new object[] { Email, account });
-            AccountManage.getinstance().cloudUserDic[Email] = new CloudLoginInfoModel(
+            typeof(AccountContainer).GetMethod("AddAccount", Private).Invoke(AccountContainer.Instance, new object[] { email, account });
+            AccountManage.getinstance().cloudUserDic[email] = new CloudLoginInfoModel(
                 new CloudUserAuth { AccessToken = account.AccountInfo.Token.Token, RefershToken = account.AccountInfo.Token.RefreshToken },
-                new CloudUserData { email = Email, name = account.AccountInfo.Name });
+                new CloudUserData { email = email, name = account.AccountInfo.Name });
             return account;
         }
 

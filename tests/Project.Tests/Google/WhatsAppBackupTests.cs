@@ -15,7 +15,7 @@ namespace Project.Tests.Google
     {
         // A crypt12 backup: 67-byte header with the IV at 51, AES-GCM data of the zlib stream,
         // then the 16-byte tag and 4 more bytes.
-        private static byte[] MakeCrypt12(byte[] key, byte[] plain)
+        internal static byte[] MakeCrypt12(byte[] key, byte[] plain)
         {
             var zipped = new MemoryStream();
             using (var zlib = new DeflaterOutputStream(zipped))

@@ -98,8 +98,6 @@ namespace Module.Base.Model.DataDisplayed
                 case DataCategory.DataCategory_Message:
                     return NavigationName.DisplayedChat;
                 case DataCategory.Calendar:
-                case DataCategory.Calendars:
-                case DataCategory.Calendar_Event:
                 case DataCategory.DataCategory_Calendar:
                     return NavigationName.DisplayedCalendar;
                 case DataCategory.Photo_Album:
