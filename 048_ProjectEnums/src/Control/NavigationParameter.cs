@@ -3,28 +3,31 @@ namespace Project.Enums.Control
 {
     public enum NavigationParameter
     {
-        ContentParameter,
         DataDisplayedVM,
         Extract,
         ExtractModeSelectIndex,
         FunctorType,
         Global_NavigateContext,
-        GuideNavigation,
         GuideParameter,
-        GuideParamter,
         InjectData,
         MainWindowModuleBase,
         ModeSelectIndex,
-        ModuleParameter,
-        MyParameter,
         NaviParameter,
         Parameter,
         ParentsViewModel,
         PREVIOUS_DATA,
         PreviousSelectIndex,
         Recover,
-        Repair,
         StepGuide,
-        WorkingParameter
+
+        // Names under which the callers hand on the values that the pages read as Parameter and StepGuide.
+        ContentParameter = Parameter,
+        ModuleParameter = Parameter,
+        GuideNavigation = StepGuide,
+        GuideParamter = StepGuide,
+        Repair = StepGuide,
+        // The Extract pages' names for the guide parameter they hand on.
+        MyParameter = StepGuide,
+        WorkingParameter = StepGuide
     }
 }

@@ -47,6 +47,7 @@ namespace Module.Extract.ViewModel.GoogleBackup
             LocalBackupCommand = new DelegateCommand(() =>
             {
                 extract.googleParameter.IsLogin = false;
+                extract.googleParameter.extractType = ExtractDataType.Whatsapp;
                 RequestNavigate(RegionName.Extract_SwitchFunction, NavigationName.WhatsAppDataListView);
             });
         }
