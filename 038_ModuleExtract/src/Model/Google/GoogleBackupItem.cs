@@ -7,6 +7,7 @@ using Service.Google.Service;
 using System;
 using System.IO;
 using Utilities.AppTool;
+using Utilities.ThreadInvoke;
 
 namespace Module.Extract.Model.Google
 {
@@ -25,7 +26,8 @@ namespace Module.Extract.Model.Google
             _account = account;
             ViewCommand = new DelegateCommand(() => viewDetail(InfoModel));
             DeleteCommand = new DelegateCommand(() => delete(this));
-            DownloadCommand = new DelegateCommand(() => Download());
+            // The backup client waits for the whole download, so it runs off the UI thread.
+            DownloadCommand = new DelegateCommand(() => FunctionInvoke.InvokeByThread(() => Download(), "Google_WhatsApp_Download"));
         }
 
         public string Name { get; set; }
