@@ -18,6 +18,10 @@ namespace Core.Tracing.Enum
         SoftWare_Update,
         Recover_WhatsApp,
         Recover_Quick,
+        // Named by Module.Extract: the SIM and broken-phone routes.
+        ExtractCard,
+        FunctionSelection_ExtractPhone,
+        FunctionSelection_Sim,
         Recover_Deep,
         Recover_SDCard,
         Extract_Device,
@@ -28,6 +32,8 @@ namespace Core.Tracing.Enum
         FixOS,
         ReinstallOS,
         UnlockScreen,
+        // Named by the clean module.
+        Clean,
         BypassFRP,
         SystemClean,
 
@@ -35,14 +41,22 @@ namespace Core.Tracing.Enum
         Christmas_Incoming_2021,
         Christmas_Countdown_2021,
 
-        // Named by Module.Extract: the SIM and broken-phone routes.
-        ExtractCard,
-        FunctionSelection_ExtractPhone,
-        FunctionSelection_Sim,
         // Named by Module.Base: the limit dialog, the step guides and the support pages.
         ShowPage,
         ToolkitFollowSteps,
         Support,
+
+        // Named by the iOS device verification: printing its report.
+        PrintReport,
+        // Named by the Reinstall and Repair modules for their categories.
+        UpgradeOs = ReinstallOS,
+        Module_Repair = FixOS,
+        // Named by Module.Recover for its four functions and for its pages opened from Extract.
+        WhatsApp = Recover_WhatsApp,
+        SelectQuick = Recover_Quick,
+        SelectDeep = Recover_Deep,
+        SDCard = Recover_SDCard,
+        Extract = Extract_Device,
     }
     public enum EventAction
     {
@@ -65,6 +79,30 @@ namespace Core.Tracing.Enum
         /// extract hp, connect page
         /// </summary>
         Connected_Click_Next,
+        // Named by Module.Extract: its pages' clicks, page views and results.
+        AndroidToDevice,
+        AndroidToPc,
+        Click_Detail,
+        Click_ToDevice,
+        Click_continue,
+        Command,
+        GoogleCloudDetail,
+        GoogleCloudExportToDevice,
+        GoogleCloudExportToPC,
+        LoadData,
+        Login,
+        NEXT_BTN_CLICKED,
+        RepairSIMCard,
+        RepairSystemContinueClicked,
+        RepairSystemEnterPageView,
+        RepairSystemEnterRecoveryContinueClicked,
+        RepairSystemEnterRecoveryPageView,
+        RepairSystemTransferContinueClicked,
+        SIMCardTransferContinueClicked,
+        SIMCardTransferPageView,
+        SelectedDataType,
+        Transmit,
+        WHATSAPP_BACKUP_LOADED_TOCLOUD,
         Operate_Click_Next1,
         Operate_Click_Next2,
         Operate_Click_Next3,
@@ -126,6 +164,15 @@ namespace Core.Tracing.Enum
 
         Data_Click_Clean,
         Data_Clean_Result,
+        // Named by the feedback dialog.
+        SubmitButton,
+        SubmitSucceed,
+        // Named by the clean module's pages.
+        EnterPage,
+        DeviceConnectPageClick,
+        DeviceConnected,
+        DeviceConnectedPageClick,
+        TransferClick,
 
         First,
         Open,
@@ -139,32 +186,6 @@ namespace Core.Tracing.Enum
         Send,
         SendResult,
 
-        // Named by Module.Extract: its pages' clicks, page views and results.
-        AndroidToDevice,
-        AndroidToPc,
-        Click,
-        Click_Detail,
-        Click_ToDevice,
-        Click_continue,
-        Command,
-        EnterPage,
-        GoogleCloudDetail,
-        GoogleCloudExportToDevice,
-        GoogleCloudExportToPC,
-        LoadData,
-        Login,
-        NEXT_BTN_CLICKED,
-        RepairSIMCard,
-        RepairSystemContinueClicked,
-        RepairSystemEnterPageView,
-        RepairSystemEnterRecoveryContinueClicked,
-        RepairSystemEnterRecoveryPageView,
-        RepairSystemTransferContinueClicked,
-        SIMCardTransferContinueClicked,
-        SIMCardTransferPageView,
-        SelectedDataType,
-        Transmit,
-        WHATSAPP_BACKUP_LOADED_TOCLOUD,
         // Named by Module.Base: the limit dialog and the flash and wipe guides.
         Show_Limit,
         Limit_Click_Activate,
@@ -175,5 +196,59 @@ namespace Core.Tracing.Enum
         FlashGuideNext,
         WipeRecoveryMode,
         WipeRecoveryNext,
+
+        // Named by the iOS modules.
+        Export,
+        Click,
+        Scan,
+        operatFunction,
+        cancel,
+        button,
+        connect,
+        // Named by Module.Recover: its other page views, clicks and results.
+        DaraCategoryPageLoaded,
+        DaraCategoryPageBtnNextClick,
+        Recover,
+        GoToPage,
+        ModuleStart,
+        ModuleContinue,
+        ModuleNext,
+        ModuleFunction,
+        DataExport,
+        MouseLeftClick,
+        ToNewPage,
+        Extract,
+        NavigateEvent,
+        FinishEdit,
+        // Named by the Reinstall module for the OS and firmware steps.
+        UpgradeOsPage = Choose_OS_Show,
+        UpgradeOs = Choose_OS_Click_Next,
+        PP_0050_P_433 = Firmware_Show,
+        PP_0051_P_007 = Firmware_Click_Download,
+        PP_0051_P_008 = Firmware_Click_Start,
+        UpgradeOsResult = OS_Result,
+
+        // Named by the Repair module for its pages and buttons.
+        Repair_Home_View = Show,
+        Repair_Home_Button = Click_Repair,
+        Repair_Select_Brand_Button = Brand_Choose_Show,
+        Repair_Recovery_Mode_Guide_View = Recovery_Mode_Show,
+        Repair_Recovery_Mode_Continue_Button = Recovery_Mode_Click_Next,
+        Repair_Complete_Version_Button = Firmware_Click_Download,
+        DidActionSuccessfulOrFail = Download_Result,
+        DidClickButton = Firmware_Click_Start,
+        Repair_Step_Writing_Bar_View = Result,
+
+        // Named by Module.Recover: the deep recovery's root pages and its connect and data pages.
+        DRRootGuideLoaded = Unroot_Show,
+        DRUnrootDeepScanClick = Unroot_Click_Root,
+        DRUnrootQuickScanClick = Unroot_Click_QR,
+        DRRootFailedShowed = Root_Failed_Show,
+        DRRootFailedRetryScanClick = Root_Failed_Click_QR,
+        DRRootFailedCancelClick = Root_Failed_Click_Back,
+        DeviceConnectedPageLoaded = Connected_Show,
+        ConnectedDeviceClick = Connected_Click_Next,
+        ShowResult = Data_Show,
+        ExportToComputer = Data_Export_to_PC,
     }
 }
