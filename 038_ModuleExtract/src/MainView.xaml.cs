@@ -1,7 +1,6 @@
 using Module.Extract.View.SystemBrokenPhone;
 using Module.Extract.ViewModel.SystemBrokenPhone;
 using Prism.Services.Dialogs;
-using CustomControls.Common;
 using System.Windows;
 
 namespace Module.Extract
@@ -11,5 +10,10 @@ namespace Module.Extract
     /// </summary>
     partial class MainView
     {
+        public MainView()
+        {
+            InitializeComponent();
+            Loaded += (s, e) => (DataContext as Module.Base.ViewModel.CommonControl.NavigationBarViewModel)?.CommandLoaded.Execute(null);
+        }
     }
 }

@@ -8,6 +8,8 @@ namespace Core.Samsung.Enums
     {
         matchError,
         downloadError,
-        EmptyPDA
+        EmptyPDA,
+        // Joined by the Extract module.
+        GetVersionFail = matchError,
     }
 }

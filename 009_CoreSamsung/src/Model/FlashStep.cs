@@ -19,6 +19,11 @@ namespace Core.Samsung.Model
         UPGRADE_INIT = Extract,
         UPGRADE_PIT = ExtractAP,
         UPGRADE_DOWNLOAD = BaleAP,
-        UPGRADE_FLASH = FlashRom
+        UPGRADE_FLASH = FlashRom,
+        // Joined by the Extract module.
+        ExtractingSoft = Extract,
+        ExtractingUserData = ExtractAP,
+        WaitingMemoryDone = BaleAP,
+        StartFlash = FlashRom,
     }
 }

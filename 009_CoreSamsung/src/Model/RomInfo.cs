@@ -9,7 +9,9 @@ namespace Core.Samsung.Model
     {
         download = 0,
         decrypt = 1,
-        CheckPacket = download
+        CheckPacket = download,
+        // The Extract module's name for the download step.
+        DownLoadFile = download
     }
 
     /// <summary>

@@ -18,6 +18,10 @@ namespace Service.Google.Enums
         /// 谷歌云盘数据
         /// </summary>
         GoogleCloud,
+        // Named by the Extract module.
+        SocialResotre,
+        SocialExtraction,
+        SocialTakeout,
         // The name the recover module uses for Whatsapp.
         WhatsApp = Whatsapp
     }

@@ -4,7 +4,6 @@ namespace Project.Enums.Control
     public enum DialogWindowName
     {
         DataFilerSettingWindow,
-        DeviceSelectView,
         DialogWindow_About,
         DialogWindow_ActiveView,
         DialogWindow_Android_CheckPermission,
@@ -31,7 +30,6 @@ namespace Project.Enums.Control
         DialogWindow_WhatsApp_Encryption,
         ExportPath,
         ExportSupportModels,
-        Extract_SelectDevice,
         ExtractSelectDataTypeView,
         FeedBackDialogWindow,
         GoogleRestorePasswordDialog,
@@ -41,14 +39,10 @@ namespace Project.Enums.Control
         RecoverCorruptedSDCardOvertimeWindow,
         RestoreWAOfficailView,
         SamsungDisasterRecoveryHelpDialog,
-        Select_MobilePhone,
-        Select_Usb_Debug_Dialog_For_Repairsystem,
         SelectBrandWindow,
         TRANSFER_PROMPT_WINDOW,
-        Transfer_RestoreChatToDeviceDialog,
         Transfer_RestoreContactPCDialog,
         WhatsAppGuiderView,
-        WhatsAppRestoreInstall,
         WindowGermanRGResultWindow,
         // The iOS modules' dialogs (device verification report, backup passwords, password export).
         VerfyResultPrintWindow,
@@ -86,6 +80,13 @@ namespace Project.Enums.Control
         ExpCompleteDialogWindow = DialogWindow_Export_Fomat,
         SDCardDetectedFailWindow = RecoverCorruptedSDCardOvertimeWindow,
         SelectiOSWindow = DeviceSelectView,
-        WA_RestoreWindow = WhatsAppGuiderView
+        WA_RestoreWindow = WhatsAppGuiderView,
+        // Joined by the Extract module.
+        DeviceSelectView = DialogWindow_DeviceConnectionView,
+        Extract_SelectDevice = DialogWindow_DeviceConnectionView,
+        Select_MobilePhone = DialogWindow_DeviceConnectionView,
+        Select_Usb_Debug_Dialog_For_Repairsystem = DialogWindow_Open_UsbDebug,
+        Transfer_RestoreChatToDeviceDialog = WhatsAppGuiderView,
+        WhatsAppRestoreInstall = RestoreWAOfficailView,
     }
 }

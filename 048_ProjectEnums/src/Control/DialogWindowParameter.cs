@@ -3,7 +3,6 @@ namespace Project.Enums.Control
 {
     public enum DialogWindowParameter
     {
-        AdbConnect,
         AndroidCheckPermisionParameter,
         CommonStringAndInt,
         ConfirmWindowParameter,
@@ -18,7 +17,6 @@ namespace Project.Enums.Control
         Guid,
         Parameter,
         ReplaceProductParm,
-        SelectedMobilePhone,
         SelectedTransferData,
         Type,
         UnlockFunctionEnum,
@@ -35,6 +33,9 @@ namespace Project.Enums.Control
         ImportData = Parameter,
         AndroidPermissionType = Parameter,
         UpdateInfo = CUpdateInfo,
-        WindowParameters = DialogParameters
+        WindowParameters = DialogParameters,
+        // Joined by the Extract module.
+        AdbConnect = CurrentDevice,
+        SelectedMobilePhone = CurrentDevice,
     }
 }

@@ -10,12 +10,10 @@ namespace Project.Enums.Control
         Global_NavigateContext,
         MainWindowModuleBase,
         ModeSelectIndex,
-        MyParameter,
         Parameter,
         ParentsViewModel,
         PreviousSelectIndex,
         StepGuide,
-        WorkingParameter,
 
         // Names under which the callers hand on the values that the pages read as Parameter and StepGuide.
         ContentParameter = Parameter,
@@ -27,6 +25,9 @@ namespace Project.Enums.Control
         Recover = Parameter,
         NaviParameter = Parameter,
         PREVIOUS_DATA = Parameter,
-        GuideParameter = StepGuide
+        GuideParameter = StepGuide,
+        // Joined by the Extract module.
+        MyParameter = StepGuide,
+        WorkingParameter = StepGuide,
     }
 }

@@ -25,8 +25,6 @@ namespace Project.Enums.Data
         Backup_WhatsApp,
         Books,
         Calendar,
-        Calendar_Event,
-        Calendars,
         Call_log,
         CallLog,
         Calllog,
@@ -88,8 +86,6 @@ namespace Project.Enums.Data
         ScreenShot,
         SD_All,
         SDALL,
-        SIM_卡_PC,
-        SIM_卡_联系人,
         SIMContacts,
         SMS,
         SMSUnsupportAttachment,
@@ -154,6 +150,11 @@ namespace Project.Enums.Data
         Data_App_Line_Attachment = Line,
         Data_App_WhatsApp = WhatsAppDetail,
         Data_App_WhatsApp_Attachment = WhatsApp,
-        Image = Photos
+        Image = Photos,
+        // Joined by the Extract module.
+        SIM_卡_PC = ContactSIM,
+        SIM_卡_联系人 = SIMContacts,
+        Calendars = Calendar,
+        Calendar_Event = Calendar,
     }
 }

@@ -83,7 +83,6 @@ namespace Module.Base.Model.DataDisplayed
                 case DataCategory.Contacts:
                 case DataCategory.ContactSIM:
                 case DataCategory.SIMContacts:
-                case DataCategory.SIM_卡_联系人:
                     return NavigationName.DisplayedContact;
                 case DataCategory.Calllog:
                 case DataCategory.CallLog:
@@ -95,8 +94,6 @@ namespace Module.Base.Model.DataDisplayed
                 case DataCategory.WhatsApp_Chat:
                     return NavigationName.DisplayedChat;
                 case DataCategory.Calendar:
-                case DataCategory.Calendars:
-                case DataCategory.Calendar_Event:
                     return NavigationName.DisplayedCalendar;
                 case DataCategory.Photo_Album:
                 case DataCategory.Album:

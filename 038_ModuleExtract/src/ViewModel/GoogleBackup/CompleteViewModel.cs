@@ -11,14 +11,9 @@ using Prism.Regions;
 using Project.Enums.Control;
 using Project.Enums.Data;
 using Project.Events.FunctionButton;
-using Project.Resource;
-using Module.Base.Model.Manager;
 using System.Diagnostics;
 using Service.Export.ExportService;
-using Utilities.Extensions.File;
-using Module.Extract.Properties;
 using Module.Base.Model.Parameter;
-using Utilities.WPF.Controls;
 using Utilities.WPF.UI;
 using Utilities;
 using Utilities.Config;
@@ -27,9 +22,9 @@ using MessageBox = System.Windows.MessageBox;
 using Module.Extract.Service;
 using Microsoft.Win32;
 using Utilities.Win32;
-using Module.Extract.Model.SocialParameter;
 using Core.Tracing.Enum;
 using Module.Extract.Enums;
+using AppTool = Utilities.AppTool;
 
 namespace Module.Extract.ViewModel.GoogleBackup
 {

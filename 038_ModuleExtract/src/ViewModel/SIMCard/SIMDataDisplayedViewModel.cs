@@ -4,7 +4,6 @@ using System.Linq;
 using Project.AndroidData.Connect;
 using Service.Android.Connection;
 using Utilities;
-using Module.Base.Model.ApplicationFunction;
 using Module.Base.Model.DataDisplayed;
 using Module.Base.Model.DataDisplayed.Data;
 using Module.Base.Model.Parameter;
@@ -22,6 +21,7 @@ using Module.Base.Enums;
 using Utilities.AppTool;
 using Utilities.ThreadInvoke;
 using Core.Tracing.Enum;
+using AppTool = Utilities.AppTool;
 
 namespace Module.Extract.ViewModel.SIMCard
 {
@@ -77,7 +77,7 @@ namespace Module.Extract.ViewModel.SIMCard
             var category = CategoryItems.FirstOrDefault(p => p.CategoryType == DataCategory.SIM_卡_联系人);
             // Takes the selection from the first category item, not from the looked-up category;
             // LoadData only ever adds the single SIM contact category, so the two match.
-            _extractParameter.sIMParameter.TransferData.Add(DataCategory.SIM_卡_PC, CategoryItems.First().GetSelectedItem());
+            _extractParameter.sIMParameter.TransferData.Add(DataCategory.SIM_卡_PC, CategoryItems.First().GetSelectedItem(false));
             #endregion
 
             #region 统计

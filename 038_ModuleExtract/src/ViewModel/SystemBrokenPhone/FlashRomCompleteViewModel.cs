@@ -2,13 +2,11 @@
 
 using Module.Base.Model;
 using Module.Base.Model.DataDisplayed;
-using Module.Base.Model.Parameter.Navigate;
 using Module.Base.Utilities;
 using Module.Base.View.Animation;
 using Module.Base.ViewModel.Complete;
 using Module.Extract.Model;
 using Project.Enums.Control;
-using ResourcesBridge;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Regions;

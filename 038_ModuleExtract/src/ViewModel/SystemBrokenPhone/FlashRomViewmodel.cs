@@ -1,13 +1,9 @@
 #region using
 
-using Core.AS;
-using Core.Google.Error;
-using Core.Samsung.Error;
 using Core.Samsung.Interface;
 using Core.Samsung.Model;
 using Core.Tracing.Enum;
 using Module.Base.Enums;
-using Module.Base.Error;
 using Module.Base.Model;
 using Module.Base.Model.Parameter;
 using Module.Base.View.Animation;
@@ -20,19 +16,14 @@ using Project.Enums.Control;
 using Project.Enums.Control.ConfirmWindow;
 using Project.Events;
 using Project.Events.FunctionButton;
-using ResourcesBridge;
 using Service.Android.Connection;
 using System;
 using Utilities;
 using Utilities.ThreadInvoke;
 using Utilities.Extensions;
-using Utilities.WPF.AttachedProperties;
-using Module.Base.View.Chart;
 using Module.Extract.Model;
 using Project.AndroidData.Connect;
 using System.Reflection;
-using Service.Android.STEP;
-using Module.Base.Model.LogEvent;
 using System.Security.Cryptography;
 
 #endregion

@@ -12,6 +12,11 @@ namespace Core.PartitionScan.Enum
         Document,
         // The names the recover module uses for Photo and Audio.
         Image = Photo,
-        Voice = Audio
+        Voice = Audio,
+        // Joined by the Extract module.
+        Media_Photo = Photo,
+        Media_Audio = Audio,
+        Media_Video = Video,
+        Media_Docuemnt = Document,
     }
 }

@@ -1,11 +1,6 @@
-using DroidExplorer.Core.AS.Common.Base;
-using DroidExplorer.Core.AS.Common.History;
-using DroidExplorer.Core.AS.Common.Manager;
-using DroidExplorer.Core.AS.Module.Backup.WhatsApp;
 using Module.Base.ViewModel.Module;
 using Module.Extract.Model;
 using Module.Extract.Model.Google;
-using Module.Extract.View.CommonControl;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Regions;
@@ -13,7 +8,6 @@ using Project.BackupRecord.Model;
 using Project.Enums.Control;
 using Project.Enums.Control.ConfirmWindow;
 using Project.Events.FunctionButton;
-using Project.Resources.Control;
 using Service.Google.Model;
 using Service.Google.Record;
 using Service.Google.Service;
@@ -118,7 +112,7 @@ namespace Module.Extract.ViewModel.GoogleBackup.WhatsApp
 
         private void OnExtract()
         {
-            ((Base.Model.Parameter.NavigateParameterBase)ModuleParameter).SubmitAction(Core.Tracing.Enum.EventAction.NEXT_BTN_CLICKED, Base.Model.Parameter.TrackingLableType.COMMON_LABEL, "Click");
+            ((Base.Model.Parameter.NavigateParameterBase)ModuleParameter).SubmitAction(Core.Tracing.Enum.EventAction.NEXT_BTN_CLICKED, TrackingLableType.COMMON_LABEL, "Click");
 
             if (!GoogleBackups.Any(j => j.IsSelected))
             {
@@ -212,7 +206,7 @@ namespace Module.Extract.ViewModel.GoogleBackup.WhatsApp
             }, "LoadDevice", (System.Action<string>)((string error) => { Trace.TraceError("Load Google Whatsapp failed," + error); }),
             (System.Action<bool>)((bool result) =>
             {
-                ((Base.Model.Parameter.NavigateParameterBase)ModuleParameter).SubmitAction(Core.Tracing.Enum.EventAction.WHATSAPP_BACKUP_LOADED_TOCLOUD, Base.Model.Parameter.TrackingLableType.NUMBER_VALUE, GoogleBackups.Count());
+                ((Base.Model.Parameter.NavigateParameterBase)ModuleParameter).SubmitAction(Core.Tracing.Enum.EventAction.WHATSAPP_BACKUP_LOADED_TOCLOUD, TrackingLableType.NUMBER_VALUE, GoogleBackups.Count());
             }));
         }
 

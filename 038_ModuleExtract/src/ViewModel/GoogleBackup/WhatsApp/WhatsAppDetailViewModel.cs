@@ -1,9 +1,7 @@
-using AndroidData.Connect;
 using CommonServiceLocator;
 using Core.PartitionScan.Enum;
 using Core.Tracing.Enum;
 using Microsoft.WindowsAPICodePack.Shell;
-using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 using Module.Base.Enums;
 using Module.Base.Model;
 using Module.Base.Model.DataDisplayed;
@@ -36,6 +34,7 @@ using Utilities;
 using Utilities.AppTool;
 using Utilities.Config;
 using ConfirmWindowButtonType = Project.Enums.Control.ConfirmWindow.ConfirmWindowButtonType;
+using ThreadInvoke = Utilities.ThreadInvoke;
 
 namespace Module.Extract.ViewModel.GoogleBackup.WhatsApp
 {
@@ -222,7 +221,7 @@ namespace Module.Extract.ViewModel.GoogleBackup.WhatsApp
                     ThreadInvoke.FunctionInvoke.InvokeByMainThread(() =>
                     {
                         DialogParameters chatParameters = new DialogParameters();
-                        chatParameters.Add(DialogWindowParameter.Parameter.ToString(), extract._currentDevice);
+                        chatParameters.Add(DialogWindowParameter.CurrentAdbDevice.ToString(), extract._currentDevice);
                         if (OpenDialogWindowNew(Project.Enums.Control.DialogWindowName.Transfer_RestoreChatToDeviceDialog, chatParameters, "", true).Result == true)
                         {
                             RequestNavigate(RegionName.Extract_SwitchFunction, NavigationName.Extract_TransferConnectDevice);
