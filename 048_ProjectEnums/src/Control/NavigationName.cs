@@ -58,9 +58,7 @@ namespace Project.Enums.Control
         Main_CodeCheckView,
         Main_LaserModeView,
         Main_ModeSelectView,
-        MainRegion,
         MainView,
-        ModuleSelectPage,
         PhoneBreakHomeView,
         Recover_Analysis_Guide_AndroidConnectedView,
         Recover_Analysis_Guide_AndroidNotConnectView,
@@ -205,6 +203,8 @@ namespace Project.Enums.Control
         View_RecoverModeView = Recover_MainView,
         // Names the shell navigates to for the page registered under the other name.
         Home = MainView,
+        MainRegion = MainView,
+        ModuleSelectPage = MainView,
         View_ModeView = Extract_MainView,
         View_ISayOutView = Clean,
         // Joined by the Extract module.
