@@ -627,7 +627,7 @@ namespace Module.Base.ViewModel.Limit
             }
 
             GermanRG.IsRegister = true;
-            ConfigTool.Instance.SetValueOfSecondNode(CRootKey.Localconfig, CSecondNodeKey.IsRgister, true);
+            ConfigTool.Instance.SetValueOfSecondNode(CRootKey.IsRegister, CSecondNodeKey.IsRegister, true);
             ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<FeatureActivatedEvent>().Publish(null); //通知刷新首页激活状态
 
             FunctionInvoke.InvokeByThread(() =>
