@@ -19,7 +19,6 @@ namespace Project.Enums.Control
         ReplaceProductParm,
         SelectedTransferData,
         Type,
-        UnlockFunctionEnum,
         // The iOS modules' dialog parameters; the report's view model is read under ModuleParameter.
         ModuleParameter,
         Device,
@@ -32,6 +31,7 @@ namespace Project.Enums.Control
         CurrentAdbDevice = CurrentDevice,
         ImportData = Parameter,
         AndroidPermissionType = Parameter,
+        UnlockFunctionEnum = FunctionModel,
         UpdateInfo = CUpdateInfo,
         WindowParameters = DialogParameters,
         // Joined by the Extract module.

@@ -469,7 +469,7 @@ namespace Module.Base.ViewModel.DialogWindow
             RegistEvent();
             // The device is required; the worker and InitionPanel dereference it without a null
             // check.
-            _CurrentDevice = parameters.GetValue<AdbDevice>(nameof(DialogWindowParameter.CurrentAdbDevice));
+            _CurrentDevice = parameters.GetValue<AdbDevice>(DialogWindowParameter.CurrentAdbDevice.ToString());
             whatsAppStep = WhatsAppStepMode.BACKUP;
             // initionIMage runs first inside InitionPanel so _cultureName is set before any step
             // image key is built.

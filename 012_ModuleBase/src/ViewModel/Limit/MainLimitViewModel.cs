@@ -167,7 +167,7 @@ namespace Module.Base.ViewModel.Limit
             isVerify = true;
             IsEnableSelect = true;
             isChecking = false;
-            currentFunction = parameters.GetValue<FunctionModel>(nameof(DialogWindowParameter.FunctionModel));
+            currentFunction = parameters.GetValue<FunctionModel>(DialogWindowParameter.FunctionModel.ToString());
             featureModel.Clear();
             CreateRevocerPanel(); //选择具体功能创建相应的购买面板
             SetTracingDevice();
