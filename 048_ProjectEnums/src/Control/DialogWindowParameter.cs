@@ -4,7 +4,6 @@ namespace Project.Enums.Control
     public enum DialogWindowParameter
     {
         AndroidCheckPermisionParameter,
-        CommonStringAndInt,
         ConfirmWindowParameter,
         CSelectedData,
         CUpdateInfo,
@@ -18,7 +17,6 @@ namespace Project.Enums.Control
         Parameter,
         ReplaceProductParm,
         SelectedTransferData,
-        Type,
         // The iOS modules' dialog parameters; the report's view model is read under ModuleParameter.
         ModuleParameter,
         Device,
@@ -34,6 +32,7 @@ namespace Project.Enums.Control
         UnlockFunctionEnum = FunctionModel,
         UpdateInfo = CUpdateInfo,
         WindowParameters = DialogParameters,
+        CommonStringAndInt = ReplaceProductParm,
         // Joined by the Extract module.
         AdbConnect = CurrentDevice,
         SelectedMobilePhone = CurrentDevice,

@@ -11,7 +11,6 @@ namespace Project.Enums.Control
         MainWindowModuleBase,
         ModeSelectIndex,
         Parameter,
-        ParentsViewModel,
         PreviousSelectIndex,
         StepGuide,
 

@@ -156,7 +156,7 @@ namespace Module.Base.Model.Activation.Preferences
         {
             if (obj is FeatureModel Model)
             {
-                AddDialogWindowParameter(DialogWindowParameter.ReplaceProductParm, (Model.NameCode, Model.ProductID));
+                AddDialogWindowParameter(DialogWindowParameter.CommonStringAndInt, (Model.NameCode, Model.ProductID));
                 bool Result = OpenDialogWindow(DialogWindowName.CommerceUnit, UnitResource.Commerce_Deactivation_PopupTile, true);
                 RefreshView?.Invoke(Result);
             }

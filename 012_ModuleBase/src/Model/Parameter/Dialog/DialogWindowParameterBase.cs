@@ -1,7 +1,7 @@
 namespace Module.Base.Model.Parameter.Dialog
 {
     /// <summary>
-    /// Base of the parameter objects handed to a dialog under DialogWindowParameter.Type.
+    /// Base of the parameter objects handed to a dialog.
     /// </summary>
     public abstract class DialogWindowParameterBase
     {

@@ -1,6 +1,5 @@
 using System;
 using Module.Base.Model;
-using Prism.Commands;
 using Prism.Regions;
 using Service.iOSSupport;
 using Service.iOSSupport.Model;
@@ -16,16 +15,9 @@ namespace Module.Base.ViewModel.Common.Inherit
     {
         private string _deviceName;
 
-        protected ModuleConnectViewModel()
-        {
-            FontButtonCommand = new DelegateCommand(OnFontButtonClick);
-        }
-
         protected abstract DeviceData Device { get; }
 
         public string DeviceName { get => _deviceName; set => SetProperty(ref _deviceName, value); }
-
-        public DelegateCommand FontButtonCommand { get; }
 
         protected virtual void OnFontButtonClick() { }
 

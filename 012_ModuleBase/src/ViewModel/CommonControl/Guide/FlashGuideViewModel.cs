@@ -157,7 +157,7 @@ namespace Module.Base.ViewModel.CommonControl.Guide
             // stops.
             if (!IsEnterFlash)
             {
-                OpenConfirmationWindow(GetResourceValue("Repair_Flash_Downloading_NotConnect_Tip"), ConfirmWindowButtonType.OK);
+                OpenConfirmationWindow(GetResourceValue("Repair_Flash_Downloading_NotConnect_Tip"));
                 return;
             }
 
