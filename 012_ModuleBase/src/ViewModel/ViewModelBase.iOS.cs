@@ -10,8 +10,8 @@ namespace Module.Base.ViewModel
     /// </summary>
     public abstract partial class ViewModelBase
     {
-        /// <summary>The module the user is in, as the tracking names it.</summary>
-        public static EventCategory CurrentModule { get; set; }
+        /// <summary>The module the user is in, as the tracking names it: the category it last submitted under.</summary>
+        public static EventCategory CurrentModule => Core.Tracing.TracingUserAction.Instance.CurrentEventCategory;
 
         public string GetResourceStringValue(string rescourceKey) => GetResourceValue(rescourceKey);
 
