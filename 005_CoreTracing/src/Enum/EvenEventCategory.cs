@@ -52,6 +52,10 @@ namespace Core.Tracing.Enum
         ExtractCard,
         FunctionSelection_ExtractPhone,
         FunctionSelection_Sim,
+        // Named by the shell: the update, and the Christmas sale window running ("CMI") and over ("CMC").
+        Update,
+        ActivityUniversal,
+        BlackFriday,
         // Named by the Reinstall and Repair modules for their categories.
         UpgradeOs = ReinstallOS,
         Module_Repair = FixOS,
@@ -61,12 +65,6 @@ namespace Core.Tracing.Enum
         SelectDeep = Recover_Deep,
         SDCard = Recover_SDCard,
         Extract = Extract_Device,
-
-        // Named by the shell for the categories above: the update, and the Christmas sale window
-        // running ("CMI") and over ("CMC").
-        Update = SoftWare_Update,
-        ActivityUniversal = Christmas_Incoming_2021,
-        BlackFriday = Christmas_Countdown_2021,
     }
     public enum EventAction
     {
@@ -234,37 +232,37 @@ namespace Core.Tracing.Enum
         Transmit,
         WHATSAPP_BACKUP_LOADED_TOCLOUD,
         // Named by the Reinstall module for the OS and firmware steps.
-        UpgradeOsPage = Choose_OS_Show,
-        UpgradeOs = Choose_OS_Click_Next,
-        PP_0050_P_433 = Firmware_Show,
-        PP_0051_P_007 = Firmware_Click_Download,
-        PP_0051_P_008 = Firmware_Click_Start,
-        UpgradeOsResult = OS_Result,
+        UpgradeOsPage,
+        UpgradeOs,
+        PP_0050_P_433,
+        PP_0051_P_007,
+        PP_0051_P_008,
+        UpgradeOsResult,
 
         // Named by the Repair module for its pages and buttons.
-        Repair_Home_View = Show,
-        Repair_Home_Button = Click_Repair,
-        Repair_Select_Brand_Button = Brand_Choose_Show,
-        Repair_Recovery_Mode_Guide_View = Recovery_Mode_Show,
-        Repair_Recovery_Mode_Continue_Button = Recovery_Mode_Click_Next,
-        Repair_Complete_Version_Button = Firmware_Click_Download,
-        DidActionSuccessfulOrFail = Download_Result,
-        DidClickButton = Firmware_Click_Start,
-        Repair_Step_Writing_Bar_View = Result,
+        Repair_Home_View,
+        Repair_Home_Button,
+        Repair_Select_Brand_Button,
+        Repair_Recovery_Mode_Guide_View,
+        Repair_Recovery_Mode_Continue_Button,
+        Repair_Complete_Version_Button,
+        DidActionSuccessfulOrFail,
+        DidClickButton,
+        Repair_Step_Writing_Bar_View,
 
         // Named by Module.Recover: the deep recovery's root pages and its connect and data pages.
-        DRRootGuideLoaded = Unroot_Show,
-        DRUnrootDeepScanClick = Unroot_Click_Root,
-        DRUnrootQuickScanClick = Unroot_Click_QR,
-        DRRootFailedShowed = Root_Failed_Show,
-        DRRootFailedRetryScanClick = Root_Failed_Click_QR,
-        DRRootFailedCancelClick = Root_Failed_Click_Back,
-        DeviceConnectedPageLoaded = Connected_Show,
-        ConnectedDeviceClick = Connected_Click_Next,
-        ShowResult = Data_Show,
-        ExportToComputer = Data_Export_to_PC,
+        DRRootGuideLoaded,
+        DRUnrootDeepScanClick,
+        DRUnrootQuickScanClick,
+        DRRootFailedShowed,
+        DRRootFailedRetryScanClick,
+        DRRootFailedCancelClick,
+        DeviceConnectedPageLoaded,
+        ConnectedDeviceClick,
+        ShowResult,
+        ExportToComputer,
 
         // Named by the shell: the main window's close.
-        close = Close,
+        close,
     }
 }
