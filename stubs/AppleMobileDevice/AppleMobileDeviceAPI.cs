@@ -4,7 +4,8 @@
 // Root folder: environment variable IPHONE_STANDIN_DIR, else the path written in "iphone.dir" beside this assembly.
 // Layout: <root>/devices/<udid>/values.plist (dict: domain -> dict of values; the domain "" is the default one),
 //         <root>/devices/<udid>/diagnostics/<entry>.plist (the IORegistry entry the diagnostics relay answers; no
-//         folder: the device has no diagnostics service), <root>/devices/<udid>/afc/... (the media file system).
+//         folder: the device has no diagnostics service), <root>/devices/<udid>/afc/... (the media file system),
+//         <root>/devices/<udid>/applications.plist (the installed apps).
 // Core Foundation objects are held as plist-cil objects behind handles; data bytes live in unmanaged memory.
 using System;
 using System.Collections.Generic;
@@ -292,9 +293,23 @@ namespace IPhoneConnector
             return 0;
         }
 
+        /// <summary>
+        /// Answers from applications.plist (dict: bundle id -> dict of attributes) in the device folder: the apps whose
+        /// ApplicationType is the one the options ask for (all when they name none); no file: no apps.
+        /// </summary>
         public static int AMDeviceLookupApplications(IntPtr device, IntPtr options, ref IntPtr result)
         {
-            result = Keep(new NSDictionary());
+            Device dev = Get<Device>(device);
+            if (dev == null || !dev.Session)
+                return NotConnected;
+            string file = Path.Combine(dev.Folder, "applications.plist");
+            string type = (ToNS(options) as NSDictionary)?.ObjectForKey("ApplicationType")?.ToString();
+            var apps = new NSDictionary();
+            if (File.Exists(file))
+                foreach (var app in (NSDictionary)PropertyListParser.Parse(new FileInfo(file)))
+                    if (type == null || (app.Value as NSDictionary)?.ObjectForKey("ApplicationType")?.ToString() == type)
+                        apps[app.Key] = app.Value;
+            result = Keep(apps);
             return 0;
         }
 

@@ -21,7 +21,7 @@ namespace PhoneAgentStandIn
 {
     public class PhoneAgent : IDisposable
     {
-        public const int HttpPort = 9928, StatusSocketPort = 9999, CleanSocketPort = 2487;
+        private const int StatusSocketPort = 9999;
         private readonly string _root;
         private readonly TimeSpan _idle;
         private TcpListener _control;

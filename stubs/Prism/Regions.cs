@@ -45,16 +45,13 @@ namespace Prism.Regions
 
     public class NavigationContext
     {
-        public NavigationContext(IRegionNavigationService navigationService, Uri uri, NavigationParameters parameters)
+        public NavigationContext(IRegionNavigationService navigationService, NavigationParameters parameters)
         {
             NavigationService = navigationService;
-            Uri = uri;
             Parameters = parameters ?? new NavigationParameters();
         }
 
         public IRegionNavigationService NavigationService { get; }
-
-        public Uri Uri { get; }
 
         public NavigationParameters Parameters { get; }
     }
@@ -160,7 +157,7 @@ namespace Prism.Regions
             {
                 if (!ContainerExtensions.NavigationViews.TryGetValue(name, out viewType)) return false;
             }
-            var context = new NavigationContext(this, source, parameters);
+            var context = new NavigationContext(this, parameters);
             var view = Region.Views.FirstOrDefault(v => v.GetType() == viewType && Targets(v).All(t => t.IsNavigationTarget(context)));
             if (view == null)
             {
@@ -233,7 +230,7 @@ namespace Prism.Regions
         }
     }
 
-    public interface IRegionCollection : IEnumerable<IRegion>
+    public interface IRegionCollection
     {
         IRegion this[string regionName] { get; }
 
@@ -252,10 +249,6 @@ namespace Prism.Regions
 
         // A view built again declares its region again; the newer host replaces the old one.
         public void Add(IRegion region) => regions[region.Name] = region;
-
-        public IEnumerator<IRegion> GetEnumerator() => regions.Values.GetEnumerator();
-
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
     public interface IRegionManager
