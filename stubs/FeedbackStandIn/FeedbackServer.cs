@@ -2,16 +2,16 @@
 // "FeedbackServer"). Listens on 127.0.0.1 only and takes a ticket as a form (multipart with a "file" part, or
 // url-encoded without one): fields email, body, language, version. A ticket with the same email and body as one
 // it holds already is answered 422; any other is kept and answered 201 with its id and the file it got.
+// It listens and stops as GoogleStandIn.LoopbackServer does.
 // Run: mono FeedbackStandIn.exe [port]   (set FeedbackServer to the address it prints)
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using System.Web;
+using GoogleStandIn;
 
 namespace FeedbackStandIn
 {
@@ -23,43 +23,22 @@ namespace FeedbackStandIn
         public byte[] File;
     }
 
-    public class FeedbackServer : IDisposable
+    public class FeedbackServer : LoopbackServer
     {
         private static readonly Encoding Latin1 = Encoding.GetEncoding("ISO-8859-1");
-        private readonly HttpListener _listener = new HttpListener();
-        private readonly Timer _idleStop;
 
         public List<Ticket> Tickets { get; } = new List<Ticket>();
         public string Address { get; }
 
-        public FeedbackServer(int port = 0)
+        public FeedbackServer(int port = 0) : base(port)
         {
-            if (port == 0)
-            {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-            }
-            Address = "http://127.0.0.1:" + port + "/tickets";
-            _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            _listener.Start();
-            _idleStop = new Timer(_ => Dispose(), null, TimeSpan.FromMinutes(15), Timeout.InfiniteTimeSpan);
-            new Thread(Serve) { IsBackground = true }.Start();
+            Address = BaseAddress + "/tickets";
         }
 
-        private void Serve()
-        {
-            while (_listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = _listener.GetContext(); } catch (Exception) { return; }
-                _idleStop.Change(TimeSpan.FromMinutes(15), Timeout.InfiniteTimeSpan);
-                try { Answer(context); } catch (Exception ex) { Reply(context, 400, "{\"error\":\"" + ex.Message.Replace("\"", "'") + "\"}"); }
-            }
-        }
+        protected override void Fail(HttpListenerContext context, Exception ex) =>
+            Reply(context, 400, "{\"error\":\"" + ex.Message.Replace("\"", "'") + "\"}");
 
-        private void Answer(HttpListenerContext context)
+        protected override void Answer(HttpListenerContext context)
         {
             byte[] data;
             using (var memory = new MemoryStream())
@@ -141,13 +120,6 @@ namespace FeedbackStandIn
             context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();
-        }
-
-        public void Dispose()
-        {
-            _idleStop.Dispose();
-            if (_listener.IsListening)
-                _listener.Close();
         }
 
         public static void Main(string[] args)

@@ -1,7 +1,7 @@
 // Stands in for Google's sign-in and data services (the browser sign-in page, OAuth token exchange,
 // the Android-client sign-in, user info, People contacts, Calendar, Photos, Drive list/download).
 // Serves on 127.0.0.1 only, answers from the data it is given (lists a page at a time by the
-// tokens it hands out), and stops when disposed or after an idle quarter hour. Paths are
+// tokens it hands out), and stops as LoopbackServer does. Paths are
 // "/<google host>/<path>", which is what Core.Google.GoogleServer.Url makes of each address.
 using System;
 using System.Collections.Generic;
@@ -9,7 +9,6 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Web;
@@ -27,10 +26,8 @@ namespace GoogleStandIn
         public byte[] Content;
     }
 
-    public class GoogleStandInServer : IDisposable
+    public class GoogleStandInServer : LoopbackServer
     {
-        private readonly HttpListener _listener = new HttpListener();
-        private readonly Timer _idleStop;
         private int _issued;
         /// <summary>Authorization codes handed out by the sign-in page and not yet exchanged.</summary>
         private readonly HashSet<string> _codes = new HashSet<string>();
@@ -54,45 +51,10 @@ namespace GoogleStandIn
         /// <summary>Emails whose Android-client sign-in asks for a second step in a browser.</summary>
         public HashSet<string> SecondStep { get; } = new HashSet<string>();
 
-        public string BaseAddress { get; }
+        protected override void Fail(HttpListenerContext context, Exception e) =>
+            Send(context, HttpStatusCode.InternalServerError, "text/plain", Encoding.UTF8.GetBytes(e.Message));
 
-        public GoogleStandInServer()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            BaseAddress = "http://127.0.0.1:" + port;
-            _listener.Prefixes.Add(BaseAddress + "/");
-            _listener.Start();
-            _idleStop = new Timer(_ => Dispose(), null, TimeSpan.FromMinutes(15), Timeout.InfiniteTimeSpan);
-            _listener.BeginGetContext(OnContext, null);
-        }
-
-        private void OnContext(IAsyncResult ar)
-        {
-            HttpListenerContext context;
-            try
-            {
-                context = _listener.EndGetContext(ar);
-                _listener.BeginGetContext(OnContext, null);
-            }
-            catch (Exception)
-            {
-                return;
-            }
-            _idleStop.Change(TimeSpan.FromMinutes(15), Timeout.InfiniteTimeSpan);
-            try
-            {
-                Answer(context);
-            }
-            catch (Exception e)
-            {
-                Send(context, HttpStatusCode.InternalServerError, "text/plain", Encoding.UTF8.GetBytes(e.Message));
-            }
-        }
-
-        private void Answer(HttpListenerContext context)
+        protected override void Answer(HttpListenerContext context)
         {
             var request = context.Request;
             string path = request.Url.AbsolutePath.TrimStart('/');
@@ -255,16 +217,6 @@ namespace GoogleStandIn
             context.Response.ContentLength64 = data.Length;
             context.Response.OutputStream.Write(data, 0, data.Length);
             context.Response.OutputStream.Close();
-        }
-
-        public void Dispose()
-        {
-            _idleStop.Dispose();
-            if (_listener.IsListening)
-            {
-                _listener.Stop();
-                _listener.Close();
-            }
         }
     }
 }
