@@ -1,6 +1,5 @@
 using FeedbackStandIn;
 using ICSharpCode.SharpZipLib.Zip;
-using Module.FeedBack.Models;
 using Module.FeedBack.Uitilites;
 using System;
 using System.Collections.Generic;
@@ -53,8 +52,7 @@ namespace Project.Tests.CleanFeedBack
             Assert.Equal(File.ReadAllBytes(zip), ticket.File);
             using (var received = new ZipFile(new MemoryStream(ticket.File)))
                 Assert.Equal(new[] { "a.log", "b.txt" }, received.Cast<ZipEntry>().Select(e => e.Name));
-            var answer = Core.Json.JsonConvert.DeserializeObject<Feedbackfile>(Assert.Single(_results));
-            Assert.Equal((1L, "logfiles.zip", new FileInfo(zip).Length), (answer.Id, answer.FileName, answer.FileSize));
+            Assert.Contains($"\"id\":1,\"fileName\":\"logfiles.zip\",\"fileSize\":{new FileInfo(zip).Length}", Assert.Single(_results));
             Assert.Equal(100, _progress.Last().Item1);
 
             _results.Clear();
