@@ -1,4 +1,4 @@
-using Core.AndroidSupport.Communicate.Backup;
+using Core.AndroidSupport.Data;
 using Module.Base.Model.DataDisplayed.Data;
 using Project.Enums.Data;
 using Service.Android.Device;
@@ -17,10 +17,10 @@ namespace Module.Extract.Service
         {
             var contacts = new List<DataContact>();
             string ip = AndroidDeviceTool.Instance.GetDeviceIpAddressBySerialNumber(deviceNumber);
-            byte[] data = new HttpBackup(ip).Query(DataCategory.SIMContacts);
-            if (data == null)
+            var device = new AndroidData(ip).GetDataService(new List<DataCategory> { DataCategory.SIMContacts });
+            if (device == null)
                 return contacts;
-            foreach (var item in SELLEVEXDevice.Parser.ParseFrom(data).Contact)
+            foreach (var item in device.Contact)
             {
                 var contact = new DataContact
                 {

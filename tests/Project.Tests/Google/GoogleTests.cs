@@ -163,7 +163,7 @@ namespace Project.Tests.Google
         [Fact]
         public void DeviceBackup_ReadsDevicesCallsMessagesAndWifi()
         {
-            AddBackupFile("dev1/device.json", new DeviceModel { DeviceID = "dev1", DeviceName = "Ann's phone", Model = "P7" });
+            AddBackupFile("dev1/device.json", new DeviceModel { DeviceID = "dev1", Model = "P7" });
             AddBackupFile("dev1/calls.json", new[] { new Call { id = 1, number = "+100", duration = 30, type = 1 } });
             AddBackupFile("dev1/messages.json", new[] { new Message { recipients = new List<string> { "+100" }, body = "hi" } });
             AddBackupFile("dev1/wifi.json", new[] { new WifiConfig { SSID = "home", PreSharedKey = "pw" } });

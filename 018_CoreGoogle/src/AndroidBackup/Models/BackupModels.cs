@@ -10,7 +10,6 @@ namespace Core.Google.AndroidBackup.Models
     public class DeviceModel
     {
         public string DeviceID { get; set; }
-        public string DeviceName { get; set; }
         public string Model { get; set; }
     }
 

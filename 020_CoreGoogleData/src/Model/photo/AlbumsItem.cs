@@ -4,7 +4,6 @@ namespace Core.Google.Data.Model.photo
     {
         public string id { get; set; }
         public string title { get; set; }
-        public string productUrl { get; set; }
         public string mediaItemsCount { get; set; }
     }
 }
