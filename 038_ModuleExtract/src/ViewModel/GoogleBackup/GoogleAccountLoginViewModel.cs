@@ -29,9 +29,6 @@ namespace Module.Extract.ViewModel.GoogleBackup
         private string _password;
         public string Password { get => _password; set => SetProperty(ref _password, value); }
 
-        private bool _isLoading;
-        public bool IsLoading { get => _isLoading; set => SetProperty(ref _isLoading, value); }
-
         private string _errorTip;
         public string ErrorTip { get => _errorTip; set => SetProperty(ref _errorTip, value); }
 
@@ -62,7 +59,6 @@ namespace Module.Extract.ViewModel.GoogleBackup
                 return;
             }
             ErrorTip = null;
-            IsLoading = true;
             _google.WhatsappBackupErrorEvent -= OnWhatsAppError;
             _google.WhatsappBackupResultEvent -= OnWhatsAppBackups;
             _google.LoginGoogleAndroidEvent -= OnAndroidLogin;
@@ -88,7 +84,6 @@ namespace Module.Extract.ViewModel.GoogleBackup
             _google.WhatsappBackupErrorEvent -= OnWhatsAppError;
             FunctionInvoke.InvokeByMainThread(() =>
             {
-                IsLoading = false;
                 extract.googleParameter.Account = Account.Trim();
                 extract.googleParameter.Password = Password;
                 extract.googleParameter.IsLogin = true;
@@ -104,7 +99,6 @@ namespace Module.Extract.ViewModel.GoogleBackup
             _google.WhatsappBackupErrorEvent -= OnWhatsAppError;
             FunctionInvoke.InvokeByMainThread(() =>
             {
-                IsLoading = false;
                 if (code == WhatsAppResultCodeEnum.WebAuth)
                 {
                     AddNavigateParameter(NavigationParameter.MyParameter, message);
@@ -121,7 +115,6 @@ namespace Module.Extract.ViewModel.GoogleBackup
             _google.LoginGoogleTwoAuthEvent -= OnTwoAuth;
             FunctionInvoke.InvokeByMainThread(() =>
             {
-                IsLoading = false;
                 if (!success)
                 {
                     ErrorTip = GetResourceValue("Extract_Google_Login_Error");
@@ -138,7 +131,6 @@ namespace Module.Extract.ViewModel.GoogleBackup
         {
             FunctionInvoke.InvokeByMainThread(() =>
             {
-                IsLoading = false;
                 AddNavigateParameter(NavigationParameter.MyParameter, url);
                 RequestNavigate(RegionName.Extract_SwitchFunction, NavigationName.GoogleAuthView);
             });
@@ -150,7 +142,6 @@ namespace Module.Extract.ViewModel.GoogleBackup
             extract = (ExtractModuleParameter)ModuleParameter;
             extract.NavigationBarVM.IsShowBackButton = true;
             extract.NavigationBarVM.IsBackButtonEnabled = true;
-            IsLoading = false;
             ErrorTip = null;
         }
 

@@ -26,9 +26,6 @@ namespace Module.Extract.ViewModel.GoogleBackup.AndroidBackup
         private DeviceModel _selectedDevice;
         public DeviceModel SelectedDevice { get => _selectedDevice; set => SetProperty(ref _selectedDevice, value); }
 
-        private bool _isLoading;
-        public bool IsLoading { get => _isLoading; set => SetProperty(ref _isLoading, value); }
-
         public DelegateCommand CommandNext { get; }
 
         public DeviceListViewModel(IGoogle google)
@@ -53,7 +50,6 @@ namespace Module.Extract.ViewModel.GoogleBackup.AndroidBackup
             extract.NavigationBarVM.IsShowBackButton = true;
             extract.NavigationBarVM.IsBackButtonEnabled = true;
             Devices.Clear();
-            IsLoading = true;
             var service = extract.googleParameter.GoogleBankupUserinfo;
             FunctionInvoke.InvokeByThread(() =>
             {
@@ -63,7 +59,7 @@ namespace Module.Extract.ViewModel.GoogleBackup.AndroidBackup
                     devices.ForEach(Devices.Add);
                     SelectedDevice = Devices.Count > 0 ? Devices[0] : null;
                 });
-            }, "Google_Load_Android_Devices", error => Trace.TraceError("Load Google backup devices error:" + error), r => IsLoading = false);
+            }, "Google_Load_Android_Devices", error => Trace.TraceError("Load Google backup devices error:" + error));
         }
 
         public override void OnGoBackEvent()
