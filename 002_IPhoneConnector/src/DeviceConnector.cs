@@ -18,8 +18,6 @@ namespace IPhoneConnector
         public event Action<IPhone> DeviceAdded;
         public event Action<IPhone> DeviceRemoved;
 
-        public IList<IPhone> Devices { get { lock (_devices) return _devices.ToList(); } }
-
         /// <summary>Subscribes to the notifications; the callback is kept in a field while native code may call it.</summary>
         public int Start(bool supportWifi)
         {

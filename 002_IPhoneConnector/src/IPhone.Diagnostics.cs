@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using IPhoneConnector.Enum;
 using LogLib;
@@ -32,7 +33,7 @@ namespace IPhoneConnector
 
         /// <summary>
         /// Reads the identity values into the property dictionary, with those of OnceAgainDeviceProperty, and the factory
-        /// record (domain com.apple.mobile.factory, one value per iPhoneFactoryEnum item under the item's name).
+        /// record (domain com.apple.mobile.factory, one value per iPhoneFactoryEnum item under the item's first declared name).
         /// </summary>
         public void LoadDeviceProperties()
         {
@@ -46,11 +47,12 @@ namespace IPhoneConnector
             }
             foreach (var item in OnceAgainDeviceProperty().Where(p => p.Value != null))
                 FillDictionary(item.Key, item.Value);
-            foreach (iPhoneFactoryEnum item in System.Enum.GetValues(typeof(iPhoneFactoryEnum)).Cast<iPhoneFactoryEnum>().Distinct())
+            // An item's key is its first declared name: ToString() of a value that has alias names may return any of them.
+            foreach (var field in typeof(iPhoneFactoryEnum).GetFields(BindingFlags.Public | BindingFlags.Static).GroupBy(f => f.GetValue(null)).Select(g => g.First()))
             {
-                var value = AppleMobileDeviceAPI.AMDeviceCopyValue(DeviceHandle, "com.apple.mobile.factory", item.ToString());
+                var value = AppleMobileDeviceAPI.AMDeviceCopyValue(DeviceHandle, "com.apple.mobile.factory", field.Name);
                 if (value != null)
-                    _fdic[item] = value;
+                    _fdic[(iPhoneFactoryEnum)field.GetValue(null)] = value;
             }
         }
 

@@ -6,9 +6,7 @@ using Module.PasswordManager.ViewModel.Window;
 using Prism.Ioc;
 using Project.Structure.SEnum;
 using NavigationName = Project.Enums.Control.NavigationName;
-using NavigationParameter = Project.Enums.Control.NavigationParameter;
 using DialogWindowName = Project.Enums.Control.DialogWindowName;
-using DialogWindowParameter = Project.Enums.Control.DialogWindowParameter;
 using System.Windows;
 
 namespace Module.PasswordManager

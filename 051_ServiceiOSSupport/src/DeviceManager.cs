@@ -23,8 +23,6 @@ namespace Service.iOSSupport
         public event Action<DeviceData> DeviceDisconnected;
         /// <summary>A device waits for its passcode to be entered before it pairs.</summary>
         public event Action<DeviceData> NeedInputPasscode;
-        /// <summary>A device could not be connected: ConnectResult holds the status, or iTunes or the driver is too old.</summary>
-        public event Action<DeviceData> ConnectFailed;
 
         /// <summary>The one manager the modules share.</summary>
         public static DeviceManager Instance()
@@ -51,8 +49,6 @@ namespace Service.iOSSupport
                 return _devices.LastOrDefault();
         }
 
-        public IList<DeviceData> Devices { get { lock (_devices) return _devices.ToList(); } }
-
         private void OnDeviceAdded(IPhone iphone)
         {
             var device = new DeviceData(iphone);
@@ -67,14 +63,10 @@ namespace Service.iOSSupport
             }
             catch (Exception e) when (e is DownloadNewtestiTunesException || e is MobileDriverVersionTooLowException)
             {
-                ConnectFailed?.Invoke(device);
                 return;
             }
             if (!iphone.IsConnected)
-            {
-                ConnectFailed?.Invoke(device);
                 return;
-            }
             iphone.LoadDeviceProperties();
             lock (_devices)
                 _devices.Add(device);

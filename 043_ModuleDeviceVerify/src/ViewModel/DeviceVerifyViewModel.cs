@@ -7,7 +7,6 @@ using Prism.Commands;
 using Prism.Regions;
 using Project.Structure.SEnum;
 using NavigationName = Project.Enums.Control.NavigationName;
-using NavigationParameter = Project.Enums.Control.NavigationParameter;
 using DialogWindowName = Project.Enums.Control.DialogWindowName;
 using DialogWindowParameter = Project.Enums.Control.DialogWindowParameter;
 using Project.Structure.SEvent.Events;

@@ -4,8 +4,6 @@ using Resource.Utilities;
 using Project.Structure.SEnum;
 using NavigationName = Project.Enums.Control.NavigationName;
 using NavigationParameter = Project.Enums.Control.NavigationParameter;
-using DialogWindowName = Project.Enums.Control.DialogWindowName;
-using DialogWindowParameter = Project.Enums.Control.DialogWindowParameter;
 
 namespace Module.DeviceVerify.ViewModel
 {

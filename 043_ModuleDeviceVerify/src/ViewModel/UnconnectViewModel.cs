@@ -1,9 +1,6 @@
 using Module.DeviceVerify.Model;
 using Project.Structure.SEnum;
 using NavigationName = Project.Enums.Control.NavigationName;
-using NavigationParameter = Project.Enums.Control.NavigationParameter;
-using DialogWindowName = Project.Enums.Control.DialogWindowName;
-using DialogWindowParameter = Project.Enums.Control.DialogWindowParameter;
 using Resource.Utilities;
 using Module.Base.ViewModel.Common.Inherit;
 using Module.Base.Utilities;

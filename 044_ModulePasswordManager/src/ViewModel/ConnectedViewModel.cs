@@ -3,7 +3,6 @@ using Module.Base.ViewModel.Common.Inherit;
 using Module.PasswordManager.Model;
 using Project.Structure.SEnum;
 using NavigationName = Project.Enums.Control.NavigationName;
-using NavigationParameter = Project.Enums.Control.NavigationParameter;
 using DialogWindowName = Project.Enums.Control.DialogWindowName;
 using DialogWindowParameter = Project.Enums.Control.DialogWindowParameter;
 using Service.iOSSupport.Model;

@@ -12,16 +12,9 @@ namespace Module.PasswordManager.ViewModel
     /// </summary>
     public class FindingPasswordViewModel : DeviceConnectionBase<ParameterPasswordManager>
     {
-        private bool _isFinding;
-
-        public bool IsFinding { get => _isFinding; set => SetProperty(ref _isFinding, value); }
-
         protected override void OnEnterView(NavigationContext navigationContext)
         {
             base.OnEnterView(navigationContext);
-            IsFinding = true;
-            ModuleParameter.IsProcessSuccess = false;
-            IsFinding = false;
             RequestNavigate(RegionName.PasswordManager, NavigationName.PasswordManagerFailed, NavigationAnimationType.NextForward);
         }
 

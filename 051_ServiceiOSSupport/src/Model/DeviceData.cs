@@ -18,7 +18,7 @@ namespace Service.iOSSupport.Model
 
         public IntPtr DeviceHandle => IPhone.DeviceHandle;
 
-        public DeviceModelEnum DeviceModel { get; set; } = DeviceModelEnum.Normal;
+        public DeviceModelEnum DeviceModel { get; } = DeviceModelEnum.Normal;
 
         /// <summary>The chip id (UniqueChipID); 0 until read.</summary>
         public ulong Ecid => ulong.TryParse(Property("UniqueChipID"), out ulong ecid) ? ecid : 0;
