@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using IPhoneConnector.Enum;
 using LogLib;
-using Utilities.Plist;
 
 namespace IPhoneConnector
 {
@@ -120,10 +118,7 @@ namespace IPhoneConnector
             IntPtr reply = IntPtr.Zero;
             if (AppleMobileDeviceAPI.AMDServiceConnectionReceiveMessage(_diagnosticsConnection, ref reply, IntPtr.Zero) != 0 || reply == IntPtr.Zero)
                 return null;
-            IntPtr replyData = AppleMobileDeviceAPI.CFPropertyListCreateXMLData(IntPtr.Zero, reply);
-            byte[] replyBytes = new byte[AppleMobileDeviceAPI.CFDataGetLength(replyData)];
-            Marshal.Copy(AppleMobileDeviceAPI.CFDataGetBytePtr(replyData), replyBytes, 0, replyBytes.Length);
-            return PListReadWrite.readPlist(replyBytes) as Dictionary<string, object>;
+            return IPhoneFile.ReadPlist(reply);
         }
     }
 }

@@ -21,7 +21,13 @@ namespace IPhoneConnector
             IntPtr info = IntPtr.Zero;
             if (phone.AFCHandle == IntPtr.Zero || AppleMobileDeviceAPI.AFCFileInfoOpen(phone.AFCHandle, path, ref info) != 0)
                 return null;
-            IntPtr xml = AppleMobileDeviceAPI.CFPropertyListCreateXMLData(IntPtr.Zero, info);
+            return ReadPlist(info);
+        }
+
+        /// <summary>A property list the MobileDevice library handed back, read as a dictionary (null when it is none).</summary>
+        internal static Dictionary<string, object> ReadPlist(IntPtr plist)
+        {
+            IntPtr xml = AppleMobileDeviceAPI.CFPropertyListCreateXMLData(IntPtr.Zero, plist);
             byte[] data = new byte[AppleMobileDeviceAPI.CFDataGetLength(xml)];
             System.Runtime.InteropServices.Marshal.Copy(AppleMobileDeviceAPI.CFDataGetBytePtr(xml), data, 0, data.Length);
             return Utilities.Plist.PListReadWrite.readPlist(data) as Dictionary<string, object>;

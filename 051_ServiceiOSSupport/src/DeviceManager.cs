@@ -63,6 +63,7 @@ namespace Service.iOSSupport
             }
             catch (Exception e) when (e is DownloadNewtestiTunesException || e is MobileDriverVersionTooLowException)
             {
+                // iTunes or the driver is too old (IPhone logs which): the device is not kept.
                 return;
             }
             if (!iphone.IsConnected)
