@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.InteropServices;
+using System.Reflection;
 using IPhoneConnector.Enum;
 using LogLib;
-using Utilities.Plist;
 
 namespace IPhoneConnector
 {
@@ -32,7 +31,7 @@ namespace IPhoneConnector
 
         /// <summary>
         /// Reads the identity values into the property dictionary, with those of OnceAgainDeviceProperty, and the factory
-        /// record (domain com.apple.mobile.factory, one value per iPhoneFactoryEnum item under the item's name).
+        /// record (domain com.apple.mobile.factory, one value per iPhoneFactoryEnum item under the item's first declared name).
         /// </summary>
         public void LoadDeviceProperties()
         {
@@ -46,11 +45,12 @@ namespace IPhoneConnector
             }
             foreach (var item in OnceAgainDeviceProperty().Where(p => p.Value != null))
                 FillDictionary(item.Key, item.Value);
-            foreach (iPhoneFactoryEnum item in System.Enum.GetValues(typeof(iPhoneFactoryEnum)).Cast<iPhoneFactoryEnum>().Distinct())
+            // An item's key is its first declared name: ToString() of a value that has alias names may return any of them.
+            foreach (var field in typeof(iPhoneFactoryEnum).GetFields(BindingFlags.Public | BindingFlags.Static).GroupBy(f => f.GetValue(null)).Select(g => g.First()))
             {
-                var value = AppleMobileDeviceAPI.AMDeviceCopyValue(DeviceHandle, "com.apple.mobile.factory", item.ToString());
+                var value = AppleMobileDeviceAPI.AMDeviceCopyValue(DeviceHandle, "com.apple.mobile.factory", field.Name);
                 if (value != null)
-                    _fdic[item] = value;
+                    _fdic[(iPhoneFactoryEnum)field.GetValue(null)] = value;
             }
         }
 
@@ -118,10 +118,7 @@ namespace IPhoneConnector
             IntPtr reply = IntPtr.Zero;
             if (AppleMobileDeviceAPI.AMDServiceConnectionReceiveMessage(_diagnosticsConnection, ref reply, IntPtr.Zero) != 0 || reply == IntPtr.Zero)
                 return null;
-            IntPtr replyData = AppleMobileDeviceAPI.CFPropertyListCreateXMLData(IntPtr.Zero, reply);
-            byte[] replyBytes = new byte[AppleMobileDeviceAPI.CFDataGetLength(replyData)];
-            Marshal.Copy(AppleMobileDeviceAPI.CFDataGetBytePtr(replyData), replyBytes, 0, replyBytes.Length);
-            return PListReadWrite.readPlist(replyBytes) as Dictionary<string, object>;
+            return IPhoneFile.ReadPlist(reply);
         }
     }
 }
