@@ -8,8 +8,9 @@ using System.Threading.Tasks;
 namespace Project.Tests.CoreLibs
 {
     /// <summary>
-    /// A stand-in server on 127.0.0.1 (free port): answers each request with what the handler computes from it,
-    /// keeps the requests it got, and stops when disposed.
+    /// A stand-in server on 127.0.0.1 (free port): answers each request with what the handler computes from it
+    /// and its body (a handler that returns null has written the answer itself), keeps the requests it got,
+    /// and stops when disposed.
     /// </summary>
     sealed class LocalServer : IDisposable
     {
@@ -17,7 +18,7 @@ namespace Project.Tests.CoreLibs
         public readonly BlockingCollection<HttpListenerRequest> Requests = new BlockingCollection<HttpListenerRequest>();
         public string Url { get; }
 
-        public LocalServer(Func<HttpListenerRequest, string, string> handler)
+        public LocalServer(Func<HttpListenerContext, string, string> handler)
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -31,12 +32,18 @@ namespace Project.Tests.CoreLibs
                 {
                     HttpListenerContext context;
                     try { context = _listener.GetContext(); } catch (Exception) { return; }
-                    string body;
-                    using (var reader = new System.IO.StreamReader(context.Request.InputStream)) body = reader.ReadToEnd();
-                    var answer = Encoding.UTF8.GetBytes(handler(context.Request, body) ?? "");
-                    Requests.Add(context.Request);
-                    context.Response.OutputStream.Write(answer, 0, answer.Length);
-                    context.Response.Close();
+                    try
+                    {
+                        string body;
+                        using (var reader = new System.IO.StreamReader(context.Request.InputStream)) body = reader.ReadToEnd();
+                        var answer = handler(context, body);
+                        Requests.Add(context.Request);
+                        if (answer == null) continue;
+                        var bytes = Encoding.UTF8.GetBytes(answer);
+                        context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                        context.Response.Close();
+                    }
+                    catch (Exception) { }
                 }
             });
         }

@@ -10,7 +10,7 @@ namespace Project.Tests.CoreLibs
         [Fact]
         public void UsageEventReachesTrackingServer()
         {
-            using (var server = new LocalServer((request, body) => "ok"))
+            using (var server = new LocalServer((context, body) => "ok"))
             {
                 TracingUserAction.Instance.TrackingServer = server.Url + "collect";
                 TracingUserAction.Instance.SubmitAction(EventCategory.Recover_SDCard, EventAction.HP_Show, "Card：A");

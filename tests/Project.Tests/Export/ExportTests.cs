@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading.Tasks;
 using Service.Export;
 using Service.Export.ExportFormat;
 using Service.Export.Model;
@@ -69,36 +66,24 @@ namespace Project.Tests.Export
         [Fact]
         public void FileExportDownloadsEachFileAndRecordsAMissingOne()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            var http = new HttpListener();
-            http.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            http.Start();
             var photo = new byte[] { 1, 2, 3, 4, 5 };
-            var server = Task.Run(() =>
-            {
-                for (int i = 0; i < 2; i++)
-                {
-                    var ctx = http.GetContext();
-                    if (ctx.Request.Url.AbsolutePath == "/a.jpg")
-                        ctx.Response.OutputStream.Write(photo, 0, photo.Length);
-                    else
-                        ctx.Response.StatusCode = 404;
-                    ctx.Response.Close();
-                }
-            });
             ResultDataManager.ClearRecord();
             var dir = NewDir();
 
-            new FileExportService().Export(new List<EFileModel>
+            using (var server = new CoreLibs.LocalServer((context, body) =>
             {
-                new EFileModel { FileName = "a.jpg", DownloadUrl = "http://127.0.0.1:" + port + "/a.jpg" },
-                new EFileModel { FileName = "gone.jpg", DownloadUrl = "http://127.0.0.1:" + port + "/gone.jpg" },
-            }, dir);
-            server.Wait(10000);
-            http.Stop();
+                if (context.Request.Url.AbsolutePath == "/a.jpg")
+                    context.Response.OutputStream.Write(photo, 0, photo.Length);
+                else
+                    context.Response.StatusCode = 404;
+                context.Response.Close();
+                return null;
+            }))
+                new FileExportService().Export(new List<EFileModel>
+                {
+                    new EFileModel { FileName = "a.jpg", DownloadUrl = server.Url + "a.jpg" },
+                    new EFileModel { FileName = "gone.jpg", DownloadUrl = server.Url + "gone.jpg" },
+                }, dir);
 
             Assert.Equal(photo, File.ReadAllBytes(Path.Combine(dir, "a.jpg")));
             Assert.False(File.Exists(Path.Combine(dir, "gone.jpg")));

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using Service.DllResSvrLibrary;
@@ -23,18 +24,26 @@ namespace Project.Tests.Licence
             instance.SetValue(null, config);
         }
 
+        /// <summary>Licence server stand-in on 127.0.0.1: every request is refused (403 with a JSON error).</summary>
+        internal static CoreLibs.LocalServer RefusingLicenceServer() => new CoreLibs.LocalServer((context, body) =>
+        {
+            context.Response.StatusCode = 403;
+            context.Response.ContentType = "application/json";
+            return "{\"error\":\"order not found\"}";
+        });
+
         [Fact]
         public void RefusedActivationLeavesTheFeatureNotRegistered()
         {
-            using (var server = new RefusingLicenceServer())
+            using (var server = RefusingLicenceServer())
             {
-                RegisterTools.Host = server.Address;
+                RegisterTools.Host = server.Url;
                 var service = new RegisterService();
                 Service.DllResSvrLibrary.Resister.VerifyResult error = null;
                 service.ErrorEvent += e => error = e;
 
                 Assert.Empty(service.ActivateFeature("user@example.com", "ORDER-1"));
-                Assert.Equal(new[] { "/api/v3/activation" }, server.Paths);
+                Assert.Equal(new[] { "/api/v3/activation" }, server.Requests.Select(r => r.Url.AbsolutePath));
                 Assert.Equal("Forbidden", error.ResponseCode);
                 Assert.False(service.VerifyOrder("", "35-001").isRegister);
             }
@@ -46,16 +55,16 @@ namespace Project.Tests.Licence
         [InlineData("user@example.com", "ORDER-1", true)]
         public void ActivationWithoutInputOrServerGivesNothing(string email, string order, bool stopServer)
         {
-            using (var server = new RefusingLicenceServer())
+            using (var server = RefusingLicenceServer())
             {
-                RegisterTools.Host = server.Address;
+                RegisterTools.Host = server.Url;
                 if (stopServer) server.Dispose();
                 var service = new RegisterService();
                 Service.DllResSvrLibrary.Resister.VerifyResult error = null;
                 service.ErrorEvent += e => error = e;
 
                 Assert.Empty(service.ActivateFeature(email, order));
-                Assert.Empty(server.Paths);
+                Assert.Empty(server.Requests);
                 Assert.Equal(stopServer ? "The Response is null,please check the network." : null, error?.Result);
             }
         }

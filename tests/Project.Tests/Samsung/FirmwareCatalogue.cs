@@ -6,9 +6,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading;
-using System.Threading.Tasks;
 
 namespace Project.Tests.Samsung
 {
@@ -20,7 +18,7 @@ namespace Project.Tests.Samsung
     /// </summary>
     sealed class FirmwareCatalogue : IDisposable
     {
-        readonly HttpListener _listener = new HttpListener();
+        readonly CoreLibs.LocalServer _server;
         readonly string _path = Environment.GetEnvironmentVariable("PATH");
         public readonly List<RomInfo> Roms = new List<RomInfo>();
         public readonly string Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "roms-" + Guid.NewGuid().ToString("N"))).FullName;
@@ -28,42 +26,24 @@ namespace Project.Tests.Samsung
 
         public FirmwareCatalogue()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-            probe.Stop();
-            _listener.Prefixes.Add(url);
-            _listener.Start();
-            Core.Samsung.Service.DowngradeService.ServerAddress = url;
-            Environment.SetEnvironmentVariable("SamsungRomServer", url);
+            _server = new CoreLibs.LocalServer((context, body) => Answer(context));
+            Core.Samsung.Service.DowngradeService.ServerAddress = _server.Url;
+            Environment.SetEnvironmentVariable("SamsungRomServer", _server.Url);
             Environment.SetEnvironmentVariable("PATH", AppDomain.CurrentDomain.BaseDirectory + Path.PathSeparator + _path);
             // Outside Windows a program is looked up in PATH only when it is marked executable.
             if (Path.DirectorySeparatorChar == '/')
                 foreach (var program in new[] { "cmd.exe", "samloader.exe", "adb.exe" })
                     System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, program) + "\"").WaitForExit();
-            Task.Run(() =>
-            {
-                while (_listener.IsListening)
-                {
-                    HttpListenerContext context;
-                    try { context = _listener.GetContext(); } catch (Exception) { return; }
-                    try { Answer(context); } catch (Exception) { }
-                }
-            });
         }
 
-        void Answer(HttpListenerContext context)
+        string Answer(HttpListenerContext context)
         {
             var request = context.Request;
             var response = context.Response;
             if (request.Url.AbsolutePath == "/roms")
             {
                 string model = request.QueryString["model"], region = request.QueryString["region"];
-                var roms = Roms.Where(p => (p.Model == model || p.PDA == model) && (string.IsNullOrEmpty(region) || p.Region == region));
-                var json = System.Text.Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(roms));
-                response.OutputStream.Write(json, 0, json.Length);
-                response.Close();
-                return;
+                return JsonConvert.SerializeObject(Roms.Where(p => (p.Model == model || p.PDA == model) && (string.IsNullOrEmpty(region) || p.Region == region)));
             }
             string file = Path.Combine(Folder, Path.GetFileName(Uri.UnescapeDataString(request.Url.AbsolutePath)));
             Interlocked.Increment(ref FirmwareRequests);
@@ -71,7 +51,7 @@ namespace Project.Tests.Samsung
             {
                 response.StatusCode = 404;
                 response.Close();
-                return;
+                return null;
             }
             var bytes = File.ReadAllBytes(file);
             response.ContentLength64 = bytes.Length;
@@ -80,10 +60,11 @@ namespace Project.Tests.Samsung
                 CutShort--;
                 response.OutputStream.Write(bytes, 0, bytes.Length / 2);
                 response.Abort();
-                return;
+                return null;
             }
             response.OutputStream.Write(bytes, 0, bytes.Length);
             response.Close();
+            return null;
         }
 
         /// <summary>Lists a firmware and puts its package (AP, BL, CP, CSC and HOME_CSC files) in the folder.</summary>
@@ -107,7 +88,7 @@ namespace Project.Tests.Samsung
 
         public void Dispose()
         {
-            _listener.Close();
+            _server.Dispose();
             Core.Samsung.Service.DowngradeService.ServerAddress = null;
             Environment.SetEnvironmentVariable("SamsungRomServer", null);
             Environment.SetEnvironmentVariable("PATH", _path);

@@ -68,6 +68,7 @@ namespace Project.Tests.Samsung
 
             var rom = new RomInfo { PDA = "G973FXXU9FUL1" };
             Assert.True(samsung.CheckVersionAvailable(ref rom));
+            Assert.True(rom.CurrentRom);
             string zip = samsung.StartDownload(new RomInfo { PDA = rom.PDA, CSC = rom.CSC, ModemCP = rom.ModemCP, Region = rom.Region, Model = rom.Model }, _roms);
             Assert.True(samsung.CheckRomCompleteness(zip));
             Assert.Equal(0, progress.Last());
@@ -94,7 +95,9 @@ namespace Project.Tests.Samsung
             Assert.Null(service.StartDownload("G000XXU1AAA1", _roms));
             Assert.Empty(errors);
             Assert.Null(service.StartDownload("", _roms));
-            Assert.Equal(RomGetError.EmptyPDA, Assert.Single(errors));
+            var unknown = new RomInfo { PDA = "G973FXXU9ZZZ9" };
+            Assert.False(service.CheckVersionAvailable(ref unknown));
+            Assert.Equal(new[] { RomGetError.EmptyPDA, RomGetError.matchError }, errors.ToArray());
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using CommonServiceLocator;
@@ -29,9 +30,9 @@ namespace Project.Tests.Shell
         public void RefusedActivationLeavesTheProgramUnregistered()
         {
             new Licence.ActivationTests(); // gives ConfigTool an empty settings table (no WMI under Mono)
-            using (var server = new Licence.RefusingLicenceServer())
+            using (var server = Licence.ActivationTests.RefusingLicenceServer())
             {
-                RegisterTools.Host = server.Address;
+                RegisterTools.Host = server.Url;
                 var events = new EventAggregator();
                 var container = new UnityContainer();
                 container.RegisterInstance<IEventAggregator>(events);
@@ -43,7 +44,7 @@ namespace Project.Tests.Shell
                 Service.DllResSvrLibrary.VerifyResult result = null;
                 events.GetEvent<CheckRegistedPubSubEvent>().Publish(verify => result = verify(new VerifyModel { DeviceID = "serial-1", Feature = "35-004" }));
 
-                Assert.Equal(new[] { "/api/v3/activation" }, server.Paths);
+                Assert.Equal(new[] { "/api/v3/activation" }, server.Requests.Select(r => r.Url.AbsolutePath));
                 Assert.False(result.isRegister);
                 Assert.False(GermanRG.IsRegister);
             }
