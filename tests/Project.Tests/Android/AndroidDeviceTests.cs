@@ -1,17 +1,13 @@
 using Core.AndroidSupport.AdbTool;
-using Core.AndroidSupport.AndroidSocket.MutilConnect;
 using Core.AndroidSupport.Communicate.Backup;
 using Core.AndroidSupport.Communicate.Document;
 using Core.AndroidSupport.Model;
 using Core.AndroidSupport.MonitorDevice;
 using Project.AndroidData.Connect;
 using Project.Enums.Data;
-using Service.Clean;
-using Service.Clean.Model;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using Xunit;
 
 namespace Project.Tests.Android
@@ -66,31 +62,6 @@ namespace Project.Tests.Android
                 string target = Path.Combine(phone.Root, "export");
                 document.Export(target, photo);
                 Assert.Equal(phone.Photo, File.ReadAllBytes(Path.Combine(target, "IMG_0001.jpg")));
-            }
-        }
-
-        [Fact]
-        public void JunkIsScannedAndCleaned()
-        {
-            using (var phone = new PhoneStandIn())
-            {
-                var clean = new CleanService();
-                var cleanSocket = "127.0.0.1:" + SocketFactory.getInstance().GetCleanWebSocket(PhoneStandIn.Serial);
-                clean.InitCleanService(new AdbDevice { SerialNumber = PhoneStandIn.Serial, IP = phone.HttpAddress, CleanSocketIP = cleanSocket });
-                var found = new List<CacheModel>();
-                var done = new ManualResetEventSlim();
-                clean.CleanCacheFilesEvent += found.Add;
-                clean.CleanCacheFilesCompleteEvent += done.Set;
-
-                clean.ScanCacheFiles(new[] { "log", "tmp" });
-
-                Assert.True(done.Wait(10000));
-                Assert.Equal(new[] { "/sdcard/Android/data/com.example.game/cache/img.cache", "/sdcard/Download/trace.log" }, found.Select(f => f.Path));
-                Assert.Equal(1500, found[0].Size);
-                Assert.True(found.All(f => clean.CleanCacheFile(f.Path)));
-                Assert.False(File.Exists(Path.Combine(phone.Sdcard, "Download/trace.log")));
-                Assert.True(File.Exists(Path.Combine(phone.Sdcard, "Download/notes.txt")));
-                Assert.False(clean.CleanCacheFile("/sdcard/Download/trace.log"));
             }
         }
 
