@@ -28,8 +28,7 @@ namespace SqlSugar
             var arguments = ((NewExpression)joins.Body).Arguments;
             for (int i = 0; i + 1 < arguments.Count; i += 2)
             {
-                var joinType = (JoinType)((ConstantExpression)arguments[i]).Value;
-                Joins.Add((joinType == JoinType.Left ? " LEFT JOIN " : " INNER JOIN ") + Mapper.Quote(types[i / 2 + 1].Name) + " t" + (i / 2 + 1)
+                Joins.Add(" LEFT JOIN " + Mapper.Quote(types[i / 2 + 1].Name) + " t" + (i / 2 + 1)
                     + " ON " + translator.Condition(arguments[i + 1]));
             }
         }

@@ -14,7 +14,7 @@ namespace SqlSugar
 
     public enum InitKeyType { Attribute, SystemTable }
 
-    public enum JoinType { Inner, Left }
+    public enum JoinType { Left }
 
     public enum OrderByType { Asc, Desc }
 
