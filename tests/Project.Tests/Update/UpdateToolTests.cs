@@ -24,9 +24,16 @@ namespace Project.Tests.Update
             var target = Path.Combine(root, "app");
             Directory.CreateDirectory(target);
             File.WriteAllText(Path.Combine(target, "a.txt"), "old");
+            LogMesage.Instance.Init(root);
+            // A package 7-Zip cannot open installs nothing and is reported as failed.
+            var broken = Path.Combine(root, "broken.zip");
+            File.WriteAllText(broken, "not an archive");
+            UpdateTool.Instance.Extract(broken, target, "missing.exe");
+            Assert.Equal("old", File.ReadAllText(Path.Combine(target, "a.txt")));
+            Assert.Equal("0", File.ReadAllText(Path.Combine(target, "setup.ini")));
+
             // A file where the package has a folder makes the copy fail after a.txt was replaced.
             File.WriteAllText(Path.Combine(target, "sub"), "file");
-            LogMesage.Instance.Init(root);
 
             UpdateTool.Instance.Extract(source, target, "missing.exe");
 

@@ -58,7 +58,8 @@ namespace Update.Utilities
          {
             Directory.Delete(srcDirPath, true);
          }
-         Directory.CreateDirectory(srcDirPath);
+         if (time > 1)
+            Directory.CreateDirectory(srcDirPath);
          for (int i = 0; i < time; i++)
          {
             if (i != time - 1)
