@@ -28,6 +28,8 @@ namespace Module.Recover
 
             // Pae
             this.RegisterForNavigation<MainView, MainViewModel>(NavigationName.Recover_MainView);
+            // The shell's home page opens the module under this name.
+            this.RegisterForNavigation<MainView, MainViewModel>(NavigationName.View_RecoverModeView);
 
             // Android connect recover
             this.RegisterForNavigation<View.Analysis.Guide.AndroidNotConnectView, ViewModel.Analysis.Guide.AndroidNotConnectViewModel>(NavigationName.Recover_Analysis_Guide_AndroidNotConnectView);

@@ -36,12 +36,12 @@ namespace Project.AndroidData.Connect.Enums
         AppMonitorInstallFailed,
         AppMonitorStartFailed,
         DeviceIncorrectConnect,
-        DeviceOffline,
         DeviceUnauthorized,
         UsbPermissionDenyAdbHuawei,
-        // Names the shell reads for the errors the connection raises: a phone on USB without USB debugging,
-        // and one that has not authorized this computer.
+        // Errors the connection raises under another name than the shell reads: a phone on USB without USB
+        // debugging, one that has not authorized this computer, and an offline one.
         UsbNotOfAndroidDebug = DeviceIncorrectConnect,
-        Unauthorized = DeviceUnauthorized
+        Unauthorized = DeviceUnauthorized,
+        DeviceOffline = Offline
     }
 }

@@ -9,7 +9,7 @@ using Project.Structure.SEnum;
 using NavigationName = Project.Enums.Control.NavigationName;
 using DialogWindowName = Project.Enums.Control.DialogWindowName;
 using DialogWindowParameter = Project.Enums.Control.DialogWindowParameter;
-using Project.Structure.SEvent.Events;
+using Project.Events;
 using Resource.Utilities;
 using Service.iOSSupport.Model;
 using Service.RG.Config;
@@ -144,7 +144,7 @@ namespace Module.DeviceVerify.ViewModel
         protected override void OnEnterView(NavigationContext navigationContext)
         {
             base.OnEnterView(navigationContext);
-            GetEvent<EventActivationInfoChanged>().Subscribe(OnActivationChanged);
+            GetEvent<FeatureActivatedEvent>().Subscribe(OnActivationChanged);
             this._currentDevice = this.ModuleParameter.Device;
             this.ModuleParameter.NavigationBarProperty.IsShowBackButton = true;
             this.ModuleParameter.NavigationBarProperty.IsShowHomeButton = true;
@@ -166,7 +166,7 @@ namespace Module.DeviceVerify.ViewModel
         /// Re-checks registration when activation info changes. A newly registered device is
         /// submitted again only if the last scan did not fail.
         /// </summary>
-        private void OnActivationChanged()
+        private void OnActivationChanged(FeatureActivatedInfo info)
         {
             IsRegisted = this.RGCheckDeviceIsAvailable(FeatureType.QualityInspection, this.ModuleParameter.Device.ECIDString, false);
             if (IsRegisted)
@@ -843,7 +843,7 @@ namespace Module.DeviceVerify.ViewModel
         protected override void OnQuitView(NavigationContext navigationContext)
         {
             base.OnQuitView(navigationContext);
-            GetEvent<EventActivationInfoChanged>().Unsubscribe(OnActivationChanged);
+            GetEvent<FeatureActivatedEvent>().Unsubscribe(OnActivationChanged);
         }
         /// <summary>
         /// Only the disconnect of this page's device, matched by Ecid, returns to the connect page.

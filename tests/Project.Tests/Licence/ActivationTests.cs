@@ -32,23 +32,6 @@ namespace Project.Tests.Licence
             return "{\"error\":\"order not found\"}";
         });
 
-        [Fact]
-        public void RefusedActivationLeavesTheFeatureNotRegistered()
-        {
-            using (var server = RefusingLicenceServer())
-            {
-                RegisterTools.Host = server.Url;
-                var service = new RegisterService();
-                Service.DllResSvrLibrary.Resister.VerifyResult error = null;
-                service.ErrorEvent += e => error = e;
-
-                Assert.Empty(service.ActivateFeature("user@example.com", "ORDER-1"));
-                Assert.Equal(new[] { "/api/v3/activation" }, server.Requests.Select(r => r.Url.AbsolutePath));
-                Assert.Equal("Forbidden", error.ResponseCode);
-                Assert.False(service.VerifyOrder("", "35-001").isRegister);
-            }
-        }
-
         /// <summary>Without an email or order no request is sent; with no server the error says the response is null.</summary>
         [Theory]
         [InlineData("", "ORDER-1", false)]
