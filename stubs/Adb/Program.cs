@@ -1,7 +1,8 @@
 // Stands in for the Android Debug Bridge (adb.exe) and the phone behind it: answers the adb commands the code
 // issues (devices, forward, shell, install, uninstall, push, pull, server commands) from a folder of test data.
 // Root folder: environment variable PHONE_STANDIN_DIR, else the path written in "phone.dir" beside this program.
-// Layout: <root>/devices/<serial>/{props.txt (key=value), packages.txt, state.txt, sdcard/...};
+// Layout: <root>/devices/<serial>/{props.txt (key=value), packages.txt, processes.txt ("<name> <rss KB>" a line: the
+// running processes that "shell ps" lists and "am force-stop" ends), state.txt, sdcard/...};
 // forwards go to the agent stand-in whose control port is in <root>/agent.port.
 using System;
 using System.Collections.Generic;
@@ -112,6 +113,12 @@ namespace AdbStandIn
             return File.Exists(file) ? File.ReadAllLines(file).Where(l => l.Trim().Length > 0).Select(l => l.Trim()).ToList() : new List<string>();
         }
 
+        static string ProcessesFile(string serial) => Path.Combine(DeviceDir(serial), "processes.txt");
+
+        static List<string[]> Processes(string serial) => File.Exists(ProcessesFile(serial))
+            ? File.ReadAllLines(ProcessesFile(serial)).Select(l => l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)).Where(p => p.Length == 2).ToList()
+            : new List<string[]>();
+
         static string MapPath(string serial, string devicePath)
         {
             string p = devicePath.Trim('"').Replace('\\', '/');
@@ -174,6 +181,12 @@ namespace AdbStandIn
                         return Fail($"Error: Activity not started, unable to resolve Intent {{ {component} }}");
                     if (arg == "start")
                         Console.Out.Write($"Starting: Intent {{ act=android.intent.action.MAIN cat=[android.intent.category.LAUNCHER] cmp={component} }}\r\n");
+                    else if (arg == "force-stop")
+                        File.WriteAllLines(ProcessesFile(serial), Processes(serial).Where(p => p[0] != package && !p[0].StartsWith(package + ":")).Select(p => string.Join(" ", p)));
+                    return 0;
+                case "ps":
+                    Console.Out.Write("USER           PID  PPID     VSZ    RSS WCHAN            ADDR S NAME\r\n" + string.Concat(Processes(serial).Select((p, i) =>
+                        $"u0_a{100 + i,-5}    {3000 + i,5}   600 2000000 {p[1],6} 0                   0 S {p[0]}\r\n")));
                     return 0;
                 case "dumpsys":
                     if (arg == "battery")

@@ -1,7 +1,8 @@
 // Stands in for cmd.exe, the Windows command processor that the firmware download drives through its
 // standard input: it prints a two-line banner and a blank line, then for each line read echoes the prompt
 // and the line and runs its '&'-separated commands in turn; "exit" ends it. A program is looked up in the
-// current folder, then in PATH, and writes to this program's own output. Its own lines end in CR LF.
+// current folder, then in PATH (a name without an extension as <name>.exe), and writes to this program's own
+// output. Its own lines end in CR LF.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -73,10 +74,12 @@ namespace CmdStandIn
                 program = space < 0 ? command : command.Substring(0, space);
                 arguments = space < 0 ? "" : command.Substring(space + 1).Trim();
             }
+            // As on Windows, a name typed without an extension is found as <name>.exe.
+            string file = Path.HasExtension(program) ? program : program + ".exe";
             var path = new[] { Environment.CurrentDirectory }
                 .Concat((Environment.GetEnvironmentVariable("PATH") ?? "").Split(Path.PathSeparator))
                 .Where(p => p.Length > 0)
-                .Select(p => Path.Combine(p, program))
+                .Select(p => Path.Combine(p, file))
                 .FirstOrDefault(File.Exists);
             if (path == null)
             {

@@ -1,13 +1,19 @@
+using Core.AndroidConnect.New;
+using Core.AndroidConnect.New.Connnect;
+using Core.AndroidConnect.New.Info;
 using Core.AndroidSupport.AdbTool;
 using Core.AndroidSupport.Communicate.Backup;
 using Core.AndroidSupport.Communicate.Document;
 using Core.AndroidSupport.Model;
 using Core.AndroidSupport.MonitorDevice;
 using Project.AndroidData.Connect;
+using Project.AndroidData.Connect.Enums;
 using Project.Enums.Data;
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace Project.Tests.Android
@@ -29,6 +35,44 @@ namespace Project.Tests.Android
                 Assert.Equal("SM-G973F", info.DeviceBaseData.deviceModel);
                 Assert.Equal("Galaxy S10", info.DeviceName);
                 Assert.Equal(1000000000 - phone.Photo.Length - 1710, Assert.Single(info.DeviceStorage).available);
+            }
+        }
+
+        /// <summary>
+        /// The connection as the program runs it: "adb devices", the agent app's check and start and the port forwards
+        /// typed into cmd.exe; the phone ends connected with its device info, and unplugging it disconnects it.
+        /// </summary>
+        [Fact]
+        public void PhoneIsConnectedThroughCmdAsTheProgramCallsIt()
+        {
+            using (var phone = new PhoneStandIn())
+            using (var gone = new ManualResetEventSlim())
+            {
+                phone.Write("packages.txt", DeviceConfig.packageName + "\n");
+                DeviceConnection._adbDevices = new Dictionary<string, AdbDevice>();
+                var failures = new List<ConnectErrorType>();
+                var connected = new List<AdbDevice>();
+                Func<ConnectErrorType, bool> failed = error => { failures.Add(error); return true; };
+                Action<AdbDevice> disconnected = device => gone.Set();
+                DeviceConnection.Instance.DeviceConnectFailedEvent += failed;
+                DeviceConnection.Instance.DeviceConnectedEvent += connected.Add;
+                DeviceConnection.Instance.DeviceDisconnectedEvent += disconnected;
+                try
+                {
+                    string serial = PhoneStandIn.Serial;
+                    new ConnectService().ConnectAdbDevice("VID_04E8", "PID_6860", ref serial);
+
+                    Assert.Empty(failures);
+                    Assert.Equal("SM-G973F", Assert.Single(connected).DeviceInfo.deviceModel);
+                    Directory.Delete(phone.Device, true);
+                    Assert.True(gone.Wait(10000));
+                }
+                finally
+                {
+                    DeviceConnection.Instance.DeviceConnectFailedEvent -= failed;
+                    DeviceConnection.Instance.DeviceConnectedEvent -= connected.Add;
+                    DeviceConnection.Instance.DeviceDisconnectedEvent -= disconnected;
+                }
             }
         }
 

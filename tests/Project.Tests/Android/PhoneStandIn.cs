@@ -43,8 +43,24 @@ namespace Project.Tests.Android
 
             Environment.SetEnvironmentVariable("PHONE_STANDIN_DIR", Root);
             CommonHelper.ToolsFolder = AppDomain.CurrentDomain.BaseDirectory;
+            ToolsOnPath();
             Agent = new PhoneAgent(Root, TimeSpan.FromSeconds(60));
             Agent.Start();
+        }
+
+        /// <summary>
+        /// The README's setup for the programs the code starts by name (cmd.exe, and samloader.exe and adb.exe
+        /// through it): the tests' folder leads PATH, and outside Windows they are marked executable, as PATH lookup asks.
+        /// </summary>
+        public static void ToolsOnPath()
+        {
+            string folder = AppDomain.CurrentDomain.BaseDirectory, path = Environment.GetEnvironmentVariable("PATH");
+            if (path.StartsWith(folder + Path.PathSeparator))
+                return;
+            Environment.SetEnvironmentVariable("PATH", folder + Path.PathSeparator + path);
+            if (Path.DirectorySeparatorChar == '/')
+                foreach (var program in new[] { "cmd.exe", "samloader.exe", "adb.exe" })
+                    System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(folder, program) + "\"").WaitForExit();
         }
 
         /// <summary>The agent's HTTP service through an adb forward, as the connect code sets it up.</summary>

@@ -16,7 +16,8 @@ namespace Project.Tests.CleanFeedBack
     /// <summary>
     /// The clean module's job as its pages join it (the pages themselves are WPF and do not load here): the
     /// connected phone is taken from the tracked devices, IClean scans its junk and installer files by category
-    /// with their sizes, the chosen category is cleaned item by item, and the phone's storage is read again.
+    /// with their sizes, the chosen category is cleaned item by item, and the phone's storage is read again; its
+    /// running apps are listed through cmd.exe and adb and stopped one by one.
     /// </summary>
     [Collection("PhoneStandIn")]
     public class CleanTests
@@ -74,6 +75,27 @@ namespace Project.Tests.CleanFeedBack
                 Assert.Equal(before + freed, Available());
                 Assert.True(File.Exists(Path.Combine(phone.Sdcard, "Download/game.apk")));
                 Assert.Empty(ScanJunk(clean));
+            }
+        }
+
+        [Fact]
+        public void RunningAppsAreListedAndOneIsStopped()
+        {
+            using (var phone = new PhoneStandIn())
+            {
+                phone.Write("processes.txt", "com.whatsapp 20480\ncom.whatsapp:push 1024\ncom.example.game 4096\n");
+                var clean = Connect(phone);
+                var running = new List<RuningAppModel>();
+                clean.CleanRuningAppEvent += running.Add;
+
+                clean.ScanProcess();
+                Assert.Equal(new[] { ("com.whatsapp", 20480L * 1024), ("com.whatsapp:push", 1024L * 1024), ("com.example.game", 4096L * 1024) },
+                    running.Select(a => (a.PackageName, a.MemorySize)));
+                Assert.True(clean.CleanRuningApp("com.whatsapp"));
+                running.Clear();
+                clean.ScanProcess();
+
+                Assert.Equal(new[] { "com.example.game" }, running.Select(a => a.PackageName));
             }
         }
 

@@ -14,12 +14,11 @@ namespace Project.Tests.Samsung
     /// The firmware catalogue stand-in on 127.0.0.1: "/roms?model=&amp;region=" lists the entries whose model or PDA
     /// is the one asked for, "/firmware/&lt;name&gt;" sends a package from its folder. CutShort responses are broken
     /// off halfway. While it runs, SamsungRomServer points the service and the samloader stand-in at it, and the
-    /// test folder (cmd.exe, samloader.exe, adb.exe) leads PATH.
+    /// test folder (cmd.exe, samloader.exe, adb.exe) leads PATH (Android.PhoneStandIn.ToolsOnPath).
     /// </summary>
     sealed class FirmwareCatalogue : IDisposable
     {
         readonly CoreLibs.LocalServer _server;
-        readonly string _path = Environment.GetEnvironmentVariable("PATH");
         public readonly List<RomInfo> Roms = new List<RomInfo>();
         public readonly string Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "roms-" + Guid.NewGuid().ToString("N"))).FullName;
         public int CutShort, FirmwareRequests;
@@ -29,11 +28,7 @@ namespace Project.Tests.Samsung
             _server = new CoreLibs.LocalServer((context, body) => Answer(context));
             Core.Samsung.Service.DowngradeService.ServerAddress = _server.Url;
             Environment.SetEnvironmentVariable("SamsungRomServer", _server.Url);
-            Environment.SetEnvironmentVariable("PATH", AppDomain.CurrentDomain.BaseDirectory + Path.PathSeparator + _path);
-            // Outside Windows a program is looked up in PATH only when it is marked executable.
-            if (Path.DirectorySeparatorChar == '/')
-                foreach (var program in new[] { "cmd.exe", "samloader.exe", "adb.exe" })
-                    System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, program) + "\"").WaitForExit();
+            Android.PhoneStandIn.ToolsOnPath();
         }
 
         string Answer(HttpListenerContext context)
@@ -91,7 +86,6 @@ namespace Project.Tests.Samsung
             _server.Dispose();
             Core.Samsung.Service.DowngradeService.ServerAddress = null;
             Environment.SetEnvironmentVariable("SamsungRomServer", null);
-            Environment.SetEnvironmentVariable("PATH", _path);
             try { Directory.Delete(Folder, true); } catch (IOException) { }
         }
     }

@@ -13,7 +13,8 @@ namespace Project.Tests.Samsung
 {
     /// <summary>
     /// The Reinstall and Repair jobs through the Samsung services: firmware download through the cmd.exe and
-    /// samloader.exe stand-ins against the catalogue stand-in, flashing through the Flash.Shell stand-in.
+    /// samloader.exe stand-ins against the catalogue stand-in, checked by the 7z.exe that the build places beside the
+    /// shell (and so beside the tests, which reference it), flashing through the Flash.Shell stand-in.
     /// </summary>
     [Collection("PhoneStandIn")]
     public class FirmwareTests : IDisposable
