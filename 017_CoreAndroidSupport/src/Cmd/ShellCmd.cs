@@ -41,21 +41,18 @@ namespace Core.AndroidSupport.Cmd
 
         public void AsyncCmdExcute(string filename, string paramsStr)
         {
-            // The using block disposes the Process right after reading starts, so output can stop
-            // before the tool finishes.
-            using (Process myprocess = new Process())
-            {
-                myprocess.StartInfo.FileName = filename;
-                myprocess.StartInfo.Arguments = paramsStr;
-                myprocess.StartInfo.UseShellExecute = false;
-                myprocess.StartInfo.CreateNoWindow = true;
-                myprocess.StartInfo.RedirectStandardOutput = true;
-                myprocess.OutputDataReceived += new DataReceivedEventHandler(process_OutputDataReceived);
-                myprocess.ErrorDataReceived += new DataReceivedEventHandler(process_ErrorDataReceived);
-                myprocess.StartInfo.WorkingDirectory = AaptHelper.GetStartupPath();
-                myprocess.Start();
-                myprocess.BeginOutputReadLine();
-            }
+            // The Process is not disposed here: that would close its output while the tool still writes.
+            Process myprocess = new Process();
+            myprocess.StartInfo.FileName = filename;
+            myprocess.StartInfo.Arguments = paramsStr;
+            myprocess.StartInfo.UseShellExecute = false;
+            myprocess.StartInfo.CreateNoWindow = true;
+            myprocess.StartInfo.RedirectStandardOutput = true;
+            myprocess.OutputDataReceived += new DataReceivedEventHandler(process_OutputDataReceived);
+            myprocess.ErrorDataReceived += new DataReceivedEventHandler(process_ErrorDataReceived);
+            myprocess.StartInfo.WorkingDirectory = AaptHelper.GetStartupPath();
+            myprocess.Start();
+            myprocess.BeginOutputReadLine();
         }
 
         /// <summary>
