@@ -1,7 +1,7 @@
 // Stands in for Google's sign-in and data services (the browser sign-in page, OAuth token exchange,
 // the Android-client sign-in, user info, People contacts, Calendar, Photos, Drive list/download).
-// Serves on 127.0.0.1 only, answers from the data it is given (lists a page at a time by the
-// tokens it hands out), and stops as LoopbackServer does. Paths are
+// Serves on 127.0.0.1 only, answers from the data it is given (by the tests, or by Program from a data
+// folder; lists a page at a time by the tokens it hands out), and stops as LoopbackServer does. Paths are
 // "/<google host>/<path>", which is what Core.Google.GoogleServer.Url makes of each address.
 using System;
 using System.Collections.Generic;
@@ -50,6 +50,10 @@ namespace GoogleStandIn
         public Dictionary<string, string> Passwords { get; } = new Dictionary<string, string>();
         /// <summary>Emails whose Android-client sign-in asks for a second step in a browser.</summary>
         public HashSet<string> SecondStep { get; } = new HashSet<string>();
+
+        public GoogleStandInServer(int port = 0) : base(port)
+        {
+        }
 
         protected override void Fail(HttpListenerContext context, Exception e) =>
             Send(context, HttpStatusCode.InternalServerError, "text/plain", Encoding.UTF8.GetBytes(e.Message));
