@@ -26,7 +26,7 @@ namespace Module.Extract.Model.Google
             _account = account;
             ViewCommand = new DelegateCommand(() => viewDetail(InfoModel));
             DeleteCommand = new DelegateCommand(() => delete(this));
-            // The backup client waits for the whole download, so it runs off the UI thread.
+            // The backup client starts its helper program, so it runs off the UI thread.
             DownloadCommand = new DelegateCommand(() => FunctionInvoke.InvokeByThread(() => Download(), "Google_WhatsApp_Download"));
         }
 
@@ -57,8 +57,9 @@ namespace Module.Extract.Model.Google
         public DelegateCommand DownloadCommand { get; }
 
         /// <summary>
-        /// Fetches the backup into a folder of its own; false when the client cannot start or the
-        /// download fails. The finished backup is recorded so the list shows it as local next time.
+        /// Fetches the backup into a folder of its own; false when the client cannot start, and a
+        /// failing download leaves the item to download again. The finished backup is recorded so the
+        /// list shows it as local next time.
         /// </summary>
         public bool Download()
         {
@@ -66,7 +67,11 @@ namespace Module.Extract.Model.Google
             Directory.CreateDirectory(backupDir);
             IsShowDownload = false;
             IsShowProgress = true;
-            _client.ErrorResultEvent += (code, message) => IsShowProgress = false;
+            _client.ErrorResultEvent += (code, message) =>
+            {
+                IsShowProgress = false;
+                IsShowDownload = true;
+            };
             _client.SyncResultEvent += sync =>
             {
                 if (double.TryParse(sync.Progress, out double progress))
