@@ -2,6 +2,7 @@ using System;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
+using Project.DB.WhatsApp.AndroidEntity;
 
 namespace Project.Tests.Databases
 {
@@ -17,6 +18,16 @@ namespace Project.Tests.Databases
                 Execute(path, "CREATE TABLE " + type.Name + " (" + string.Join(", ", columns) + ")", new { });
             }
             return path;
+        }
+
+        /// <summary>An Android WhatsApp msgstore: one chat with 4915@s.whatsapp.net holding one message sent from the phone.</summary>
+        public static string AndroidMsgstore(string text)
+        {
+            var db = Create(typeof(chat), typeof(jid), typeof(messages), typeof(message_media), typeof(receipts), typeof(group_participants), typeof(call_log), typeof(labels), typeof(labeled_messages));
+            Insert(db, "jid", new { _id = 1, user = "4915", server = "s.whatsapp.net", type = 0, raw_string = "4915@s.whatsapp.net" });
+            Insert(db, "chat", new { _id = 1, jid_row_id = 1, sort_timestamp = 1000 });
+            Insert(db, "messages", new { _id = 1, key_remote_jid = "4915@s.whatsapp.net", key_from_me = 1, key_id = "k1", data = text, timestamp = 1000, received_timestamp = 1000, receipt_server_timestamp = -1, media_wa_type = 0 });
+            return db;
         }
 
         /// <summary>Inserts one row; the anonymous object's properties are the columns, bound as parameters.</summary>

@@ -5,6 +5,9 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using calriVio.Service.WhatsApp.Merge;
 using CommonServiceLocator;
 using Core.AndroidConnect.New;
 using Core.Google.Data.Model.contact;
@@ -18,6 +21,7 @@ using Prism.Unity;
 using Project.AndroidData.Connect;
 using Project.Enums.Data;
 using Project.Tests.Android;
+using Project.Tests.Databases;
 using Project.Tests.Google;
 using Resource.Utilities;
 using Service.Export.ExportService;
@@ -150,22 +154,75 @@ namespace Project.Tests.Extract
             }
         }
 
+        /// <summary>
+        /// The WhatsApp backup in Drive as the pages join the job: the sign-in lists the account's backups through
+        /// WhatsAppCloud.exe beside the program (its stand-in, against the Google stand-in), the list's item
+        /// downloads the backup, 054 decrypts it with its key, and the chats are read with the reader that
+        /// GetGoogleWhatsAppData wraps.
+        /// </summary>
+        [Fact]
+        public void WhatsAppBackup_FromDrive_IsListedDownloadedDecryptedAndRead()
+        {
+            var keyFile = Enumerable.Range(0, 158).Select(p => (byte)p).ToArray();
+            using (var server = WhatsAppBackupInDrive())
+            {
+                server.DriveFiles.Add(new GoogleStandIn.DriveFile { Id = "wa1", Name = "com.whatsapp/15550001/files/Databases/msgstore.db.crypt12", Content = WhatsAppBackupTests.MakeCrypt12(keyFile.Skip(126).ToArray(), File.ReadAllBytes(TestDb.AndroidMsgstore("hello"))) });
+                server.DriveFiles.Add(new GoogleStandIn.DriveFile { Id = "wa2", Name = "com.whatsapp/15550001/metadata.json", Content = Encoding.UTF8.GetBytes("{\"version\":\"2.24.1\",\"Messages\":\"1\"}") });
+                IGoogle google = new GoolgeRestoreServer();
+                var listed = new TaskCompletionSource<List<InfoModel>>();
+                google.WhatsappBackupResultEvent += p => listed.TrySetResult(p);
+                google.WhatsappBackupErrorEvent += (code, message) => listed.TrySetException(new Exception(code.ToString()));
+
+                google.WhatsAppBackupLogin(GoogleTests.Email, "secret");
+                Assert.True(listed.Task.Wait(TimeSpan.FromSeconds(30)));
+                var info = Assert.Single(listed.Task.Result);
+                Assert.Equal(new[] { "15550001", "2.24.1", "1" }, new[] { info.name, info.version, info.Messages });
+                var item = new GoogleBackupItem(new WhatsAppGoogleBackupClient(), new WhatsAppAccount { Email = GoogleTests.Email, Password = "secret", PhoneNumber = info.name }, p => { }, p => { }) { InfoModel = info };
+                Assert.True(item.Download());
+                Assert.True(SpinWait.SpinUntil(() => item.IsDownloaded, TimeSpan.FromSeconds(30)));
+                // The key dialog (GoogleRestorePasswordViewModel.Unlock) and GetGoogleWhatsAppData decrypt the backup, but
+                // the one is a WPF view model and the other builds WPF chat models: their steps are taken as they take
+                // them, the key beside the backup's folder and its database decrypted by the registered 054 client.
+                string key = Path.Combine(Path.GetDirectoryName(info.BackupPath), "key"), databases = Path.Combine(info.BackupPath, "files", "Databases");
+                File.WriteAllBytes(key, keyFile);
+                Assert.True(info.Decrypted);
+                Assert.True(ServiceLocator.Current.GetInstance<IWhatsAppGoogleBackupDecrypt>().Decrypt(key, Path.Combine(databases, "msgstore.db.crypt12"), Path.Combine(databases, "msgstore.db")));
+
+                var chat = Assert.Single(new FromGoogleBackup(Path.Combine(info.BackupPath, "files")).GetWAChats());
+                Assert.Equal("4915@s.whatsapp.net", chat.ChatAccount);
+                Assert.Equal(new[] { "hello" }, chat.Messages.Select(m => m.Text));
+            }
+        }
+
         [Fact]
         public void WhatsAppBackup_DownloadFailing_LeavesTheItemToDownload()
+        {
+            using (WhatsAppBackupInDrive())
+            {
+                var item = new GoogleBackupItem(new WhatsAppGoogleBackupClient(), new WhatsAppAccount { Email = GoogleTests.Email, Password = "wrong", PhoneNumber = "15550001" }, p => { }, p => { })
+                {
+                    InfoModel = new InfoModel { name = "15550001" }
+                };
+
+                Assert.True(item.Download());
+                Assert.True(SpinWait.SpinUntil(() => item.IsShowDownload, TimeSpan.FromSeconds(30)));
+                Assert.False(item.IsShowProgress);
+                Assert.False(item.IsDownloaded);
+                Assert.Null(item.InfoModel.BackupPath);
+            }
+        }
+
+        /// <summary>The Google stand-in with the account's Android-client password, named to WhatsAppCloud.exe, a program of its own.</summary>
+        private static GoogleStandIn.GoogleStandInServer WhatsAppBackupInDrive()
         {
             // The cache folder is found through WMI on the largest disk, which Mono lacks.
             var cache = typeof(ApplicationTool).GetField("_cachePath", BindingFlags.NonPublic | BindingFlags.Static);
             if (cache.GetValue(null) == null)
                 cache.SetValue(null, Path.Combine(Path.GetTempPath(), "extract-cache"));
-            var item = new GoogleBackupItem(new WhatsAppGoogleBackupClient(), new WhatsAppAccount { Email = GoogleTests.Email, PhoneNumber = "15550001" }, p => { }, p => { })
-            {
-                InfoModel = new InfoModel { name = "15550001" }
-            };
-
-            Assert.False(item.Download());
-            Assert.False(item.IsDownloaded);
-            Assert.True(item.IsShowDownload);
-            Assert.Null(item.InfoModel.BackupPath);
+            var server = GoogleAccount();
+            server.Passwords[GoogleTests.Email] = "secret";
+            Environment.SetEnvironmentVariable("GoogleBaseAddress", server.BaseAddress);
+            return server;
         }
     }
 }

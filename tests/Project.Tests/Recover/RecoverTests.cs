@@ -16,7 +16,6 @@ using PartitionScan.Utilities;
 using Project.AndroidData.Connect;
 using Prism.Events;
 using Prism.Unity;
-using Project.DB.WhatsApp.AndroidEntity;
 using Project.Enums.Data;
 using Project.Tests.Android;
 using Project.Tests.CoreLibs;
@@ -145,10 +144,7 @@ namespace Project.Tests.Recover
         {
             using (var phone = new PhoneStandIn())
             {
-                var db = TestDb.Create(typeof(chat), typeof(jid), typeof(messages), typeof(message_media), typeof(receipts), typeof(group_participants), typeof(call_log), typeof(labels), typeof(labeled_messages));
-                TestDb.Insert(db, "jid", new { _id = 1, user = "4915", server = "s.whatsapp.net", type = 0, raw_string = "4915@s.whatsapp.net" });
-                TestDb.Insert(db, "chat", new { _id = 1, jid_row_id = 1, sort_timestamp = 1000 });
-                TestDb.Insert(db, "messages", new { _id = 1, key_remote_jid = "4915@s.whatsapp.net", key_from_me = 1, key_id = "k1", data = "hello", timestamp = 1000, received_timestamp = 1000, receipt_server_timestamp = -1, media_wa_type = 0 });
+                var db = TestDb.AndroidMsgstore("hello");
                 phone.Write("root/data/data/com.fwhatsapp/databases/msgstore.db", File.ReadAllBytes(db));
                 string address = connected ? phone.HttpAddress : "127.0.0.1:9";
 
