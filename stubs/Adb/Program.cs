@@ -3,6 +3,8 @@
 // Root folder: environment variable PHONE_STANDIN_DIR, else the path written in "phone.dir" beside this program.
 // Layout: <root>/devices/<serial>/{props.txt (key=value), packages.txt, processes.txt ("<name> <rss KB>" a line: the
 // running processes that "shell ps" lists and "am force-stop" ends), state.txt, sdcard/...};
+// "install <file>" registers the package that the file names on a line "package: name='<package>'" (the phone-side
+// app's placeholder, stubs/PhoneAgent/PhoneApp.txt) and refuses a file that names none;
 // forwards go to the agent stand-in whose control port is in <root>/agent.port.
 using System;
 using System.Collections.Generic;
@@ -10,6 +12,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 namespace AdbStandIn
@@ -238,7 +241,10 @@ namespace AdbStandIn
         {
             if (apk == null || !File.Exists(apk.Trim('"')))
                 return Fail("adb: failed to stat " + apk + ": No such file or directory");
-            string package = Path.GetFileNameWithoutExtension(apk.Trim('"'));
+            Match named = Regex.Match(File.ReadAllText(apk.Trim('"')), "^package: name='([^']+)'", RegexOptions.Multiline);
+            if (!named.Success)
+                return Fail("adb: failed to install " + apk + ": Failure [INSTALL_PARSE_FAILED_NOT_APK]");
+            string package = named.Groups[1].Value;
             List<string> packages = Packages(serial);
             if (!packages.Contains(package))
                 File.AppendAllText(Path.Combine(DeviceDir(serial), "packages.txt"), package + "\r\n");

@@ -39,8 +39,9 @@ namespace Project.Tests.Android
         }
 
         /// <summary>
-        /// The connection as the program runs it: "adb devices", the agent app's check and start and the port forwards
-        /// typed into cmd.exe; the phone ends connected with its device info, and unplugging it disconnects it.
+        /// The connection as the program runs it on a phone that lacks the agent app: "adb devices", the app's check,
+        /// install (the placeholder beside the program) and start, and the port forwards typed into cmd.exe; the phone
+        /// ends connected with its device info and the app listed, and unplugging it disconnects it.
         /// </summary>
         [Fact]
         public void PhoneIsConnectedThroughCmdAsTheProgramCallsIt()
@@ -48,7 +49,6 @@ namespace Project.Tests.Android
             using (var phone = new PhoneStandIn())
             using (var gone = new ManualResetEventSlim())
             {
-                phone.Write("packages.txt", DeviceConfig.packageName + "\n");
                 DeviceConnection._adbDevices = new Dictionary<string, AdbDevice>();
                 var failures = new List<ConnectErrorType>();
                 var connected = new List<AdbDevice>();
@@ -64,6 +64,7 @@ namespace Project.Tests.Android
 
                     Assert.Empty(failures);
                     Assert.Equal("SM-G973F", Assert.Single(connected).DeviceInfo.deviceModel);
+                    Assert.Contains(DeviceConfig.packageName, File.ReadAllLines(Path.Combine(phone.Device, "packages.txt")));
                     Directory.Delete(phone.Device, true);
                     Assert.True(gone.Wait(10000));
                 }
