@@ -146,15 +146,15 @@ namespace IPhoneConnector
             {
                 conn_code = AppleMobileDeviceAPI.AMDeviceStartSession(DeviceHandle);
 
-                // This status from starting the session makes the method disconnect and run the
-                // whole check again from the connect step, repeating for as long as that status
-                // keeps coming back.
+                // This status from starting the session makes the method disconnect, connect again
+                // and try starting the session once more.
                 if (conn_code == unchecked((int)0xE800001D))
                 {
                     AppleMobileDeviceAPI.AMDeviceDisconnect(DeviceHandle);
-                    return this.CheckDeviceBackupIsEncrypted();
+                    conn_code = AppleMobileDeviceAPI.AMDeviceConnect(DeviceHandle);
+                    if (conn_code == 0)
+                        conn_code = AppleMobileDeviceAPI.AMDeviceStartSession(DeviceHandle);
                 }
-                else
                 {
                     if (conn_code == 0)
                     {
@@ -434,7 +434,11 @@ namespace IPhoneConnector
             var totalDiskCapacity = AppleMobileDeviceAPI.AMDeviceCopyValue(DeviceHandle, "com.apple.disk_usage", "TotalDiskCapacity");
             FillDictionary("TotalDiskCapacity", totalDiskCapacity);
 
-            var productType = AppleMobileDeviceAPI.AMDeviceCopyValue(DeviceHandle, 0, "ProductType").Replace("\0", "");
+            var productType = AppleMobileDeviceAPI.AMDeviceCopyValue(DeviceHandle, 0, "ProductType");
+            if (!string.IsNullOrEmpty(productType))
+            {
+                productType = productType.Replace("\0", "");
+            }
             FillDictionary("ProductType", productType);
 
             var storeFront = AppleMobileDeviceAPI.AMDeviceCopyValueStr(DeviceHandle, "com.apple.mobile.iTunes.store", "Storefront");
