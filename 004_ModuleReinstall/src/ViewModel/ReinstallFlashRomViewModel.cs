@@ -43,12 +43,12 @@ namespace Module.Reinstall.ViewModel
             _flashRomService.CompleteEvent += _flashRomService_CompleteEvent;
 
             // StartTransfer extracts the ROM and flashes it, which blocks, so it runs away from
-            // the UI thread. The error callback is empty, so an exception there fails silently.
+            // the UI thread. An exception there is reported as a failed run.
             FunctionInvoke.InvokeByThread(() =>
             {
                 StartTransfer();
 
-            }, "Flash_Rom_Thread", error => { });
+            }, "Flash_Rom_Thread", error => { _flashRomService_CompleteEvent(false); });
         }
 
         private void InitUI()
