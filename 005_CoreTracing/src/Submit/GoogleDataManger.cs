@@ -167,7 +167,10 @@ namespace Core.Tracing.Submit
             }
             // The message is queued on the caller thread; the worker threads then either save it
             // or send it.
-            _googleMsgQueue.Enqueue(googleMsgCell);
+            lock (lockQueue)
+            {
+                _googleMsgQueue.Enqueue(googleMsgCell);
+            }
             Thread thread = new Thread(() =>
             {
                 currentTime = DateTime.Now.Ticks / 10000000d;
@@ -185,17 +188,18 @@ namespace Core.Tracing.Submit
                     atomControl.Control = 1;
                     new Thread(() =>
                     {
-                        lock (lockQueue)
+                        while (true)
                         {
-                            while (true)
+                            string googleMsgCell2;
+                            lock (lockQueue)
                             {
                                 if (_googleMsgQueue.Count < 1)
                                 {
                                     break;
                                 }
-                                string googleMsgCell2 = _googleMsgQueue.Dequeue();
-                                SendMsgToGoogle(googleMsgCell2);
+                                googleMsgCell2 = _googleMsgQueue.Dequeue();
                             }
+                            SendMsgToGoogle(googleMsgCell2);
                         }
                         // Reset after the loop, so a message queued between the empty check and
                         // this reset waits for the next send call.
@@ -227,8 +231,7 @@ namespace Core.Tracing.Submit
             string baseParameters = string.Format("v={0}&an={1}&tid={2}&av={3}&cid={4}&t={5}&ua={6}&ul={7}",
                 v, tracker.appName, tracker.trackID, ver, tracker.ComputerID, type, tracker.UserAgent, tracker.CurrentLanguage);
             msg.Append(baseParameters);
-            // A null parameters only skips the custom dimensions; the foreach below still runs
-            // over it.
+            // A null parameters skips both the custom dimensions and the custom parameters below.
             if (parameters != null)
             {
                 AddParameter(msg, "cd1", tracker.TrackSource);
@@ -242,9 +245,12 @@ namespace Core.Tracing.Submit
             }
 
             //自定义参数
-            foreach (var item in parameters)
+            if (parameters != null)
             {
-                AddParameter(msg, item.Key, item.Value);
+                foreach (var item in parameters)
+                {
+                    AddParameter(msg, item.Key, item.Value);
+                }
             }
             //平台信息参数
             DeviceType = "";
@@ -266,14 +272,17 @@ namespace Core.Tracing.Submit
         private void SerializeMsgToFile()
         {
             Queue<string> queue = new Queue<string>();
-            while (true)
+            lock (lockQueue)
             {
-                if (_googleMsgQueue == null || _googleMsgQueue.Count < 1)
+                while (true)
                 {
-                    break;
+                    if (_googleMsgQueue == null || _googleMsgQueue.Count < 1)
+                    {
+                        break;
+                    }
+                    string item = _googleMsgQueue.Dequeue();
+                    queue.Enqueue(item);
                 }
-                string item = _googleMsgQueue.Dequeue();
-                queue.Enqueue(item);
             }
             // Serialize does nothing when the file already exists, so a second save before a
             // reload leaves these messages out.
