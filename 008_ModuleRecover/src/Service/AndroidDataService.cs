@@ -77,6 +77,9 @@ namespace Module.Recover.Service
                 && dataCategory.CategoryType != DataCategory.Data_App_WhatsApp_Attachment)
             {
                 GetDeviceService(dataCategory.CategoryType);
+                if (_device == null && dataCategory.CategoryType != DataCategory.Data_App_Line
+                    && dataCategory.CategoryType != DataCategory.Data_App_WhatsApp)
+                    return;
             }
 
             List<Module.Base.Model.DataDisplayed.DataItemBase> androidComb = null;
@@ -201,8 +204,8 @@ namespace Module.Recover.Service
         /// </summary>
         private List<DataItemBase> QueryPhoto()
         { 
-            // QueryPhoto is the only query that checks for a missing device service. The other
-            // _device-based queries assume it exists.
+            // QueryData already returns before any _device-based query when the device service
+            // is missing.
             if (_device == null) return null;
 
             var defaultImage = ResourceManager.GetImageSourceValue("IMG_Data_FileType_Photo_Grid");
@@ -868,7 +871,7 @@ namespace Module.Recover.Service
                     callEnum = CallEnum.OutGoing;
                     break;
                 case DB.AndroidDataBase.Model.InfomationModel.CallingFlags.Missed:
-                    callEnum = CallEnum.Incoming;
+                    callEnum = CallEnum.Missed;
                     break;
                 case DB.AndroidDataBase.Model.InfomationModel.CallingFlags.Incomming:
                 case DB.AndroidDataBase.Model.InfomationModel.CallingFlags.Rejected:

@@ -98,12 +98,12 @@ namespace Project.Tests.Recover
         }
 
         [Fact]
-        public void NoDevice_TheScanFailsAndTheCategoryStaysEmpty()
+        public void NoDevice_TheScanFindsNothingAndTheCategoryStaysEmpty()
         {
             DeviceConnection._adbDevices = new Dictionary<string, AdbDevice>();
             var category = new DataCategoryBase(DataCategory.Contact);
 
-            Assert.ThrowsAny<Exception>(() => new AndroidDataService(PhoneStandIn.Serial).QueryData(category));
+            new AndroidDataService(PhoneStandIn.Serial).QueryData(category);
             Assert.Empty(category.Child);
         }
 
