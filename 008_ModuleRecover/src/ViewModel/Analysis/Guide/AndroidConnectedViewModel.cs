@@ -37,7 +37,8 @@ namespace Module.Recover.ViewModel.Analysis.Guide
             recoverModuleParameter = _recoverParameterBuilder.Get(base.ModuleParameter);
             // Kept so going back into the extract module can hand it its own parameter instead of
             // the recover one.
-            recoverModuleParameter.ExtractModuleParamwter = base.ModuleParameter;
+            if (!ReferenceEquals(recoverModuleParameter, base.ModuleParameter))
+                recoverModuleParameter.ExtractModuleParamwter = base.ModuleParameter;
             // Deep has no case here, so it submits no page-loaded event.
             switch (recoverModuleParameter.FuntionType)
             {
