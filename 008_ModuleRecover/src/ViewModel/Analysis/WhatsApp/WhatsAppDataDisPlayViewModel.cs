@@ -566,6 +566,7 @@ namespace Module.Recover.ViewModel.Analysis.WhatsApp
                 MemoryStream memoryStream = new MemoryStream();
                 bitmapEncoder.Frames.Add(BitmapFrame.Create(b));
                 bitmapEncoder.Save(memoryStream);
+                memoryStream.Position = 0;
                 bImg.BeginInit();
                 bImg.StreamSource = memoryStream;
                 bImg.EndInit();
