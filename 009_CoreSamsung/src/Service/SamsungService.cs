@@ -79,7 +79,7 @@ namespace Core.Samsung.Service
             // Output with fewer lines makes result[4] throw.
             var result = ExecuteCmd($"samloader.exe -m {_samsungRomModels.First(p => p.CurrentRom).Model} -r {_samsungRomModels.First(p => p.CurrentRom).Region} checkupdate").Split('\n');
             Trace.TraceInformation($"Get Lastest Rom Info : {result[4]}");
-            return result[4];
+            return result[4].TrimEnd('\r');
         }
 
         /// <summary>
