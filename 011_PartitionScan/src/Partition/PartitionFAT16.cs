@@ -26,7 +26,9 @@ namespace PartitionScan.Partition
             FATCount = (int)base.GetInt64FromByte(Head, 16, 1, true);//0x10
             DirectoryRecordCount = base.GetInt64FromByte(Head, 17, 2, true);//0x11
             SectorCountPerFAT = base.GetInt64FromByte(Head, 22, 2, true);//0x16
-            SectorTotalCount = base.GetInt64FromByte(Head, 32, 4, true);//0x20
+            SectorTotalCount = base.GetInt64FromByte(Head, 19, 2, true);//0x13
+            if (SectorTotalCount == 0)
+                SectorTotalCount = base.GetInt64FromByte(Head, 32, 4, true);//0x20
 
             FATBeginSector = ReservedAreaSectorCount;
             RootDirectoryBeginSector = FATBeginSector + FATCount * SectorCountPerFAT;
@@ -108,6 +110,7 @@ namespace PartitionScan.Partition
 0x20,    //文件名　　与07个字节　　同上
 0x20,   //文件名　　与08个字节　　同上
 0x20,   //扩展名　　与10个字节　　同上
+0x20,
 0x10,   //属性　　　与11个字节　　记录文件的属性，为字节型位结构，各位的定义为：00H(读写)，01H(只读)，02H(隐含)，04H(系统)，08H(卷标)，10H(子目录)，20H(档案)。
 0x00,   // Reserved for use by Windows NT.
 0x00,   //文件创建时间的10ms位　　用于对文件创建时间的精确记录
@@ -405,7 +408,7 @@ namespace PartitionScan.Partition
                     document.Name = (Encoding.UTF8.GetString(GetBytes(document.Data, 0, 8)))
                         .TrimEnd();
 
-                document.Extension = Encoding.UTF8.GetString(GetBytes(document.Data, 8, 3));
+                document.Extension = Encoding.UTF8.GetString(GetBytes(document.Data, 8, 3)).TrimEnd();
             }
             else if (document.DocumentType == DirectoryType.Extensions)
             {
@@ -462,8 +465,8 @@ namespace PartitionScan.Partition
                 dir.CreateTime = createTime.Value;
             if (directorys.Count == 1)
             {
-                dir.FileName = directorys[0].Name + "." + directorys[0].Extension?.ToLower();
-                if (dir.FileName == ".")
+                dir.FileName = directorys[0].Name + (string.IsNullOrEmpty(directorys[0].Extension) ? "" : "." + directorys[0].Extension.ToLower());
+                if (string.IsNullOrEmpty(dir.FileName) || dir.FileName == ".")
                     dir.FileName = Guid.NewGuid().ToString("N");
             }
             else
