@@ -84,9 +84,9 @@ namespace Module.Base.Model.DataDisplayed.Data
         public override bool IsMatchSearch(string searchText)
         {
             searchText = searchText.ToLower();
-            // Phone and email values are compared against the lowered text without being lowered
+            // Phone values are compared against the lowered text without being lowered
             // themselves, so case matters for them. A null Value throws.
-            return (NickName?.ToLower().Contains(searchText) ?? false) || PhoneNumber.FirstOrDefault(p => p.Value.Contains(searchText)) != null || Email.FirstOrDefault(p => p.Value.Contains(searchText)) != null;
+            return (NickName?.ToLower().Contains(searchText) ?? false) || PhoneNumber.FirstOrDefault(p => p.Value.Contains(searchText)) != null || Email.FirstOrDefault(p => p.Value.ToLower().Contains(searchText)) != null;
         }
 
         /// <summary>
