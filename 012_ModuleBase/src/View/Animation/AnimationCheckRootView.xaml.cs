@@ -15,6 +15,7 @@ namespace Module.Base.View.Animation
         /// </summary>
         private bool _isToBottom;
         private bool _isStop;
+        private int _generation;
 
         public AnimationCheckRootView()
         {
@@ -32,6 +33,7 @@ namespace Module.Base.View.Animation
         private void AnimationCheckRootView_Loaded(object sender, RoutedEventArgs e)
         {
             _isStop = false;
+            _generation++;
             StartAnimation();
         }
 
@@ -59,7 +61,8 @@ namespace Module.Base.View.Animation
             Storyboard.SetTargetProperty(da, new PropertyPath("RenderTransform.Children[1].Y"));
             sb.Children.Add(da);
 
-            sb.Completed += Sb_Completed;
+            var generation = _generation;
+            sb.Completed += (s, args) => { if (generation == _generation) Sb_Completed(s, args); };
 
             sb.Begin();
         }
