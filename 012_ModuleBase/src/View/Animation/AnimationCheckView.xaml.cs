@@ -15,12 +15,13 @@ namespace Module.Base.View.Animation
     public partial class AnimationCheckView : UserControl
     {        
         /// <summary>
-        /// Set on unload; stops new images and unhooks the timer on its next tick.
+        /// Set on unload; stops new images.
         /// </summary>
         private Boolean _isStop;
         private readonly ImageSource _img1;
         private readonly ImageSource _img2;
         private readonly ImageSource _img3;
+        private DispatcherTimer _timer;
         
         public AnimationCheckView()
         {
@@ -36,16 +37,18 @@ namespace Module.Base.View.Animation
         private void AnimationCheckView_Unloaded(object sender, RoutedEventArgs e)
         {
             _isStop = true;
+            _timer?.Stop();
         }
 
         private void AnimationCheckView_Loaded(object sender, RoutedEventArgs e)
         {
             _isStop = false;
             StartAnimation();
-            // A new timer is made on every load; a tick after unload only removes its handler.
-            var dt = new DispatcherTimer { Interval = TimeSpan.FromSeconds(1.2) };
-            dt.Tick += DispatcherTimer_Tick;
-            dt.Start();
+            // A new timer is made on every load; the previous one is stopped first and on unload.
+            _timer?.Stop();
+            _timer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(1.2) };
+            _timer.Tick += DispatcherTimer_Tick;
+            _timer.Start();
         }
 
         private void DispatcherTimer_Tick(object sender, EventArgs e)
