@@ -108,6 +108,10 @@ namespace Module.Base.View.Animation.AnimationControl
         }
         private static void OnPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
+            if (GetPropertyPath(d) == null)
+            {
+                return;
+            }
             new SlideAnimation(d);
         }
 
@@ -170,6 +174,7 @@ namespace Module.Base.View.Animation.AnimationControl
 
         private void Sb_Completed(object sender, EventArgs e)
         {
+            addedTime = 0;
             Storyboard sb = new Storyboard();
             var animation = CreateAnimation();
             sb.Children.Add(animation);
