@@ -143,8 +143,11 @@ namespace Module.Base.View.Animation
 			Storyboard.SetTarget(opacityAnimation, bubble);
 			Storyboard.SetTargetProperty(opacityAnimation, new PropertyPath(UIElement.OpacityProperty));
 			sb.Children.Add(opacityAnimation);
-			// The bubble stays in WareGrid after its storyboard ends; Children grows by one per
-			// tick while loaded.
+			// The bubble is removed from WareGrid once its storyboard ends.
+			sb.Completed += delegate
+			{
+				WareGrid.Children.Remove(bubble);
+			};
 			bubble.BeginStoryboard(sb, HandoffBehavior.SnapshotAndReplace, isControllable: true);
 		}
 
