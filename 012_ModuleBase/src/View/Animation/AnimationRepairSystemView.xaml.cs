@@ -67,7 +67,7 @@ namespace Module.Base.View.Animation
 				},
 				RepeatBehavior = RepeatBehavior.Forever
 			};
-			storyboard.Begin(framework);
+			storyboard.Begin(framework, true);
 			return storyboard;
 		}
 
