@@ -331,6 +331,8 @@ namespace Module.Base.ViewModel.CommonControl.DataDisplayed
                             tool = new SemaphoreTool(0, 4);
                             break;
                     }
+                    do
+                    {
                     while (WaitLoadThumbnailList.TryPop(out data))
                     {
                         // Checked between items so that leaving the page stops the queue within
@@ -381,10 +383,11 @@ namespace Module.Base.ViewModel.CommonControl.DataDisplayed
 
                     // The worker keeps its flag set until every queued task is done, so a new
                     // worker is not started while loads from this one are still running.
-                    while (tool.IsAllFinished == false)
+                    while (tool.IsAllFinished == false && WaitLoadThumbnailList.IsEmpty)
                     {
                         System.Threading.Thread.Sleep(500);
                     }
+                    } while (WaitLoadThumbnailList.IsEmpty == false || tool.IsAllFinished == false);
 
                     isLoadingThumbnial = false;
                 }, "LoadThumbnial");
