@@ -106,7 +106,7 @@ namespace Module.Base.ViewModel.CommonControl
         private void OnLanguageChanged()
         {
             // 多语言会被绑定，这里只需要刷新
-            SetProperty(ref titleKey, titleKey);
+            RaisePropertyChanged(nameof(TitleKey));
         }
 
         /// <summary>
