@@ -302,8 +302,7 @@ namespace Module.Base.ViewModel.DialogWindow
         }
 
         /// <summary>
-        /// Shows the prompt on the UI thread and sets res, but returns false whatever the user
-        /// picks.
+        /// Shows the prompt on the UI thread and returns the user's choice stored in res.
         /// </summary>
         private bool CreateNoRestoreDialog()
         {
@@ -320,7 +319,7 @@ namespace Module.Base.ViewModel.DialogWindow
                 subtext.Text = GetResourceValue("AndroidWhatspp_Restore_alertSubTitle1");
                 res = OpenConfirmationWindow(subtext, title, ConfirmWindowButtonType.OkandCancel);
             });
-            return false;
+            return res;
         }
 
         /// <summary>
