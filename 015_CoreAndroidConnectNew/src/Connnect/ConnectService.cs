@@ -61,7 +61,8 @@ namespace Core.AndroidConnect.New.Connnect
 
 			// DeviceExist may rewrite serialNumber with the exact spelling from "adb devices". The
 			// later dictionary lookups depend on that spelling.
-			if (DeviceExist(vid, pid, ref serialNumber))
+			bool listed;
+			if (DeviceExist(vid, pid, ref serialNumber, out listed))
 			{
 				if (AppExist(serialNumber))
 				{
@@ -110,7 +111,7 @@ namespace Core.AndroidConnect.New.Connnect
 					DeviceConnection.OnDeviceConnectFailed(ConnectErrorType.AppMonitorInstallFailed);
 				}
 			}
-			else
+			else if (!listed)
 			{
 				DriverService driverService = new DriverService();
 				if (!driverService.Check())
@@ -187,8 +188,9 @@ namespace Core.AndroidConnect.New.Connnect
 		/// adb设备是否存在
 		/// </summary>
 		/// <returns></returns>
-		private bool DeviceExist(string vid, string pid, ref string serialNumber)
+		private bool DeviceExist(string vid, string pid, ref string serialNumber, out bool listed)
 		{
+			listed = false;
 			string adbDevices = ExecuteCmd("adb devices");
 			// Case-insensitive substring match, so a serial that is a prefix of another device's
 			// serial also matches.
@@ -201,17 +203,20 @@ namespace Core.AndroidConnect.New.Connnect
 						// Expects the "serial<TAB>state" format. A matching line with no tab
 						// throws IndexOutOfRange.
 						serialNumber = deviceString.Split('\t')[0].Trim();
+						listed = true;
 						string deviceStatus = deviceString.Split('\t')[1].Trim();
 						if (deviceStatus == "unauthorized")
 						{
 							DeviceConnection.OnDeviceConnectFailed(ConnectErrorType.DeviceUnauthorized);
+							return false;
 						}
 						else if (deviceStatus == "offline")
 						{
 							DeviceConnection.OnDeviceConnectFailed(ConnectErrorType.DeviceOffline);
 							// Kills every adb.exe process on the machine, so other adb users lose
-							// their server too. The device is still reported as existing.
+							// their server too. The device is reported as not existing.
 							KillProcess("adb.exe");
+							return false;
 						}
 						break;
 					}
