@@ -149,7 +149,9 @@ namespace Core.AndroidConnect.New
 
         internal static bool OnDeviceConnectFailed(ConnectErrorType errorModel)
         {
-            // Invoked without a null check, so calling this with no subscriber throws.
+            // With no subscriber the failure counts as not handled and false is returned.
+            if (Instance.DeviceConnectFailedEvent == null)
+                return false;
             return Instance.DeviceConnectFailedEvent(errorModel);
         }
 
