@@ -9,8 +9,8 @@ namespace Core.AndroidConnect.New.Driver
     internal static class ProcessTool
     {
         /// <summary>
-        /// Standard output is read fully before standard error, so a child that fills the error
-        /// pipe first can block both sides.
+        /// Standard error is read in the background while standard output is read, so neither
+        /// pipe can fill and block the child.
         /// </summary>
         internal static string RunProcessWidthOutput(string startupExePath, string argument)
         {
@@ -33,8 +33,9 @@ namespace Core.AndroidConnect.New.Driver
                         }
                 };
                 process.Start();
+                var errorTask = process.StandardError.ReadToEndAsync();
                 output = process.StandardOutput.ReadToEnd();
-                string error = process.StandardError.ReadToEnd();
+                string error = errorTask.Result;
                 if (!string.IsNullOrEmpty(error))
                 {
                     Trace.TraceError("run <" + startupExePath + "> return error: " + error);
