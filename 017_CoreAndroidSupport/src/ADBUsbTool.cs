@@ -69,6 +69,10 @@ namespace Core.AndroidSupport
                     content = sr.ReadToEnd();
                     sr.Close();
                     fs.Close();
+                    if (content.Length == 0)
+                    {
+                        content = "\r\n";
+                    }
                 }
             }
             catch (Exception ex)
@@ -79,8 +83,7 @@ namespace Core.AndroidSupport
 
             }
 
-            // An empty existing file also lands here, so a vendor is never appended to an empty
-            // file.
+            // An empty existing file is read as a single line break, so it does not land here.
             if (string.IsNullOrEmpty(content))
             {
                 return -1;
@@ -210,7 +213,7 @@ namespace Core.AndroidSupport
                     // Only CRLF separates lines, so a file with bare LF endings is read as one
                     // line and the vendor is never found in it, which makes it get appended again.
                     string[] lines = usbContent.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-                    if (lines != null && lines.Length > 0)
+                    if (lines != null)
                     {
 
                         bool isTrust = false;
@@ -238,6 +241,10 @@ namespace Core.AndroidSupport
                                 // existing entries.
                                 FileStream fs = new FileStream(file, FileMode.Append, FileAccess.Write);
                                 StreamWriter sw = new StreamWriter(fs);
+                                if (!usbContent.EndsWith("\n"))
+                                {
+                                    sw.WriteLine();
+                                }
                                 sw.WriteLine(vid);
                                 sw.Close();
                                 fs.Close();
