@@ -1076,11 +1076,18 @@ namespace Core.AndroidSupport.AdbTool
                 p.StartInfo.WorkingDirectory = AaptHelper.GetStartupPath();
                 p.Start();
                 p.StandardInput.AutoFlush = true;
-                // stdout is read fully before stderr, so a child that fills the stderr pipe first
-                // can block; the milliseconds argument is not used.
-                returnResult = p.StandardOutput.ReadToEnd();
-                string outputInfo = p.StandardError.ReadToEnd();
-                p.WaitForExit();
+                // stdout and stderr are read together; the child is killed if it outlives the
+                // milliseconds argument.
+                var outTask = p.StandardOutput.ReadToEndAsync();
+                var errTask = p.StandardError.ReadToEndAsync();
+                if (!p.WaitForExit(milliseconds))
+                {
+                    try { p.Kill(); } catch (Exception) { }
+                }
+                if (outTask.Wait(milliseconds))
+                {
+                    returnResult = outTask.Result;
+                }
                 p.Close();
             }
             catch (Exception exx) { }
