@@ -49,8 +49,9 @@ namespace Core.AndroidSupport.Communicate.Apk
                     // One request per package with a 10000 ms timeout, so deleting many packages
                     // costs one round trip each.
                     var deleteResult = JsonConvert.DeserializeObject<HttpDeleteApkResultTrack>(RequestHttpData(requestUrl, 10000, "POST", strContent, true));
-                    // When the reply cannot be parsed, result keeps the previous package's value,
-                    // so the "ok" check below can repeat that package's outcome.
+                    // When the reply cannot be parsed, result falls back to "-1", so the "ok"
+                    // check below counts this package as a failure.
+                    result = "-1";
                     if (deleteResult != null)
                     {
                         result = deleteResult.result;
