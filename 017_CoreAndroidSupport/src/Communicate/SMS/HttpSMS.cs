@@ -195,8 +195,9 @@ namespace Core.AndroidSupport.Communicate.SMS
                     this.OnSingleTransferItemEvent(tmpPhotoData.threadsname);
                     string nodelist = JsonConvert.SerializeObject(tmpPhotoData);
                     string requestURL = string.Format(AdHttpRequestURLManager.getInstance().requestSMSInsertURL, _requestIP);
-                    result = RequestHttpData(requestURL, 10000, "POST", nodelist, true);
-                    HttpInsertSMSResultTrack node = JsonConvert.DeserializeObject<HttpInsertSMSResultTrack>(result);
+                    string reply = RequestHttpData(requestURL, 10000, "POST", nodelist, true);
+                    if (result != "0000") result = reply;
+                    HttpInsertSMSResultTrack node = JsonConvert.DeserializeObject<HttpInsertSMSResultTrack>(reply);
 
                     if (node != null && node.result)
                     {
@@ -533,9 +534,9 @@ namespace Core.AndroidSupport.Communicate.SMS
                             }
                         }
 
-                        // Throws if a thread's smsList is null; the exception reaches Import's
-                        // catch, which marks threads from index 0 as failed.
-                        if (a.smsList.Count == 0)
+                        // A thread left with no messages is dropped; a thread with a null smsList
+                        // is kept.
+                        if (a.smsList != null && a.smsList.Count == 0)
                         {
                             return true;
                         }
