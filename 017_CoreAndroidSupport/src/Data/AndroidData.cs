@@ -41,8 +41,7 @@ namespace Core.AndroidSupport.Data
             return _service;
         }
         /// <summary>
-        /// Queries again on each call and merges into the existing object, so repeated lists add
-        /// SMS entries again.
+        /// Queries again on each call; each requested category's list is replaced by the new reply.
         /// </summary>
         public SELLEVEXDevice GetDataService(List<DataCategory> dataTypes)
         {
@@ -123,6 +122,22 @@ namespace Core.AndroidSupport.Data
             autoEvent.WaitOne();
         }
 
+        private void ClearCategory(DataCategory dataType)
+        {
+            switch (dataType)
+            {
+                case DataCategory.Apk: _service.Apk.Clear(); break;
+                case DataCategory.Document: _service.Document.Clear(); break;
+                case DataCategory.Account: case DataCategory.Calendar: _service.Account.Clear(); break;
+                case DataCategory.CallLog: _service.CallContact.Clear(); break;
+                case DataCategory.Contact: _service.Contact.Clear(); break;
+                case DataCategory.Music: _service.Audio.Clear(); break;
+                case DataCategory.Photo: _service.Album.Clear(); break;
+                case DataCategory.Video: _service.Video.Clear(); break;
+                case DataCategory.Ringtone: _service.Ringtone.Clear(); break;
+            }
+        }
+
         /// <summary>
         /// All changes to _service and every event raise happen under _lockInit, so merges never
         /// overlap; subscribers run on worker threads while that lock is held.
@@ -133,11 +148,11 @@ namespace Core.AndroidSupport.Data
             {
                 lock (_lockInit)
                 {
-                    // SMS bypasses HttpBackup and is appended to SmsChat, so calling it twice
-                    // doubles the entries.
+                    // SMS bypasses HttpBackup; SmsChat is refilled on each call.
                     var smschat = (new AndroidMessage(_deiviceIP)).GetMessage();
                     if (_service == null)
                         _service = new SELLEVEXDevice();
+                    _service.SmsChat.Clear();
                     _service.SmsChat.AddRange(smschat);
                     if (QueryCompletedEvent != null)
                     {
@@ -156,12 +171,15 @@ namespace Core.AndroidSupport.Data
                 return;
             lock (_lockInit)
             {
-                // The first reply becomes the object and later ones merge into it; with protobuf
-                // MergeFrom, repeated fields are appended.
+                // The first reply becomes the object; later ones merge into it after the category's
+                // own list is cleared, since protobuf MergeFrom appends repeated fields.
                 if (_service == null)
                     _service = SELLEVEXDevice.Parser.ParseFrom(dataBytes);
                 else
+                {
+                    ClearCategory(dataType);
                     _service.MergeFrom(SELLEVEXDevice.Parser.ParseFrom(dataBytes));
+                }
                 switch (dataType)
                 {
                     case DataCategory.Apk:
