@@ -61,21 +61,16 @@ namespace Core.AndroidSupport
             // With no callback set (before Start or after Stop), devices are neither reported nor
             // recorded.
             if (_deviceComming == null) return;
-            // Known deviceIds are only reported, not updated, so the stored entry keeps its first
-            // ip and state; a device that keeps its new ip is reported again on every message.
+            // Known deviceIds are updated and reported once when their ip or state changes.
             if (_devices.ContainsKey(connectData.deviceId))
             {
                 ConnectData cd;
                 if (_devices.TryGetValue(connectData.deviceId, out cd))
                 {
-                    if (!cd.ip.Equals(connectData.ip))
+                    if (!cd.ip.Equals(connectData.ip) || cd.connected != connectData.connected)
                     {
-                        // If both ip and state changed, the callback fires twice for one message.
-                        _deviceComming?.Invoke(connectData);//wifi连接主机变化
-                    }
-                    if (cd.connected != connectData.connected)
-                    {
-                        _deviceComming?.Invoke(connectData);//状态发生变化
+                        _devices[connectData.deviceId] = connectData;
+                        _deviceComming?.Invoke(connectData);//wifi连接主机变化 / 状态发生变化
                     }
                 }
                 return;
