@@ -64,13 +64,14 @@ namespace Core.AndroidSupport
             {
                 return "0000";
             }
-            // findstr matches the port anywhere in a line, so any line containing those digits can
-            // match, not just the local port column.
-            string cmd = string.Format("netstat -ano | findstr \"{0}\"", adbPort);
+            this.processID = "";
+            this.processName = "";
+            // findstr matches the port only when it follows a colon and ends the address column.
+            string cmd = string.Format("netstat -ano | findstr /C:\":{0} \"", adbPort);
             this.SyncCmdExcute(cmd, false);
             if (!string.IsNullOrEmpty(this.processID))
             {
-                string cmd1 = string.Format("tasklist | findstr \"{0}\"", this.processID);
+                string cmd1 = string.Format("tasklist /FI \"PID eq {0}\" /NH", this.processID);
                 this.SyncCmdExcute(cmd1, true);
                 for (int i = 0; i < 5; i++)
                 {
