@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Threading.Tasks;
 using selleVexTrace = System.Diagnostics.Trace;
 
 namespace Core.AndroidSupport.Logcat
@@ -45,7 +46,7 @@ namespace Core.AndroidSupport.Logcat
         /// </summary>
         private void AsyncCmdExcute(string paramsStr)
         {
-            using (Process p = new Process())
+            Process p = new Process();
             {
                 p.StartInfo = new ProcessStartInfo
                          {
@@ -62,9 +63,9 @@ namespace Core.AndroidSupport.Logcat
                 p.StandardInput.WriteLine(paramsStr);
                 p.BeginOutputReadLine();
                 p.StandardInput.WriteLine("exit");
-                // Close releases the process handle; output read asynchronously after this point
-                // may be lost.
-                p.Close();
+                // Close releases the process handle once cmd has exited and its output is drained,
+                // without blocking the caller.
+                Task.Run(() => { p.WaitForExit(); p.Close(); });
             }
         }
     }
