@@ -694,9 +694,10 @@ namespace Core.AndroidSupport.MonitorDevice
         if (text2 == "INSTALL_FAILED_USER_RESTRICTED" && ARInstallAPKDeniedEvent != null && ARInstallAPKDeniedEvent(deviceInfo.DeviceName))
         {
           InstallOrUpdateApk(deviceInfo, ref isInstallApk);
+          return;
         }
-        // A restricted result contains "INSTALL_", so the failure event fires even after an
-        // approved retry above.
+        // A restricted result contains "INSTALL_", so the failure event fires here unless an
+        // approved retry returned above.
         if (text2 == "DEFAULT" || text2.Contains("INSTALL_"))
         {
           ARInstallAPKFailedEvent?.Invoke();
