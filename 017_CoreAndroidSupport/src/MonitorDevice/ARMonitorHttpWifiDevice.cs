@@ -202,7 +202,10 @@ namespace Core.AndroidSupport.MonitorDevice
                     AndroidHttpWifiResponseTrack responseEntity = null;
                     do
                     {
-                        System.Threading.Thread.Sleep(spanTime);
+                        if (cancelToken.WaitHandle.WaitOne(spanTime))
+                        {
+                            return;
+                        }
                         HttpReqNetClient httpReqNetClient = new HttpReqNetClient(string.Format(AdHttpRequestURLManager.getInstance().requestWIFIURL, qTrack), "GET");
                         httpReqNetClient.ContentType("application/json");
                         httpReqNetClient.AddHead("access-control-allow-origin", "*");
@@ -284,6 +287,11 @@ namespace Core.AndroidSupport.MonitorDevice
                             }
                         }
                     } while (totalTimes-- > 0);
+
+                    if (cancelToken.IsCancellationRequested)
+                    {
+                        return;
+                    }
 
                     // Reached after a connect, a failed network check or a timeout; in every case
                     // the QR code is cleared and reported invalid so a new one is requested.
