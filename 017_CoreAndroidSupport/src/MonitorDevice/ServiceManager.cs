@@ -20,6 +20,7 @@ namespace Core.AndroidSupport.MonitorDevice
         System.Timers.Timer dTimer;
 
         private int ConnectCount = 0;
+        private int readyRaised = 0;
    
         public ServiceManager(ARDeviceInfo deviceInfo)
         {
@@ -75,6 +76,7 @@ namespace Core.AndroidSupport.MonitorDevice
                 // argument.
                 cmd = string.Format("-s \"{0}\" logcat -s calriVioADB", currentSerialNumber.Replace("\"", ""));
             }
+            System.Threading.Interlocked.Exchange(ref readyRaised, 0);
             shellCmd = new ShellCmd();
             shellCmd.cmdResultEvent += shellCmd_cmdResultEvent;
             shellCmd.AsyncCmdExcute(adbpath, cmd);
@@ -94,6 +96,10 @@ namespace Core.AndroidSupport.MonitorDevice
             if (dTimer != null)
             {
                 dTimer.Close();
+            }
+            if (System.Threading.Interlocked.Exchange(ref readyRaised, 1) != 0)
+            {
+                return;
             }
             SocketPrepareCompleteEvent?.Invoke(this);
         }
@@ -120,7 +126,7 @@ namespace Core.AndroidSupport.MonitorDevice
             }
         }
         /// <summary>
-        /// This and the timer can both raise the ready event, so handlers may get it twice.
+        /// This and the timer can both reach here; only the first of them raises the ready event.
         /// </summary>
         public void CalriVioAppServerStarted()
         {
@@ -131,6 +137,10 @@ namespace Core.AndroidSupport.MonitorDevice
             if (this.shellCmd != null)
             {
                 this.shellCmd.cmdResultEvent -= this.shellCmd_cmdResultEvent;
+            }
+            if (System.Threading.Interlocked.Exchange(ref readyRaised, 1) != 0)
+            {
+                return;
             }
             SocketPrepareCompleteEvent?.Invoke(this);
         }
