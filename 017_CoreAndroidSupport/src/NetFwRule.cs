@@ -14,9 +14,9 @@ namespace Core.AndroidSupport
         public string RemotePorts { get; set; }
 
         /// <summary>
-        /// Defaults are cast to the firewall enums: Direction 3, Protocol 256, Action 1.
+        /// Defaults are cast to the firewall enums: Direction 1 (inbound), Protocol 256, Action 1.
         /// </summary>
-        public int Direction { get; set; } = 3;
+        public int Direction { get; set; } = (int)NET_FW_RULE_DIRECTION_.NET_FW_RULE_DIR_IN;
         public int Protocol { get; set; } = 256;
         public int Action { get; set; } = 1;
         public bool Enabled { get; set; } = true;
@@ -51,9 +51,13 @@ namespace Core.AndroidSupport
             firewallRule.Name = netFw.Name;
             firewallRule.Description = netFw.Description;
 
-            // Local and remote addresses and ports are never copied onto the COM rule.
+            // Local and remote addresses and ports are copied onto the COM rule when set.
             firewallRule.Direction = (NET_FW_RULE_DIRECTION_)netFw.Direction;
             firewallRule.Protocol = netFw.Protocol;
+            if (!string.IsNullOrEmpty(netFw.LocalAddresses)) firewallRule.LocalAddresses = netFw.LocalAddresses;
+            if (!string.IsNullOrEmpty(netFw.RemoteAddresses)) firewallRule.RemoteAddresses = netFw.RemoteAddresses;
+            if (!string.IsNullOrEmpty(netFw.LocalPorts)) firewallRule.LocalPorts = netFw.LocalPorts;
+            if (!string.IsNullOrEmpty(netFw.RemotePorts)) firewallRule.RemotePorts = netFw.RemotePorts;
             firewallRule.ApplicationName = netFw.ApplicationName;
             firewallRule.Action = (NET_FW_ACTION_)netFw.Action;
             firewallRule.Enabled = netFw.Enabled;

@@ -16,6 +16,10 @@ namespace NetFwTypeLib
         string Description { get; set; }
         string ApplicationName { get; set; }
         int Protocol { get; set; }
+        string LocalAddresses { get; set; }
+        string RemoteAddresses { get; set; }
+        string LocalPorts { get; set; }
+        string RemotePorts { get; set; }
         NET_FW_RULE_DIRECTION_ Direction { get; set; }
         bool Enabled { get; set; }
         NET_FW_ACTION_ Action { get; set; }
