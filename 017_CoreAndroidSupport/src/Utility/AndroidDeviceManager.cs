@@ -256,8 +256,11 @@ namespace Core.AndroidSupport.Utility
                 for (int i = 0; i < ConnectedDevices.Count; i++)
                 {
                     var connectedipPortAddress = ConnectedDevices[i].IPAddressPort != null ? ConnectedDevices[i].IPAddressPort.ToLower() : "";
-                    // An empty stored address gives Substring(0, -1), which throws; the catch ends
-                    // the whole search and returns null, even if a later entry would match.
+                    // An entry with no stored address cannot match and is skipped.
+                    if (connectedipPortAddress.Length == 0)
+                    {
+                        continue;
+                    }
                     connectedipPortAddress = connectedipPortAddress.Substring(0, connectedipPortAddress.Length - 1);
                     var ipAddressPort = iPAddressPort.ToLower().Substring(0, iPAddressPort.Length - 1);
                     if (connectedipPortAddress == ipAddressPort)
