@@ -74,7 +74,10 @@ namespace Core.Google.Account
 
             // The indexer adds a new entry or overwrites the existing one for the same email, so
             // duplicates never throw.
-            _accounts[email] = accountAuth;
+            lock (_accounts)
+            {
+                _accounts[email] = accountAuth;
+            }
         }
 
         /// <summary>
@@ -88,7 +91,10 @@ namespace Core.Google.Account
                 return;
             }
 
-            _accounts.Remove(email);
+            lock (_accounts)
+            {
+                _accounts.Remove(email);
+            }
         }
 
         /// <summary>
@@ -104,9 +110,12 @@ namespace Core.Google.Account
                 return (null);
             }
 
-            if (_accounts.ContainsKey(email))
+            lock (_accounts)
             {
-                return (_accounts[email]);
+                if (_accounts.ContainsKey(email))
+                {
+                    return (_accounts[email]);
+                }
             }
 
             return (null);
