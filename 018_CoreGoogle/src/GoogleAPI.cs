@@ -4,7 +4,7 @@ namespace Core.Google
 {
 	/// <summary>
 	/// Endpoint constants for the account, contacts and photos services. Entries containing {0} are
-	/// format strings that need an album id passed through string.Format before use.
+	/// format strings that need an album or contact id passed through string.Format before use.
 	/// </summary>
 	class GoogleAPI
 	{
@@ -25,13 +25,13 @@ namespace Core.Google
 		public const string Contact_Create = "https://people.googleapis.com/v1/people:createContact";
 
 		// Delete a contact person. Any non-contact data will not be deleted.
-		public const string Contact_Delete = "https://people.googleapis.com/v1/people/me:deleteContact";
+		public const string Contact_Delete = "https://people.googleapis.com/v1/people/{0}:deleteContact";
 
 		// Delete a contact's photo.
 		public const string Contact_DeletePhoto = "https://people.googleapis.com/v1/people/me:deleteContactPhoto";
 
 		// Update contact data for an existing contact person. Any non-contact data will not be modified
-		public const string Contact_Update = "https://people.googleapis.com/v1/people/me:updateContact";
+		public const string Contact_Update = "https://people.googleapis.com/v1/people/{0}:updateContact";
 
 		// Update a contact's photo
 		public const string Contact_UpdatePhoto = "https://people.googleapis.com/v1/people/me:updateContactPhoto";
