@@ -88,7 +88,7 @@ namespace Update.Utilities
                   Thread.Sleep(500);
 
                   DirectoryInfo tagDirInfo = new DirectoryInfo(tagDirPath);
-                  if ((tagDirInfo.GetFiles().Length + tagDirInfo.GetDirectories().Length) == 0)
+                  if ((tagDirInfo.GetFiles().Length + tagDirInfo.GetDirectories().Length - (Directory.Exists(srcDirPath) ? 1 : 0)) == 0)
                   {
                      LogMesage.Instance.Write("extract failed, <" + tagDirPath + ">'s child is empty");
                      result = false;
@@ -151,7 +151,12 @@ namespace Update.Utilities
             proc.OutputDataReceived += Proc_OutputDataReceived;
             proc.BeginOutputReadLine();
             proc.WaitForExit();
-            isOk = true;
+            isOk = proc.ExitCode == 0;
+            if (!isOk)
+            {
+               builder.Append("7z.exe exit code: " + proc.ExitCode);
+               builder.Append("\r\n");
+            }
          }
          catch (Exception ex)
          {
