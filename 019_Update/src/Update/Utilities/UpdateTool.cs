@@ -287,6 +287,7 @@ namespace Update.Utilities
             if (prot.ProcessName.ToString().ToLower() == processname.ToLower())
             {
                prot.Kill();
+               prot.WaitForExit();
             }
          }
       }
