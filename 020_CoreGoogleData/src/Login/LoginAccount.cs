@@ -43,8 +43,8 @@ namespace Core.Google.Data.Login
         /// </summary>
         public void LoginGoogle()
         {
-            // StartNew with an async lambda yields a task wrapping a task, and nothing awaits it,
-            // so exceptions raised in here reach no caller.
+            // StartNew with an async lambda yields a task wrapping a task; it is unwrapped so that
+            // exceptions raised in here are reported through LoginResult.
             Task.Factory.StartNew(async () =>
             {
                 var account = new AccountAuth();
@@ -81,7 +81,7 @@ namespace Core.Google.Data.Login
                     AccountManage.getinstance().cloudUserDic.Add(userInfo.email, model);
                 }
                 LoginResult?.Invoke(true, model);
-            });
+            }).Unwrap().ContinueWith(t => LoginResult?.Invoke(false, null), TaskContinuationOptions.OnlyOnFaulted);
         }
 
 
