@@ -53,6 +53,7 @@ namespace Core.Google.Data.Model.calendar
         public string etag { get; set; }
         public string nextSyncToken { get; set; }
         public string pageToken { get; set; }
+        public string nextPageToken { get { return pageToken; } set { pageToken = value; } }
         public List<ItemsItem> items { get; set; }
     }
 }
