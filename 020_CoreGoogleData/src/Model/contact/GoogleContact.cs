@@ -153,9 +153,10 @@ namespace Core.Google.Data.Model.contact
                         {
                             foreach (GroupEntryItem groupEntryItem in groupEntryItemList)
                             {
-                                // An entry without a system-group marker throws here, and the
-                                // catch then returns null for the whole lookup.
-                                if (groupEntryItem.gContactsystemGroup.id.ToLower().Equals("contacts"))
+                                // An entry without a system-group marker is a user-made group
+                                // and is skipped.
+                                if (groupEntryItem.gContactsystemGroup != null
+                                    && groupEntryItem.gContactsystemGroup.id.ToLower().Equals("contacts"))
                                 {
                                     return groupEntryItem.id.id;
                                 }
