@@ -1,3 +1,4 @@
+using System;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Runtime.Serialization;
@@ -143,11 +144,31 @@ namespace Core.Google.Data.Model.contact
     public class Address
     {
         [DataMember(Name = "gd$formattedAddress")]
+        [JsonConverter(typeof(FormattedTextConverter))]
         public string formattedAddressString { get; set; }
         [DataMember(Name = "rel")]
         public string rel{ get; set; }
         [DataMember(Name = "primary")]
         public bool primary { get; set; }
+
+        private class FormattedTextConverter : JsonConverter
+        {
+            public override bool CanConvert(Type objectType)
+            {
+                return objectType == typeof(string);
+            }
+
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+            {
+                JToken token = JToken.Load(reader);
+                return token.Type == JTokenType.Object ? (string)token["$t"] : (string)token;
+            }
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+            {
+                writer.WriteValue((string)value);
+            }
+        }
     }
     [DataContract]
     public class Website
