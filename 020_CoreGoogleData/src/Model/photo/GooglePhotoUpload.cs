@@ -118,6 +118,13 @@ namespace Core.Google.Data.Model.photo
                             offset,
                             lastBuffer,
                             true);
+                        if (httpRespData.HttpStatusCode != HttpStatusCode.OK)
+                        {
+                            System.Diagnostics.Trace.TraceInformation("Photo To Google Upload Chunk Fail. HttpCode: " + (int)httpRespData.HttpStatusCode);
+                            progressData.State = TaskState.failed;
+                            onProgress?.Invoke(progressData);
+                            return null;
+                        }
                         offset = offset + lastChunkSize;
                         // The body of the finalizing response is the upload token, and that token
                         // is passed straight to batchCreate.
@@ -135,11 +142,18 @@ namespace Core.Google.Data.Model.photo
                         // The same buffer is reused for each full chunk, which is fine because
                         // each chunk's send is awaited before the next read.
                         fs.Read(bufferByte, 0, ChunkSize);
-                        await uploadBlock(httpCURD,
+                        HttpRespData chunkRespData = await uploadBlock(httpCURD,
                             uploadUrl,
                             offset,
                             bufferByte,
                             false);
+                        if (chunkRespData.HttpStatusCode != HttpStatusCode.OK)
+                        {
+                            System.Diagnostics.Trace.TraceInformation("Photo To Google Upload Chunk Fail. HttpCode: " + (int)chunkRespData.HttpStatusCode);
+                            progressData.State = TaskState.failed;
+                            onProgress?.Invoke(progressData);
+                            return null;
+                        }
                             
                         offset = offset + ChunkSize;
                         progressData.Received = offset;
