@@ -61,12 +61,11 @@ namespace Core.Google.Data.QueryData
                     CalendarList.Datas = new List<GoogleCalendarEntity>();
                 }
                 GoogleCalendar googleCalendar = new GoogleCalendar();
-                PageQuery query;
+                PageQuery query = new PageQuery();
+                query.Limit = 100;
                 do
                 {
-                    query = new PageQuery();
-                    query.Limit = 100;
-                    PageListData<GoogleCalendarEntity> calendarList = await googleCalendar.PageList(auth, new PageQuery());
+                    PageListData<GoogleCalendarEntity> calendarList = await googleCalendar.PageList(auth, query);
                     if (calendarList != null && calendarList.Datas != null)
                     {
                         foreach (GoogleCalendarEntity calendar in calendarList.Datas)
@@ -80,6 +79,7 @@ namespace Core.Google.Data.QueryData
                         }
 
                     }
+                    query.NextPageToken = calendarList?.NextPage;
                 } while (query.NextPageToken != null);
             }
         }
