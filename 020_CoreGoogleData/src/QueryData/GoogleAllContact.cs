@@ -349,7 +349,7 @@ namespace Core.Google.Data.QueryData
             }
             // This runs whether or not anything was downloaded. Once the bytes are in ImageByte,
             // the images no longer depend on the files on disk.
-            DirectoryTool.DeleteFolder(Path.GetDirectoryName(tempPath), null);
+            DirectoryTool.DeleteFolder(Path.Combine(tempPath, "GoogleCloud", "ContactImage"), null);
         }
 
         /// <summary>
