@@ -156,7 +156,11 @@ namespace Project.Shell
                     language = "ja-JP";
                 }
             }
-            language = "de-DE";
+            // With no language from the tracking source or the saved setting, the shell starts in German.
+            if (string.IsNullOrEmpty(language) && string.IsNullOrEmpty(ConfigTool.Instance.GetValueOfNode<string>(CRootKey.Common, CSecondNodeKey.Language)))
+            {
+                language = "de-DE";
+            }
 
             LanguageSwitchTool.Instance.SetLanguage(language);
             ThemeSwitchTool.Instance.SetTheme(SkinType.Blue);
