@@ -146,8 +146,9 @@ namespace Utilities.AppTool
             {
                 return;
             }
-            // Record updates the count and list without taking the lock, unlike the Add methods,
-            // so it is not synchronised with them.
+            // Record updates the count and list under the same lock as the Add methods.
+            lock (_lockInit)
+            {
             _failedCount += 1;
 
             ResultList.Add(new ResultModel()
@@ -156,6 +157,7 @@ namespace Utilities.AppTool
                 FailedType = result,
                 TransferItem = item
             });
+            }
         }
 
         /// <summary>
@@ -170,6 +172,8 @@ namespace Utilities.AppTool
             {
                 return;
             }
+            lock (_lockInit)
+            {
             _failedCount += 1;
 
             ResultList.Add(new ResultModel()
@@ -179,6 +183,7 @@ namespace Utilities.AppTool
                 TransferItem = item,
                 FailedReason = reason
             });
+            }
         }
 
         /// <summary>
@@ -193,6 +198,8 @@ namespace Utilities.AppTool
             {
                 return;
             }
+            lock (_lockInit)
+            {
             _failedCount += 1;
 
             ResultList.Add(new ResultModel()
@@ -202,6 +209,7 @@ namespace Utilities.AppTool
                 TransferItem = item,
                 FailedException = exception
             });
+            }
         }
 
 
