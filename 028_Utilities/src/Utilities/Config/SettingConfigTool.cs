@@ -73,6 +73,10 @@ namespace Utilities.Config
                 {
                     CreateDefaultConfig();
                 }
+                else if (CheckSetting(GetDefaultConfig(), _settings))
+                {
+                    SaveConfig();
+                }
             }
             else
             {
