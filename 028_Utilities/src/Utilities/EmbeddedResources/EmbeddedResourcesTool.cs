@@ -36,7 +36,7 @@ namespace Utilities.EmbeddedResources
                     if (stream is object)
                     {
                         byte[] bytes = FileTool.ReadStream(stream, null);
-                        FileTool.SaveFile(stream, bytes, null);
+                        FileTool.SaveFile(Extensions.StringExtension.Combine(targetSaveFolderPath, fileName), bytes, null);
                     }
                 }
             }
