@@ -31,6 +31,7 @@ namespace Utilities.ImageConvert
                     {
                         BitmapImage bitmapImage = new BitmapImage();
                         bitmapImage.BeginInit();
+                        bitmapImage.CacheOption = BitmapCacheOption.OnLoad;
                         bitmapImage.StreamSource = ms;
                         bitmapImage.EndInit();
                         imgsource = bitmapImage;
@@ -193,13 +194,13 @@ namespace Utilities.ImageConvert
             }
 
             //计算Stride
-            int stride = bigImage.Format.BitsPerPixel * rect.Width / 8;
+            int stride = PixelFormats.Bgr32.BitsPerPixel * rect.Width / 8;
 
             //创建字节数组
             byte[] data = new byte[rect.Height * stride];
 
             //复制指定区域的数据到相关数组
-            bigImage.CopyPixels(rect, data, stride, 0);
+            new FormatConvertedBitmap(bigImage, PixelFormats.Bgr32, null, 0).CopyPixels(rect, data, stride, 0);
 
             //创建截取后的图片资源
             BitmapSource cutImage = BitmapSource.Create(rect.Width, rect.Height, 0, 0, PixelFormats.Bgr32, null, data, stride);
