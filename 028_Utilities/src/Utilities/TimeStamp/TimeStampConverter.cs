@@ -20,11 +20,10 @@ namespace Utilities.TimeStamp
         /// <returns></returns>
         public static double ConvertHightToLowTime(double seconds)
         {
-            // The 2001 start has no DateTime kind, and ToLocalTime treats it as UTC, so the
-            // difference below counts local wall-clock seconds since 1970 and includes the
-            // machine's UTC offset.
+            // The 2001 start has no DateTime kind and is used as UTC, so the difference below
+            // counts UTC seconds since 1970.
             DateTime dtStart = new DateTime(2001, 1, 1, 0, 0, 0);
-            dtStart = dtStart.AddSeconds(seconds).ToLocalTime();
+            dtStart = dtStart.AddSeconds(seconds);
             DateTime dtLow = new DateTime(1970, 1, 1, 0, 0, 0);
             TimeSpan ts = new TimeSpan(dtStart.Ticks - dtLow.Ticks);
             return ts.TotalSeconds;
@@ -219,9 +218,9 @@ namespace Utilities.TimeStamp
         {
             //timezone : UTC: 0
             //GMT-08:00 timezone: -08:00
-            DateTime dtStart = new DateTime(1970, 1, 1, timezone, 0, 0);
-            // The start above needs timezone in the range 0..23, or the DateTime constructor
-            // throws. The result is in milliseconds, not seconds.
+            DateTime dtStart = new DateTime(1970, 1, 1, 0, 0, 0).AddHours(timezone);
+            // The start above is shifted by timezone hours, which may be negative.
+            // The result is in milliseconds, not seconds.
             TimeSpan toNow = new TimeSpan(date.Ticks - dtStart.Ticks);
             return (long)toNow.TotalMilliseconds;
         }
