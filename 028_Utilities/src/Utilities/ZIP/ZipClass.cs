@@ -77,7 +77,7 @@ namespace Utilities.ZIP
                 return 1;
             }
 
-            ZipOutputStream s = new ZipOutputStream(File.Open(Zipedfiledname, FileMode.OpenOrCreate));
+            ZipOutputStream s = new ZipOutputStream(File.Open(Zipedfiledname, FileMode.Create));
 
             if (password != null && password.Length > 0)
             {
@@ -134,6 +134,10 @@ namespace Utilities.ZIP
 
             s.Finish();
             s.Close();
+            if (_isSkip)
+            {
+                return 1;
+            }
             return 0;
         }
 
@@ -203,7 +207,8 @@ namespace Utilities.ZIP
         {
             if (File.Exists(zipPath) == false)
             {
-                File.Delete(UnZipDir);
+                if (File.Exists(UnZipDir))
+                    File.Delete(UnZipDir);
                 return 1;
             }
 
@@ -258,7 +263,7 @@ namespace Utilities.ZIP
                         }
                         catch
                         {
-                            theEntry = null;
+                            return 1;
                         }
 
                         continue;
@@ -288,7 +293,7 @@ namespace Utilities.ZIP
                         }
                         catch
                         {
-                            theEntry = null;
+                            return 1;
                         }
 
                         continue;
@@ -329,7 +334,7 @@ namespace Utilities.ZIP
                     }
                     catch
                     {
-                        theEntry = null;
+                        return 1;
                     }
                 }
             }
@@ -354,7 +359,8 @@ namespace Utilities.ZIP
         {
             if (File.Exists(zipfilename) == false)
             {
-                File.Delete(UnZipDir);
+                if (File.Exists(UnZipDir))
+                    File.Delete(UnZipDir);
                 return 1;
             }
 
@@ -384,7 +390,7 @@ namespace Utilities.ZIP
                         }
                         catch
                         {
-                            theEntry = null;
+                            return 1;
                         }
                         continue;
                     }
@@ -413,7 +419,7 @@ namespace Utilities.ZIP
                         }
                         catch
                         {
-                            theEntry = null;
+                            return 1;
                         }
                         continue;
                     }
@@ -433,7 +439,7 @@ namespace Utilities.ZIP
                                 }
                                 catch
                                 {
-                                    size = 0;
+                                    return 1;
                                 }
 
                                 if (size > 0)
@@ -454,7 +460,7 @@ namespace Utilities.ZIP
                     }
                     catch
                     {
-                        theEntry = null;
+                        return 1;
                     }
                 }
             }
@@ -939,6 +945,7 @@ namespace Utilities.ZIP
                                         }
 
                                         streamWriter.Close();
+                                        backupFileList.Add(tempFilePath);
                                     }
                                 }
                                 catch (Exception exc1)
