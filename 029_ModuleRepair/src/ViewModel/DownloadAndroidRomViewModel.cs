@@ -91,6 +91,7 @@ namespace Module.Repair.ViewModel
             var result = OpenConfirmationWindow(GetResourceValue("Reinstall_RomList_BackConfirm_When_Downloading"), ConfirmWindowButtonType.YesNo);
             if (result)
             {
+                _isCancel = true;
                 _samsungService?.Stop();
                 _isDownloading = false;
                 this.OnBack("");
@@ -137,7 +138,7 @@ namespace Module.Repair.ViewModel
                 {
                     // Everything in the ROM's folder is deleted before the retry, so a partial
                     // file cannot be reused. Only one retry is made, and the second download is
-                    // not checked.
+                    // only checked for existence.
                     _samsungService.Stop();
 
                     foreach (var file in new FileInfo(romPath).Directory.GetFiles())
@@ -148,6 +149,12 @@ namespace Module.Repair.ViewModel
                     romPath = DownloadRom(firmwarePath);
 
                     if (_isCancel)
+                    {
+                        _romGetError = true;
+                        return;
+                    }
+
+                    if (!File.Exists(romPath))
                     {
                         _romGetError = true;
                         return;
