@@ -62,11 +62,16 @@ namespace Module.Repair.ViewModel
             // paired or progress would be counted twice.
             _flashRomService.ProgressEvent += _flashRomService_ProgressEvent;
             _flashRomService.CompleteEvent += _flashRomService_CompleteEvent;
-            // The flash runs off the UI thread; errors raised on that thread are swallowed by the
-            // empty handler.
+            // The flash runs off the UI thread; errors raised on that thread end the flash as failed
+            // and route to the result view.
             FunctionInvoke.InvokeByThread(() => {
                 StartTransfer();
-            },"Flash_Rom_Thread",(string error) => { });
+            },"Flash_Rom_Thread",(string error) => {
+                _alreayJump = true;
+                base.ModuleParameter.IsTransferSuccess = false;
+                _flashRomService.Stop();
+                base.RequestNavigate(Region_Repair.Repair_MainView_Name, NavigationName.Repair_Writting_To_Phone_ErrorView);
+            });
         }
 
         private void InitUI()
