@@ -67,8 +67,8 @@ namespace Module.Repair.ViewModel.Guide
                       FunctionInvoke.InvokeByMainThread(() =>
                       {
                           IsLoading = false;
-                          // If the read returned null this line throws on the UI thread.
-                          AndroidSystemVersion = _samsungRomModel.PDAVersion;
+                          // If the read returned null no version is shown.
+                          AndroidSystemVersion = _samsungRomModel != null ? _samsungRomModel.PDAVersion : null;
                       });
                   });
             }
