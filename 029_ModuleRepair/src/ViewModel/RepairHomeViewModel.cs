@@ -41,6 +41,7 @@ namespace Module.Repair.ViewModel
                 IsLoading = true;
                 FunctionInvoke.InvokeByThread(() =>
                 {
+                    samRomModel = null;
                     GetMTPRomInfo getMTP = new GetMTPRomInfo();
                     samRomModel = getMTP.GetSamsungRomModel();
                 }, "Get_MTP_RomInfo", (string errorEvent) =>
