@@ -322,8 +322,8 @@ namespace Project.DB.WhatsApp
 			nums.ForEach(p =>
 			{
 				// All calls for the same WhatsApp id get the same name and phone number, matched
-				// with case-sensitive Equals; a null JidContact in the list would throw here.
-				var itm = calls.FindAll(q => q.JidContact.Equals(p.ZWHATSAPPID));
+				// with case-sensitive Equals; a call with a null JidContact is skipped here.
+				var itm = calls.FindAll(q => string.Equals(q.JidContact, p.ZWHATSAPPID));
 				if (itm != null && itm.Any())
 				{
 					itm.ForEach(q =>
