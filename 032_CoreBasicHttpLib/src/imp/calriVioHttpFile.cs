@@ -25,8 +25,8 @@ namespace Core.BasicHttpLib.imp
         }
 
         /// <summary>
-        /// Appends to SavePath, so with ContinueLoad false an existing file gets the new bytes
-        /// added after its current content.
+        /// Appends to SavePath only when the server answers with partial content; otherwise an
+        /// existing file is overwritten with the full body.
         /// </summary>
         public async Task<HttpRespData> Download(DownloadReqData downloadReqData, HttpReqData httpReqData, Action<ProgressData> onProgress)
         {
@@ -80,7 +80,7 @@ namespace Core.BasicHttpLib.imp
                     {
                         // Append mode writes new bytes after what is already on disk, which is
                         // what makes a resume continue the file.
-                        using (FileStream fs = new FileStream(downloadReqData.SavePath, FileMode.Append, FileAccess.Write))
+                        using (FileStream fs = new FileStream(downloadReqData.SavePath, response.StatusCode == HttpStatusCode.PartialContent ? FileMode.Append : FileMode.Create, FileAccess.Write))
                         {
                             byte[] buffer = new byte[downloadChunkSize];
 
