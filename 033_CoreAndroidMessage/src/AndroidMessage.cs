@@ -192,9 +192,9 @@ namespace Core.Android.Message
                             var cName = ContactDataPhoneModels.FirstOrDefault(contact => contact.data1.Contains(address))?.display_name;
                             if (!string.IsNullOrEmpty(cName))
                             {
-                                // CName starts as null on a new chat, so the first name is set
+                                // CName starts empty on a new chat, so the first name is set
                                 // without a leading ";".
-                                if (httpThreadsEntity.CName != null)
+                                if (!string.IsNullOrEmpty(httpThreadsEntity.CName))
                                 {
                                     httpThreadsEntity.CName += ";" + cName;
                                 }
@@ -205,7 +205,7 @@ namespace Core.Android.Message
                             }
                             else
                             {
-                                if (httpThreadsEntity.CName != null)
+                                if (!string.IsNullOrEmpty(httpThreadsEntity.CName))
                                 {
                                     httpThreadsEntity.CName += ";" + canonicalAddress.address;
                                 }
@@ -317,8 +317,8 @@ namespace Core.Android.Message
                 smsMessage.MDate = sms.date;
                 smsMessage.MRead = sms.read == 1;
                 smsMessage.MStatus = sms.status;
-                smsMessage.MAddress = sms.address;
-                smsMessage.MName = sms.body;
+                smsMessage.MAddress = sms.address ?? "";
+                smsMessage.MName = sms.body ?? "";
                 smsMessage.MBox = 0;
                 smsMessage.HasSent = sms.type == 2 && sms.status == 0 ? true : false;
                 smsMessage.HasRead = sms.type == 1 && sms.status == -1 ? true : false;
