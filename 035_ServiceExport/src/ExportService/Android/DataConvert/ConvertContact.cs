@@ -154,22 +154,22 @@ namespace Service.Export.ExportService.Android.DataConvert
             }
 
             var model = new EContactModel() { FullName = fullname, FirstName = contact.FirstName, LastName = contact.LastName, Note = contact.Note};
-            // Unlike the device path, these lists are used without null checks, so each must be
-            // non-null.
-            contact.EmailAddress.ForEach(p =>
+            // As in the device path, each list is copied only when not null, so a missing list
+            // leaves the PC list empty.
+            contact.EmailAddress?.ForEach(p =>
             {
                 model.Email.Add(new KeyValue() { Key = p.Lable, Value = p.Value });
             });
 
-            contact.ImAddress.ForEach(p =>
+            contact.ImAddress?.ForEach(p =>
             {
                 model.InstantMessaging.Add(new KeyValue() { Key = p.Lable, Value = p.Value });
             });
-            contact.PhoneNumber.ForEach(p =>
+            contact.PhoneNumber?.ForEach(p =>
             {
                 model.PhoneNumber.Add(new KeyValue() { Key = p.Lable, Value = p.Value });
             });
-            contact.WebSites.ForEach(p =>
+            contact.WebSites?.ForEach(p =>
             {
                 model.Website.Add(new KeyValue() { Key = p.Lable, Value = p.Value });
             });
