@@ -70,7 +70,7 @@ namespace Service.Export.ExportService.Android
                         break;
                     case DataCategory.Contact:
                     // ContactAccounts is converted with the contact converter and stored under its
-                    // own key, but UploadInfo has no case for it.
+                    // own key, and UploadInfo sends it the same way as contacts.
                     case DataCategory.ContactAccounts:
                         {
                             DataConvert.ConvertBase convertBase = new DataConvert.ConvertContact();
@@ -143,6 +143,7 @@ namespace Service.Export.ExportService.Android
                         convertCalendar.ForEach(p => { selleVexDevice.Account.Add(p); });
                         break;
                     case DataCategory.Contact:
+                    case DataCategory.ContactAccounts:
                         tempFileName = @"\Contacts.list";
                         fileName = path + tempFileName;
                         List<SELLEVEXContact> convertContact = list.OfType<SELLEVEXContact>().ToList();
@@ -166,7 +167,7 @@ namespace Service.Export.ExportService.Android
                 FileTool.SaveFile(fileName, selleVexDevice.ToByteArray());
                 // Uploads by folder and relative name, so tempFileName keeps its leading
                 // backslash.
-                if (hr.UploadInfo("", item.Key, path, tempFileName))
+                if (hr.UploadInfo("", item.Key == DataCategory.ContactAccounts ? DataCategory.Contact : item.Key, path, tempFileName))
                 {
                     ResultDataManager.Instance.AddSuccessCount(recordCount);
                 }
