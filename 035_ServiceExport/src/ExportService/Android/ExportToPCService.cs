@@ -383,6 +383,7 @@ namespace Service.Export.ExportService.Android
                     );
                     continue;
                 }
+                exportService = null;
                 switch (item.Key)
                 {
                     case DataCategory.Calendar:
@@ -443,8 +444,8 @@ namespace Service.Export.ExportService.Android
                 }
                 exportedOtherCategroyCount++;
 
-                // exportService keeps its last value across iterations, so after an attachment
-                // category the previous service's SuccessCount is added again.
+                // exportService is cleared at the start of each category, so only a service
+                // created for this category adds its SuccessCount.
                 if (null != exportService)
                     ResultDataManager.Instance.AddSuccessCount(exportService.SuccessCount);
             }
