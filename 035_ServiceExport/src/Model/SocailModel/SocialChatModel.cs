@@ -294,9 +294,11 @@ namespace Service.Export.Model.SocailModel
 
                             break;
                         case 4:
-                            // This case reads MsgAttachMedia without a null check, so a type 4
-                            // message needs attachment media.
-                            msg.CreateWhatsAppVcard(p.MsgAttachMedia.AttachVcardName);
+                            // The vcard name is read only when attachment media is present.
+                            if (p.MsgAttachMedia != null)
+                            {
+                                msg.CreateWhatsAppVcard(p.MsgAttachMedia.AttachVcardName);
+                            }
                             msg.MsgType = MsgTypeEnum.Contact;
                             break;
                         case 5:
@@ -472,18 +474,24 @@ namespace Service.Export.Model.SocailModel
                             break;
                         case MessageType.Vcard:
                             msg.MsgType = MsgTypeEnum.Contact;
-                            // Vcard cases read p.Media without a null check.
-                            msg.MsgText = p.Media.VCardName;
-                            break;
-                        case MessageType.MultiVcard:
-                            msg.MsgType = MsgTypeEnum.Contact;
-                            if (p.Media.VCardName.Split(';').Count() > 2)
+                            // The vcard name is read only when media is present.
+                            if (p.Media != null)
                             {
                                 msg.MsgText = p.Media.VCardName;
                             }
-                            else
+                            break;
+                        case MessageType.MultiVcard:
+                            msg.MsgType = MsgTypeEnum.Contact;
+                            if (p.Media != null)
                             {
-                                msg.MsgText = p.Media.VCardName;
+                                if (p.Media.VCardName.Split(';').Count() > 2)
+                                {
+                                    msg.MsgText = p.Media.VCardName;
+                                }
+                                else
+                                {
+                                    msg.MsgText = p.Media.VCardName;
+                                }
                             }
 
                             break;
@@ -623,9 +631,9 @@ namespace Service.Export.Model.SocailModel
                 {
                     switch (LastDateTime.Day)
                     {
-                        // Only the day of the month is compared, so a date on the same day number
-                        // in another month or year also shows as a time of day.
-                        case var day when day.Equals(DateTime.Now.Day):
+                        // The whole date is compared, so only a message from today shows as a
+                        // time of day.
+                        case var day when LastDateTime.Date == DateTime.Now.Date:
                             dateTimeStr = LastDateTime.ToString("hh:mm tt");
                             break;
                         default:
