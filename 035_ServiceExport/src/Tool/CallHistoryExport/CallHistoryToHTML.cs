@@ -87,7 +87,7 @@ namespace Service.Export.Tool.CallHistoryExport
                 }
                 string cellDataString = string.Format("{0}'call':{1},'callname':'{2}','chattype':'{3}'{4}", "{",
                     callString,
-                    callGroup.CallTitle,
+                    EscapeScriptString(callGroup.CallTitle),
                     "",
                     "}");
                 html = html.Replace("REPLACE_DATA", cellDataString);
@@ -105,6 +105,20 @@ namespace Service.Export.Tool.CallHistoryExport
             foreach (char c in Path.GetInvalidFileNameChars())
                 title = title.Replace(c, '_');
             return title;
+        }
+        internal static string EscapeScriptString(string value)
+        {
+            if (string.IsNullOrEmpty(value))
+                return value;
+            StringBuilder sb = new StringBuilder(value.Length);
+            foreach (char c in value)
+            {
+                if (char.IsLetterOrDigit(c) || c == ' ')
+                    sb.Append(c);
+                else
+                    sb.AppendFormat("\\u{0:x4}", (int)c);
+            }
+            return sb.ToString();
         }
         private byte[] GetHtmlData()
         {
