@@ -64,7 +64,7 @@ namespace Service.Export.Tool.ChatHistoryExport
                                 }
                                 if (File.Exists(socialMsgModel.AttachUri) && !File.Exists(Path.Combine(attachmentFile, Path.GetFileName(socialMsgModel.AttachUri))))
                                 {
-                                    File.Copy(socialMsgModel.AttachUri,Path.Combine(attachmentFile, Path.GetFileName(socialMsgModel.AttachFileName)));
+                                    File.Copy(socialMsgModel.AttachUri,Path.Combine(attachmentFile, Path.GetFileName(socialMsgModel.AttachUri)));
                                 }
                                 
                             }
