@@ -41,7 +41,7 @@ namespace Service.Export
                           var dProgress = 0.0;
                           var lastProgress = 0.0;
                           var d = new Core.Downloader.Business.Downloader();
-                          lock (downloadLocker)
+                          lock (_downloadTasks)
                           {
                               _downloadTasks.Add(d);
                           }
@@ -56,7 +56,10 @@ namespace Service.Export
                               ProgressValueEvent?.Invoke(fileModel.FileName, totalCurrentProgress / totalCount);
                           };
                           bool ret = d.Download(fileModel.DownloadUrl, path);
-                          _downloadTasks.Remove(d);
+                          lock (_downloadTasks)
+                          {
+                              _downloadTasks.Remove(d);
+                          }
                           RecordResult(fileModel, ret);
                       },f);
             }
@@ -102,7 +105,12 @@ namespace Service.Export
         public void SkipThread()
         {
             _semaphoreTool?.SkipThread();
-            _downloadTasks.ForEach(d=> { d.Stop(); });
+            List<Core.Downloader.Business.Downloader> tasks;
+            lock (_downloadTasks)
+            {
+                tasks = new List<Core.Downloader.Business.Downloader>(_downloadTasks);
+            }
+            tasks.ForEach(d=> { d.Stop(); });
         }
 
         public void SkipThread(Func<bool> callBack)
