@@ -29,7 +29,7 @@ namespace calriVio.Service.WhatsApp.Merge
         {
             this._backupPath = backupPath;
 
-            string messageFilePath = Path.Combine(_backupPath.EndsWith("\\") ? _backupPath : _backupPath + @"\msgstore.db");
+            string messageFilePath = Path.Combine(_backupPath, "msgstore.db");
 
             _whatsAppDb = new AndroidWhatsAppDb(messageFilePath);
             if (new FileInfo(Path.Combine(_backupPath, "contact.json")).Exists)
@@ -213,7 +213,7 @@ namespace calriVio.Service.WhatsApp.Merge
                 WAMessage message = new WAMessage();
                 message.FromMe = ms.key_from_me;
                 message.StanzaID = ms.key_id;
-                message.Sort = sort;
+                message.Sort = sort++;
                 message.MessageDate = GetDateTime((long)ms.timestamp);
                 message.RecipientCount = Convert.ToInt32(ms.recipient_count == null ? 0 : ms.recipient_count);
                 // A receipt_server_timestamp of -1 means none was recorded, and received_timestamp
@@ -466,11 +466,9 @@ namespace calriVio.Service.WhatsApp.Merge
             {
                 androidTime = GetAndroidTime(DateTime.UtcNow); 
             }
-            // The 1970 base is shifted by the whole hours of the current local offset before the
-            // milliseconds are added and the result goes through ToLocalTime. Negative times are
-            // taken by absolute value.
-            DateTime relativeTime = new DateTime(1970, 1, 1,
-                TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours, 0, 0);
+            // The milliseconds are added to the 1970 UTC base and the result goes through
+            // ToLocalTime. Negative times are taken by absolute value.
+            DateTime relativeTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             try
             {
                 relativeTime = relativeTime.AddMilliseconds(Math.Abs((double)androidTime)).ToLocalTime();
@@ -483,8 +481,8 @@ namespace calriVio.Service.WhatsApp.Merge
         }
         private long GetAndroidTime(DateTime createTime)
         {
-            // Uses the same shifted base as GetDateTime so that the two conversions agree.
-            DateTime relativeTime = new DateTime(1970, 1, 1, TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours, 0, 0);
+            // Uses the same UTC base as GetDateTime so that the two conversions agree.
+            DateTime relativeTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             System.TimeSpan toNow = createTime - relativeTime;
             return (long)toNow.TotalMilliseconds;
         }
@@ -522,8 +520,10 @@ namespace calriVio.Service.WhatsApp.Merge
                         agent = 0,
                         device = 0,
                         type = 0,
-                        raw_string = item.Value + "s.whatsapp.net"
+                        raw_string = item.Value + "@s.whatsapp.net"
                     });
+                    jids = null;
+                    jid = GetJid(item.Value + "@s.whatsapp.net");
                 }
 
                 // The call is looked up in the call log by id; every field except the jid row
