@@ -231,7 +231,7 @@ namespace calriVio.Service.WhatsApp.Merge
             double currentprogress = 0;
             List<WAMessage> messages = new List<WAMessage>();
             var wamessages = _whatsAppDb.GetMessages(chat.ChatAccount);
-            wamessages.OrderBy(j => j.timestamp);
+            wamessages = wamessages.OrderBy(j => j.timestamp).ToList();
             int sort = 1;
             wamessages.ForEach(ms =>
             {
@@ -239,7 +239,7 @@ namespace calriVio.Service.WhatsApp.Merge
                 WAMessage message = new WAMessage();
                 message.FromMe = ms.key_from_me;
                 message.StanzaID = ms.key_id;
-                message.Sort = sort;
+                message.Sort = sort++;
                 message.MessageDate = GetDateTime(ms.timestamp.Value);
                 message.RecipientCount = Convert.ToInt32(ms.recipient_count ?? 0);
                 message.SendTime = GetDateTime(ms.receipt_server_timestamp.Value == -1 ? ms.received_timestamp.Value : ms.receipt_server_timestamp.Value);
@@ -320,13 +320,13 @@ namespace calriVio.Service.WhatsApp.Merge
                 if (IsInBackupFolder(dataMedia.filePath))
                 {
                     if (dataMedia.mediaJobUuid?.Length>1)
-                        path = dataMedia?.filePath;
+                        path = _backupMediaPath;
                     var medianame = (dataMedia.mediaJobUuid) + TryGetExtension(dataMedia.filePath);
                     //target directore
                     CreateFolder(path, "");
                     path = Path.Combine(path, medianame);
                     var filepath = Path.Combine(_backupPath, dataMedia?.filePath);
-                    if (File.Exists(filepath))
+                    if (File.Exists(filepath) && dataMedia.mediaJobUuid?.Length > 1)
                         File.Copy(filepath, path, true);
                 }
                 dataMedia.filePath = Path.Combine(_backupPath, media.MediaLocalPath);
@@ -497,7 +497,7 @@ namespace calriVio.Service.WhatsApp.Merge
         {
             if (androidTime == 0)
                 androidTime = GetAndroidTime(DateTime.UtcNow);
-            DateTime start = new DateTime(1970, 1, 1, TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours, 0, 0);
+            DateTime start = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             try
             {
                 return start.AddMilliseconds(Math.Abs(androidTime)).ToLocalTime();
@@ -511,7 +511,7 @@ namespace calriVio.Service.WhatsApp.Merge
 
         private long GetAndroidTime(DateTime createTime)
         {
-            DateTime start = new DateTime(1970, 1, 1, TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours, 0, 0);
+            DateTime start = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             return (long)(createTime - start).TotalMilliseconds;
         }
 
@@ -583,8 +583,10 @@ namespace calriVio.Service.WhatsApp.Merge
                 jid j = GetJid(item.Value);
                 if (j == null)
                 {
-                    _whatsAppDb.InsertJid(new jid { user = item.Value, server = "s.whatsapp.net", agent = 0, device = 0, type = 0, raw_string = item.Value + "s.whatsapp.net" });
-
+                    var rawString = item.Value + "@s.whatsapp.net";
+                    _whatsAppDb.InsertJid(new jid { user = item.Value, server = "s.whatsapp.net", agent = 0, device = 0, type = 0, raw_string = rawString });
+                    jids = null;
+                    j = GetJid(rawString);
                 }
                 var logjinfo = OriginalLogs.FirstOrDefault(c => c.call_id == item.Key);
                 CALLLOGS.Add(new call_log
