@@ -589,7 +589,7 @@ namespace calriVio.Service.WhatsApp.Merge
             // The epoch is shifted by only the whole hours of the local UTC offset at the time of
             // the call, so results are local-time milliseconds, and half-hour zones lose their
             // minutes.
-            DateTime newDate = new DateTime(1970, 1, 1, TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours, 0, 0);
+            DateTime newDate = new DateTime(1970, 1, 1, 0, 0, 0).AddHours(TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours);
             TimeSpan ts = createTime - newDate;
             return (long)ts.TotalMilliseconds;
         }
