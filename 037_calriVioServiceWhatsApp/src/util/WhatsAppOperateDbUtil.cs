@@ -22,8 +22,7 @@ namespace calriVio.Service.WhatsApp.util
             return line;
         }
         /// <summary>
-        /// Sets each Z_PRIMARYKEY.Z_MAX to the row count of its table; this matches the highest key
-        /// only when keys run 1..N without gaps.
+        /// Sets each Z_PRIMARYKEY.Z_MAX to the highest Z_PK of its table, or 0 when the table is empty.
         /// </summary>
         public static void SetPRIMARYKEYTABLE(string dbPath)
         {
@@ -34,18 +33,18 @@ namespace calriVio.Service.WhatsApp.util
             int MEDIAITEMCOUNT = 0;
             // Counts stay 0 if the count query fails, and the updates below then write 0.
             int GROUPMEMBERSCHANGECOUNT = 0;
-            //计算所有表的数据行数
+            //计算所有表的最大主键
             SqliteUtil.qurey(dbPath, "SELECT CHATSESSION.CHATSESSIONCOUNT,GROUPINFO.GROUPINFOCOUNT,GROUPMENBER.GROUPMEMBERCOUNT,MESSAGE.MESSAGECOUNT,GROUPMENBERCHANGE.GROUPMEMBERSCHANGECOUNT,MEDIAITEM.MEDIAITEMCOUNT FROM" +
-                "(SELECT COUNT(ZWACHATSESSION.Z_PK) AS CHATSESSIONCOUNT FROM ZWACHATSESSION) CHATSESSION," +
-                "(SELECT COUNT(ZWAGROUPINFO.Z_PK) AS GROUPINFOCOUNT" +
+                "(SELECT IFNULL(MAX(ZWACHATSESSION.Z_PK),0) AS CHATSESSIONCOUNT FROM ZWACHATSESSION) CHATSESSION," +
+                "(SELECT IFNULL(MAX(ZWAGROUPINFO.Z_PK),0) AS GROUPINFOCOUNT" +
                 "  FROM ZWAGROUPINFO) GROUPINFO," +
-                "(SELECT COUNT(ZWAGROUPMEMBER.Z_PK) AS GROUPMEMBERCOUNT" +
+                "(SELECT IFNULL(MAX(ZWAGROUPMEMBER.Z_PK),0) AS GROUPMEMBERCOUNT" +
                 "  FROM ZWAGROUPMEMBER) GROUPMENBER," +
-                "(SELECT COUNT(ZWAMESSAGE.Z_PK) AS MESSAGECOUNT" +
+                "(SELECT IFNULL(MAX(ZWAMESSAGE.Z_PK),0) AS MESSAGECOUNT" +
                 "  FROM ZWAMESSAGE) MESSAGE," +
-                "(SELECT COUNT(ZWAGROUPMEMBERSCHANGE.Z_PK) AS GROUPMEMBERSCHANGECOUNT" +
+                "(SELECT IFNULL(MAX(ZWAGROUPMEMBERSCHANGE.Z_PK),0) AS GROUPMEMBERSCHANGECOUNT" +
                 "  FROM ZWAGROUPMEMBERSCHANGE) GROUPMENBERCHANGE," +
-                "(SELECT COUNT(ZWAMEDIAITEM.Z_PK) AS MEDIAITEMCOUNT FROM ZWAMEDIAITEM) MEDIAITEM", (dr) =>
+                "(SELECT IFNULL(MAX(ZWAMEDIAITEM.Z_PK),0) AS MEDIAITEMCOUNT FROM ZWAMEDIAITEM) MEDIAITEM", (dr) =>
                {
                    // The cross join of six single-row subqueries yields exactly one row, so this
                    // loop runs once.
