@@ -314,8 +314,8 @@ namespace Module.Extract.ViewModel.GoogleBackup.AndroidBackup
             FunctionInvoke.InvokeByMainThread(() =>
             {
                 // Messages are grouped by their first recipient, so each group becomes one
-                // conversation row. A message with an empty recipients list makes First throw.
-                var item = from j in MessageData group j by j.recipients.First();
+                // conversation row. Messages with an empty recipients list share one group.
+                var item = from j in MessageData group j by j.recipients.FirstOrDefault();
                 MsgCategory.Child.Clear();
                 foreach (var itemdata in item)
                 {
