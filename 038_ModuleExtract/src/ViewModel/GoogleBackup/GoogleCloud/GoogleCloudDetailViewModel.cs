@@ -138,10 +138,10 @@ namespace Module.Extract.ViewModel.GoogleBackup.GoogleCloud
             extract.googleParameter.TransferData = transferData;
 
             string lable = "";
-            // Unlike the device path, there is no empty-selection check here, so the label is only
-            // trimmed correctly when something is selected.
+            // Unlike the device path, there is no empty-selection check here, so the label is
+            // empty when nothing is selected.
             transferData.Where(j => j.Value.Count > 0).Select(j => j.Key).ToList().ForEach(i => { lable += i.ToString() + ","; });
-            lable = lable.Substring(0, lable.Length - 1);
+            lable = lable.TrimEnd(',');
             extract.SelectedTypeString = lable;
 
             ModuleParameter.SubmitAction(EventAction.GoogleCloudExportToPC, TrackingLableType.ExtractType, new object[] { "Click", extract.SelectedTypeString });
