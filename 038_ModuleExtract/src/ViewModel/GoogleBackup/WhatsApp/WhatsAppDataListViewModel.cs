@@ -203,7 +203,15 @@ namespace Module.Extract.ViewModel.GoogleBackup.WhatsApp
                         return;
                     });
                 }
-            }, "LoadDevice", (System.Action<string>)((string error) => { Trace.TraceError("Load Google Whatsapp failed," + error); }),
+            }, "LoadDevice", (System.Action<string>)((string error) =>
+            {
+                Trace.TraceError("Load Google Whatsapp failed," + error);
+                FunctionInvoke.InvokeByMainThread(() =>
+                {
+                    NoDataAnimation = false;
+                    IsShowRefresh = true;
+                });
+            }),
             (System.Action<bool>)((bool result) =>
             {
                 ((Base.Model.Parameter.NavigateParameterBase)ModuleParameter).SubmitAction(Core.Tracing.Enum.EventAction.WHATSAPP_BACKUP_LOADED_TOCLOUD, TrackingLableType.NUMBER_VALUE, GoogleBackups.Count());
