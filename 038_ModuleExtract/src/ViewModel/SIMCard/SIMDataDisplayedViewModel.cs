@@ -160,9 +160,8 @@ namespace Module.Extract.ViewModel.SIMCard
             this.CategoryRoot.Child.Add(buff);
             this.CategoryItems.Add(buff);
 
-            // Captured before the worker starts, so the query uses the device connected at the
-            // moment loading began.
-            string deviceNumber = AndroidConnect.Instance.GetDeviceId;
+            // Captured before the worker starts, so the query uses the device named on this page.
+            string deviceNumber = _extractParameter.sIMParameter.DeviceNumber;
             FunctionInvoke.InvokeByThread(() =>
             {
                 // Runs off the UI thread. The child list is filled here, and LoadDataFinished runs
