@@ -88,6 +88,7 @@ namespace Module.Extract.ViewModel.SystemBrokenPhone
 
             if (OpenConfirmationWindow(GetResourceValue("Reinstall_RomList_BackConfirm_When_Downloading"), ConfirmWindowButtonType.ContinueCancel))
             {
+                _isCancel = true;
                 _samsungService?.Stop();
                 _isDownloading = false;
                 OnBack();
@@ -143,6 +144,11 @@ namespace Module.Extract.ViewModel.SystemBrokenPhone
                 DirectoryTool.DeleteFolder(fileInfo.DirectoryName);
                 romPath = DownloadRom(romDirectory);
                 if (_isCancel)
+                {
+                    _romGetError = true;
+                    return;
+                }
+                if (!File.Exists(romPath) || (TransmissionProgress < 99 && !_samsungService.CheckRomCompleteness(romPath)))
                 {
                     _romGetError = true;
                     return;
