@@ -89,6 +89,7 @@ namespace Module.Extract.ViewModel.SystemBrokenPhone
 
             if (OpenConfirmationWindow(GetResourceValue("Reinstall_RomList_BackConfirm_When_Downloading"), ConfirmWindowButtonType.ContinueCancel))
             {
+                _isCancel = true;
                 _samsungService?.Stop();
                 _isDownloading = false;
                 OnBack();
@@ -147,6 +148,10 @@ namespace Module.Extract.ViewModel.SystemBrokenPhone
                 {
                     _romGetError = true;
                     return;
+                }
+                if (!File.Exists(romPath) || (TransmissionProgress < 99 && !_samsungService.CheckRomCompleteness(romPath)))
+                {
+                    _romGetError = true;
                 }
             }
 
