@@ -80,6 +80,9 @@ namespace Module.Extract.ViewModel.SystemBrokenPhone
             }, 
             "Flash_Rom_Thread",
             (error) => {
+                ModuleParameter.IsTransferSuccess = false;
+                _alreayJump = true;
+                RequestNavigate(NavigationConstant.ExtractSwitchFunctionRegion, NavigationName.Tranfer_Failed_View);
             });
         }
 
