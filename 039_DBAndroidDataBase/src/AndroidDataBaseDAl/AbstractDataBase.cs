@@ -310,6 +310,10 @@ namespace DB.AndroidDataBase.AndroidDataBaseDAl
                                     //0 : Found Column In Model
                                     foreach (var pItem in dicPropertys)
                                     {
+                                        if (!resultColumnNames.Contains(pItem.Value))
+                                        {
+                                            continue;
+                                        }
                                         //1 : Get Value From DB
                                         var value = sqReader[pItem.Value];
                                         if (value != DBNull.Value)
