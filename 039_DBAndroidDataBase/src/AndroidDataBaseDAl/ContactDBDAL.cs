@@ -401,15 +401,23 @@ namespace DB.AndroidDataBase.AndroidDataBaseDAl
                             model.Sip_address = currentModel.ContactValue;
                             break;
                         case "vnd.android.cursor.item/name":
-                            model.FirstName = currentModel.Data3;
-                            model.LastName = currentModel.Data2;
+                            string firstName = String.IsNullOrEmpty(currentModel.Data3) ? currentModel.FirstName : currentModel.Data3;
+                            string lastName = String.IsNullOrEmpty(currentModel.Data2) ? currentModel.LastName : currentModel.Data2;
+                            if (!String.IsNullOrEmpty(firstName))
+                            {
+                                model.FirstName = firstName;
+                            }
+                            if (!String.IsNullOrEmpty(lastName))
+                            {
+                                model.LastName = lastName;
+                            }
                             if (!String.IsNullOrEmpty(model.ContactName))
                             {
                                 break;
                             }
                             // The name field can hold control characters between its parts. They
                             // are removed so the display name is one clean line; FirstName and
-                            // LastName are taken from data3 and data2 every time, while
+                            // LastName are updated whenever a row carries them, while
                             // ContactName is only set once.
                             model.ContactName = currentModel.ContactValue.Replace("\u001C", "").Replace("\u000C", "").Replace("\n", "").Replace("\r", "");
                             break;
@@ -551,6 +559,7 @@ namespace DB.AndroidDataBase.AndroidDataBaseDAl
                     model.ContactValue = item.ContactValue;
                     model.LastName = item.LastName;
                     model.FirstName = item.FirstName;
+                    model.Country = item.Country;
                     model.City = item.City;
                     model.Province = item.Province;
                     model.PostCode = item.PostCode;
