@@ -687,10 +687,9 @@ namespace DB.AndroidDataBase.AndroidDataBaseDAl
                             // grouped together.
                             foreach (SMSChatDALModel dal in this.SMSDelItemList)
                             {
-                                // The scan stops at the first conversation with no addresses, so
-                                // conversations after it are never tried and the message starts a
-                                // new conversation.
-                                if (dal.AddressList.Count == 0) { break; }
+                                // A conversation with no addresses is passed over, and the scan
+                                // goes on with the conversations after it.
+                                if (dal.AddressList.Count == 0) { continue; }
                                 if (dal.AddressList.Count == 1)
                                 {
                                     if (chatModel.Address.Length <= 5 && dal.Address.Length <= 5)
@@ -1019,7 +1018,7 @@ namespace DB.AndroidDataBase.AndroidDataBaseDAl
                                 SMSChatDALModel dalModel = null;
                                 foreach (SMSChatDALModel dal in this.SMSDelItemList)
                                 {
-                                    if (dal.AddressList.Count == 0) { break; }
+                                    if (dal.AddressList.Count == 0) { continue; }
                                     if (dal.AddressList.Count == 1)
                                     {
                                         if (chatModel.Address.Length <= 5 && dal.Address.Length <= 5)
@@ -1254,7 +1253,7 @@ namespace DB.AndroidDataBase.AndroidDataBaseDAl
                         SMSChatDALModel dalModel = null;
                         foreach (SMSChatDALModel dal in this.SMSDelItemList)
                         {
-                            if (dal.AddressList.Count == 0) { break; }
+                            if (dal.AddressList.Count == 0) { continue; }
                             if (dal.AddressList.Count == 1)
                             {
                                 if (chatModel.Address.Length <= 5 && dal.Address.Length <= 5)
