@@ -236,10 +236,15 @@ namespace DB.AndroidDataBase
             int b2 = (byteArray[1] >> 4) & 0x0f;
 
             exp = (b1 | b2) - 1023;//偏移量  
-            // Only exponents from -1 to 52 are decoded; anything outside that range, including
-            // 0.0, subnormals, infinity and NaN, returns 0.
+            // Only exponents from -1 to 52 are decoded bit by bit; anything outside that range,
+            // including 0.0, subnormals, infinity and NaN, is read directly from the 64 bits.
             if (exp > 52 || exp < -1)
-                return 0;
+            {
+                long bits = 0;
+                for (int i = 0; i < len; i++)
+                    bits = (bits << 8) | byteArray[i];
+                return BitConverter.Int64BitsToDouble(bits);
+            }
             // Expands the 64 bits, most significant first, so that the mantissa starts at index
             // 12.
             IList<int> value_array = new List<int>();
