@@ -48,10 +48,10 @@ namespace DB.AndroidDataBase.Model.InfomationModel
             get { return _date; }
             set
             {
-                // Epoch is 08:00 on 1 Jan 1970 local, so "now" is measured against a shifted
-                // origin; the clamp compares raw millisecond values only.
-                DateTime dtStart = new DateTime(1970, 1, 1, 8, 0, 0);
-                long nowLong = (long)(DateTime.Now - dtStart).TotalMilliseconds;
+                // Epoch is 00:00 UTC on 1 Jan 1970, so "now" is measured in Unix milliseconds;
+                // the clamp compares raw millisecond values only.
+                DateTime dtStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+                long nowLong = (long)(DateTime.UtcNow - dtStart).TotalMilliseconds;
                 // Future timestamps are clamped to the current time. Example: a value of
                 // 9999999999999 becomes roughly the present millisecond count.
                 if (value > nowLong)
@@ -225,8 +225,8 @@ namespace DB.AndroidDataBase.Model.InfomationModel
             get { return _date; }
             set
             {
-                DateTime dtStart = new DateTime(1970, 1, 1, 8, 0, 0);
-                long nowLong = (long)(DateTime.Now - dtStart).TotalMilliseconds;
+                DateTime dtStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+                long nowLong = (long)(DateTime.UtcNow - dtStart).TotalMilliseconds;
                 // Any received_timestamp later than the current millisecond count is replaced by
                 // that count.
                 if (value > nowLong)
