@@ -49,11 +49,20 @@ namespace DB.AndroidDataBase.Model.InfomationModel
         /// 1 is from me
         /// 0  is to me
         /// </summary>
-        [PropertyMapping(MatchName = "key_from_me")]
         public int IsFromMe
         {
             get { return _isFromMe; }
             set { _isFromMe = value; }
+        }
+
+        /// <summary>
+        /// key_from_me as read by Query (SQLite integers arrive as Int64)
+        /// </summary>
+        [PropertyMapping(MatchName = "key_from_me")]
+        public long IsFromMeRaw
+        {
+            get { return _isFromMe; }
+            set { _isFromMe = (int)value; }
         }
 
         private string _msgText = "";
@@ -103,11 +112,20 @@ namespace DB.AndroidDataBase.Model.InfomationModel
         /// 8 video chat
         /// 13 GIF
         /// </summary>
-        [PropertyMapping(MatchName = "media_wa_type")]
         public int MsgType 
         {
             get { return _msgType; }
             set { _msgType = value; }
+        }
+
+        /// <summary>
+        /// media_wa_type as read by Query (SQLite integers arrive as Int64)
+        /// </summary>
+        [PropertyMapping(MatchName = "media_wa_type")]
+        public long MsgTypeRaw
+        {
+            get { return _msgType; }
+            set { _msgType = (int)value; }
         }
         /// <summary>
         /// Only codes listed in the check are cast to the enum; anything else, such as 6 or 7,
