@@ -610,7 +610,7 @@ namespace Module.DeviceVerify.ViewModel
             String yearStr                  = "";     //生产年份
             // SerialNumber must have at least five characters: the fourth picks the year and half,
             // the fifth the week. A year character the switch does not list leaves yearStr empty,
-            // and int.Parse then throws FormatException.
+            // and the method then returns "".
             String yearKey                  = SerialNumber.Substring(3, 1);
             String weekKey                  = SerialNumber.Substring(4, 1);
             bool isBehindHalfYear           = false;
@@ -688,6 +688,8 @@ namespace Module.DeviceVerify.ViewModel
                     break;
             }
             //获取一年的第一天
+            if (string.IsNullOrEmpty(yearStr))
+                return "";
             int year = int.Parse(yearStr);
             // Starts one day before 1 January, so adding N days lands on day N of the year; an
             // offset of 7 gives 7 January.
