@@ -52,6 +52,11 @@ namespace RestoreIPSW
         /// </summary>
         private static int restoreCallBackCount;
 
+        /// <summary>
+        /// Whether the automatic retry has already been started for the current restore.
+        /// </summary>
+        private static bool hasRetried;
+
         #endregion
 
         #region Public Method
@@ -374,9 +379,11 @@ namespace RestoreIPSW
             isErase = _isErase;
             // A retry keeps the callback count, so only one automatic retry can follow an early
             // failure.
+            operationList.Clear();
             if (!isRetry)
             {
                 restoreCallBackCount = 0;
+                hasRetried = false;
             }
             
             unsafe
@@ -486,8 +493,9 @@ namespace RestoreIPSW
                             // arrived, so a failure after real progress is not retried. The retry
                             // passes isRetry = true, so the count is not reset, and it reuses the
                             // path, erase flag and device saved by the first call.
-                            if (restoreCallBackCount <= 1)
+                            if (restoreCallBackCount <= 1 && !hasRetried)
                             {
+                                hasRetried = true;
                                 AMRestoreIPSWToDevice(devicePtr, ipswPath, isErase, true);
                             }
                         }
