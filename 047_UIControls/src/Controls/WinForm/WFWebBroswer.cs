@@ -182,7 +182,7 @@ namespace UI.Controls.Controls.WinForm
             var documentUri = _webBrowser.Document?.Url;
             if (documentUri != null)
             {
-                if (documentUri.Port >= 0 && !documentUri.Host.EndsWith(".dll") && documentUri.LocalPath == @"//")
+                if (documentUri.Port >= 0 && !documentUri.Host.EndsWith(".dll") && documentUri.LocalPath != @"//")
                 {
                     isError = false;
                 }
@@ -217,10 +217,12 @@ namespace UI.Controls.Controls.WinForm
         {
             if (string.IsNullOrEmpty(url))
                 return;
-            // Navigate followed at once by Refresh reloads the target. An empty url is ignored, so
-            // setting Url to "" never clears the page.
-            _webBrowser.Navigate(url);
-            _webBrowser.Refresh();
+            // A url equal to the current page is reloaded with Refresh; any other url is navigated
+            // to. An empty url is ignored, so setting Url to "" never clears the page.
+            if (_webBrowser.Url != null && _webBrowser.Url.ToString() == url)
+                _webBrowser.Refresh();
+            else
+                _webBrowser.Navigate(url);
         }
         #endregion
     }
