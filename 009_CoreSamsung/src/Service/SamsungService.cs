@@ -258,9 +258,11 @@ namespace Core.Samsung.Service
             // "&exit" makes cmd.exe close after the command, so ReadToEnd returns.
             p.StandardInput.WriteLine(cmd + "&exit");
             p.StandardInput.AutoFlush = true;
+            // Stderr is drained in the background while stdout is read, so a full pipe cannot
+            // block the child process.
+            var errorTask = p.StandardError.ReadToEndAsync();
             var output = p.StandardOutput.ReadToEnd();
-            // Stderr is drained so a full pipe cannot block the child process.
-            p.StandardError.ReadToEnd();
+            errorTask.Wait();
             p.WaitForExit();
             p.Close();
             return output;

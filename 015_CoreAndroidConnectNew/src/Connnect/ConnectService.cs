@@ -370,12 +370,12 @@ namespace Core.AndroidConnect.New.Connnect
 			// shell waits for more input and the read never ends.
 			input.WriteLine(cmd + "&exit");
 			input.AutoFlush = true;
+			// Stderr is read in the background while stdout is read, so neither pipe can fill
+			// and block the child.
+			var errorTask = process.StandardError.ReadToEndAsync();
 			string outStr = output.ReadToEnd();
 			Trace.TraceInformation(outStr);
-			var error = process.StandardError;
-			// Stderr is read only after stdout ends. A command that fills the stderr pipe first
-			// could block both processes.
-			var errorStr = error.ReadToEnd();
+			var errorStr = errorTask.Result;
 			if (!string.IsNullOrEmpty(errorStr))
 			{
 				Trace.TraceInformation(errorStr);

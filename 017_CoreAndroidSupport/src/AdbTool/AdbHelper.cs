@@ -1042,9 +1042,11 @@ namespace Core.AndroidSupport.AdbTool
                 p.StartInfo.WorkingDirectory = AaptHelper.GetStartupPath();
                 p.Start();
                 p.StandardInput.AutoFlush = true;
-                // Output is read to the end before WaitForExit so a full pipe cannot stall the
-                // child; stderr is redirected but never read here.
+                // Both pipes are read to the end before WaitForExit so a full pipe cannot stall
+                // the child.
+                var errorTask = p.StandardError.ReadToEndAsync();
                 returnResult = p.StandardOutput.ReadToEnd();
+                errorTask.Wait();
                 p.WaitForExit();
                 p.Close();
             }

@@ -53,8 +53,9 @@ namespace Core.AndroidSupport.ApkTool
                     }
                 };
                 myprocess.Start();
+                var errorTask = myprocess.StandardError.ReadToEndAsync();
                 strOutput = myprocess.StandardOutput.ReadToEnd();
-                errorCode = myprocess.StandardError.ReadToEnd();
+                errorCode = errorTask.Result;
                 if (string.IsNullOrEmpty(errorCode))
                 {
                     errorCode = strOutput;

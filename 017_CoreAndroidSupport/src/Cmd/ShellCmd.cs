@@ -81,10 +81,11 @@ namespace Core.AndroidSupport.Cmd
                     }
                 };
                 myprocess.Start();
-                // stdout is read to the end before stderr, so a tool that fills the stderr buffer
-                // first can block this call.
+                // stderr is read in the background while stdout is read, so neither pipe can
+                // fill and block this call.
+                var errorTask = myprocess.StandardError.ReadToEndAsync();
                 strOutput = myprocess.StandardOutput.ReadToEnd();
-                string strErrorMsg = myprocess.StandardError.ReadToEnd();
+                string strErrorMsg = errorTask.Result;
                 myprocess.WaitForExit();
                 myprocess.Close();
             }
