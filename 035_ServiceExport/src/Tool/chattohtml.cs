@@ -160,7 +160,7 @@ namespace Service.Export.Tool
                             adatJsonStr = reader.ReadToEnd();
                         }
                     }
-                    string data = string.Format("{0}'chatlist':{1},'chatname':'{2}','chattype':'{3}'{4}", "{", adatJsonStr, chat.ChatTitle,"Message", "}");
+                    string data = string.Format("{0}'chatlist':{1},'chatname':'{2}','chattype':'{3}'{4}", "{", adatJsonStr, CallHistoryExport.CallHistoryToHTML.EscapeScriptString(chat.ChatTitle),"Message", "}");
                     str = str.Replace("REPLACE_DATA", data);
                     
                     using (FileStream stream5 = new FileStream(GetNewSavePath(Path.Combine(_savePath, ToFileName(chat.ChatTitle)), ".html"), FileMode.Create, FileAccess.ReadWrite, FileShare.Read))
