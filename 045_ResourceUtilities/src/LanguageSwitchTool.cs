@@ -384,7 +384,7 @@ namespace Resource.Utilities
         private void LoadDefaultLanguage()
         {
             var assembly =
-                AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault((p =>
+                AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault((p => !p.IsDynamic &&
                    p.ExportedTypes.FirstOrDefault(q => q.FullName.Contains("Language.Default")) != null));
             if (assembly != null)
             {
