@@ -1281,9 +1281,8 @@ namespace Service.Google
         private void ExportMessage(List<Message> messages)
         {
             List<SocialChatModel> syncMessages = new List<SocialChatModel>();
-            // Threads are keyed by the first recipient, so every message must have at least one
-            // recipient, or indexing throws.
-            var tmp = messages.GroupBy(i => i.recipients[0]);
+            // Threads are keyed by the first recipient; messages with none share one thread.
+            var tmp = messages.GroupBy(i => i.recipients.FirstOrDefault() ?? "");
             foreach (var item in tmp)
             {
                 List<SocialMsgModel> msgs = new List<SocialMsgModel>();

@@ -170,17 +170,17 @@ namespace Service.GoogleBuffTransfer.ConvertBak
                 IMBSMSChat chat = new IMBSMSChat();
                 chat.CDate = c.First().date;
                 chat.CMessageCount = c.Count();
-                // First() throws when the first message has an empty recipients list, though
-                // FirstOrDefault grouped it under null.
-                chat.CLastName = c.First().recipients.First();
+                // Messages with an empty recipients list were grouped under null and get an empty
+                // name.
+                chat.CLastName = c.First().recipients.FirstOrDefault() ?? "";
                 chat.CType = c.First().type;
                 // One ChatPhone is added per message, so a number appears once for each of its
                 // messages.
-                c.ToList().ForEach(i => { chat.ChatPhone.Add(new IMBSMSChat.Types.ChatPhone() { PhoneName = i.recipients.FirstOrDefault() }); });
+                c.ToList().ForEach(i => { chat.ChatPhone.Add(new IMBSMSChat.Types.ChatPhone() { PhoneName = i.recipients.FirstOrDefault() ?? "" }); });
                 c.ToList().ForEach(i =>
                 {
                     var s = new IMBSMSChat.Types.Message();
-                    s.MName = i.body; s.MDate = (long)i.date; s.MKindType = i.type; s.MSubName = ""; s.MRead = i.read == 1; s.MType = 0;
+                    s.MName = i.body ?? ""; s.MDate = (long)i.date; s.MKindType = i.type; s.MSubName = ""; s.MRead = i.read == 1; s.MType = 0;
                     chat.SmsMessage.Add(s);
                 });
                 result.Add(chat);
