@@ -102,7 +102,7 @@ namespace Service.Export.ExportFormat.ExportExcel
             {
                 builder.Append($"{item.Key}      {item.Value} \r\n");
             }
-            return $"\"{builder}\"";
+            return $"\"{builder.Replace("\"", "\"\"")}\"";
         }
     }
 }
