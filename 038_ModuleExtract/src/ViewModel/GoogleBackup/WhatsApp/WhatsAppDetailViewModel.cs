@@ -746,6 +746,7 @@ namespace Module.Extract.ViewModel.GoogleBackup.WhatsApp
                 // BitmapImage, which is the type the item models hold.
                 encoder.Frames.Add(BitmapFrame.Create(thumb));
                 encoder.Save(stream);
+                stream.Position = 0;
                 bi.BeginInit();
                 bi.StreamSource = stream;
                 bi.EndInit();
