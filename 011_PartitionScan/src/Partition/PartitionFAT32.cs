@@ -421,7 +421,7 @@ namespace PartitionScan.Partition
                 {
                     document.Name = Encoding.UTF8.GetString(GetBytes(document.Data, 0, 8)).TrimEnd();
                 }
-                document.Extension = Encoding.UTF8.GetString(GetBytes(document.Data, 8, 3));
+                document.Extension = Encoding.UTF8.GetString(GetBytes(document.Data, 8, 3)).TrimEnd();
 
             }
             else if (document.DocumentType == DirectoryType.Extensions)
@@ -487,11 +487,10 @@ namespace PartitionScan.Partition
 
             if (directorys.Count == 1)
             {
-                item.FileName = directorys[0].Name + "." + directorys[0].Extension?.ToLower();
+                item.FileName = directorys[0].Name + (string.IsNullOrEmpty(directorys[0].Extension) ? "" : "." + directorys[0].Extension.ToLower());
 
-                // An entry with an empty name and extension gives just ".", which is replaced with
-                // a random name.
-                if (item.FileName == ".")
+                // An entry with an empty name and extension is replaced with a random name.
+                if (string.IsNullOrEmpty(item.FileName) || item.FileName == ".")
                 {
                     item.FileName = Guid.NewGuid().ToString("N");
                 }
