@@ -17,6 +17,7 @@ namespace Module.Base.View.Animation
         private readonly ImageSource _img1;
         private readonly ImageSource _img2;
         private bool _isStop;
+        private DispatcherTimer _timer;
         /// <summary>
         /// Kept so the same endless bounce is paused on unload and resumed on reload, not rebuilt.
         /// </summary>
@@ -36,14 +37,16 @@ namespace Module.Base.View.Animation
             _isStop = false;
             StartAnimation();
             StartAnimationDownload();
-            var dt = new DispatcherTimer { Interval = TimeSpan.FromSeconds(1.2) };
-            dt.Tick += DispatcherTimer_Tick;
-            dt.Start();
+            _timer?.Stop();
+            _timer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(1.2) };
+            _timer.Tick += DispatcherTimer_Tick;
+            _timer.Start();
         }
 
         private void AnimationDownloadFirmwareView_Unloaded(object sender, RoutedEventArgs e)
         {
             _isStop = true;
+            _timer?.Stop();
             // Pause takes the same DIMG the storyboard was begun with so the paused clock is
             // found.
             _storyboard?.Pause(DIMG);

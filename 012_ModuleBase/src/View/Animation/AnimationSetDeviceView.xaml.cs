@@ -28,16 +28,16 @@ namespace Module.Base.View.Animation
 
 		private void AnimationSetDeviceView_Unloaded(object sender, RoutedEventArgs e)
 		{
-			// The timer is only stopped on its next tick after unload.
 			_isStop = true;
+			_timer?.Stop();
 		}
 
 		private void AnimationSetDeviceView_Loaded(object sender, RoutedEventArgs e)
 		{
 			_isStop = false;
 			BeginAnimation();
-			// A new timer per Loaded; an old one that has not yet ticked after a quick unload and
-			// reload will keep running too.
+			// A new timer per Loaded; the previous one is stopped first and on unload.
+			_timer?.Stop();
 			_timer = new DispatcherTimer();
 			_timer.Interval = TimeSpan.FromSeconds(1.2);
 			_timer.Tick += _timer_Tick;

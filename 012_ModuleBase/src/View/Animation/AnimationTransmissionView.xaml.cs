@@ -19,6 +19,8 @@ namespace Module.Base.View.Animation
 
 		private bool _isStop;
 
+		private DispatcherTimer _timer;
+
 		public AnimationTransmissionView()
 		{
 			InitializeComponent();
@@ -31,20 +33,21 @@ namespace Module.Base.View.Animation
 		private void AnimationTransmissionView_Unloaded(object sender, RoutedEventArgs e)
 		{
 			_isStop = true;
+			_timer?.Stop();
 		}
 
 		private void AnimationTransmissionView_Loaded(object sender, RoutedEventArgs e)
 		{
-			// Each Loaded starts another timer. The handler is unhooked after unload, but the
-			// timer is never stopped.
+			// Each Loaded starts a new timer; the previous one is stopped first and on unload.
 			_isStop = false;
 			StartAnimation();
-			DispatcherTimer dispatcherTimer = new DispatcherTimer
+			_timer?.Stop();
+			_timer = new DispatcherTimer
 			{
 				Interval = TimeSpan.FromSeconds(1.0)
 			};
-			dispatcherTimer.Tick += DispatcherTimer_Tick;
-			dispatcherTimer.Start();
+			_timer.Tick += DispatcherTimer_Tick;
+			_timer.Start();
 		}
 
 		private void DispatcherTimer_Tick(object sender, EventArgs e)

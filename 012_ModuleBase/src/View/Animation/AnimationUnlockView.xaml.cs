@@ -17,6 +17,7 @@ namespace Module.Base.View.Animation
         /// Set on unload so the next timer tick unhooks itself instead of adding another ring.
         /// </summary>
         private bool _isStop;
+        private DispatcherTimer _timer;
 
         public AnimationUnlockView()
         {
@@ -32,11 +33,11 @@ namespace Module.Base.View.Animation
             // view stays loaded.
             StartAnimation();
 
-            // Each load creates a new timer, so a view loaded again gets a second timer alongside
-            // any one still ticking.
-            var dt = new DispatcherTimer { Interval = TimeSpan.FromSeconds(0.7)};
-            dt.Tick += DispatcherTimer_Tick;
-            dt.Start();
+            // Each load creates a new timer; the previous one is stopped first and on unload.
+            _timer?.Stop();
+            _timer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(0.7)};
+            _timer.Tick += DispatcherTimer_Tick;
+            _timer.Start();
         }
 
         /// <summary>
@@ -47,6 +48,7 @@ namespace Module.Base.View.Animation
         private void AnimationUnlockView_Unloaded(object sender, RoutedEventArgs e)
         {
             _isStop = true;
+            _timer?.Stop();
         }
 
         private void StartAnimation()
