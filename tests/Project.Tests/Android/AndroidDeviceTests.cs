@@ -41,10 +41,13 @@ namespace Project.Tests.Android
         /// <summary>
         /// The connection as the program runs it on a phone that lacks the agent app: "adb devices", the app's check,
         /// install (the placeholder beside the program) and start, and the port forwards typed into cmd.exe; the phone
-        /// ends connected with its device info and the app listed, and unplugging it disconnects it.
+        /// ends connected with its device info and the app listed, and unplugging it disconnects it. A phone that has
+        /// not allowed debugging is reported once, and nothing is installed on it.
         /// </summary>
-        [Fact]
-        public void PhoneIsConnectedThroughCmdAsTheProgramCallsIt()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void PhoneIsConnectedThroughCmdAsTheProgramCallsIt(bool authorized)
         {
             using (var phone = new PhoneStandIn())
             using (var gone = new ManualResetEventSlim())
@@ -59,9 +62,18 @@ namespace Project.Tests.Android
                 DeviceConnection.Instance.DeviceDisconnectedEvent += disconnected;
                 try
                 {
+                    if (!authorized)
+                        phone.Write("state.txt", "unauthorized");
                     string serial = PhoneStandIn.Serial;
                     new ConnectService().ConnectAdbDevice("VID_04E8", "PID_6860", ref serial);
 
+                    if (!authorized)
+                    {
+                        Assert.Equal(ConnectErrorType.DeviceUnauthorized, Assert.Single(failures));
+                        Assert.Empty(connected);
+                        Assert.DoesNotContain(DeviceConfig.packageName, File.ReadAllLines(Path.Combine(phone.Device, "packages.txt")));
+                        return;
+                    }
                     Assert.Empty(failures);
                     Assert.Equal("SM-G973F", Assert.Single(connected).DeviceInfo.deviceModel);
                     Assert.Contains(DeviceConfig.packageName, File.ReadAllLines(Path.Combine(phone.Device, "packages.txt")));
@@ -82,7 +94,11 @@ namespace Project.Tests.Android
         {
             using (var phone = new PhoneStandIn())
             {
-                var data = new Core.AndroidSupport.Data.AndroidData(phone.HttpAddress).GetDataService(new List<DataCategory> { DataCategory.Contacts, DataCategory.CallLog, DataCategory.SMS });
+                var androidData = new Core.AndroidSupport.Data.AndroidData(phone.HttpAddress);
+                var categories = new List<DataCategory> { DataCategory.Contacts, DataCategory.CallLog, DataCategory.SMS };
+                androidData.GetDataService(categories);
+                // A refresh asks again; each list holds the phone's items once.
+                var data = androidData.GetDataService(categories);
 
                 Assert.Equal(new[] { "Ann Lee", "Bob Stone" }, data.Contact.Select(c => c.CFullName.Value));
                 Assert.Equal("+15550002", data.Contact[1].CPhoneNumber.Single().Value);

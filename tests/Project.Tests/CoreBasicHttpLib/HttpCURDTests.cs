@@ -59,6 +59,12 @@ namespace Project.Tests.CoreBasicHttpLib
             Assert.Equal("hello world", File.ReadAllText(savePath));
             Assert.Equal(TaskState.succeed, last.State);
             Assert.Equal(5, last.Received);
+
+            // A plain download over an earlier file replaces it with the whole body.
+            using (var server = new LocalServer((context, body) => "new"))
+                await new calriVioHttpFile().Download(new DownloadReqData { SavePath = savePath, FileSize = 3 },
+                    new HttpReqData { Url = server.Url + "file" }, null);
+            Assert.Equal("new", File.ReadAllText(savePath));
             File.Delete(savePath);
         }
 

@@ -22,7 +22,7 @@ namespace Project.Tests.Export
 
         private static List<EContactModel> Contacts()
         {
-            var ann = new EContactModel { FullName = "Ann Lee", FirstName = "Ann", LastName = "Lee", Note = "met in Oslo" };
+            var ann = new EContactModel { FullName = "Ann Lee", FirstName = "Ann", LastName = "Lee", Note = "met in Oslo", Birthday = new DateTime(1990, 3, 5) };
             ann.PhoneNumber.Add(new KeyValue { Key = "mobile", Value = "+1 555 0100" });
             ann.Email.Add(new KeyValue { Key = "home", Value = "ann@example.org" });
             return new List<EContactModel> { ann, new EContactModel { FullName = "Bo" } };
@@ -38,7 +38,7 @@ namespace Project.Tests.Export
 
             Assert.Equal(2, service.SuccessCount);
             var card = File.ReadAllLines(Directory.GetFiles(dir, "Ann*.vcf").Single());
-            Assert.Equal(new[] { "BEGIN:VCARD", "VERSION:3.0", "N:Ann;;Lee", "FN:Ann Lee", "NOTE:met in Oslo",
+            Assert.Equal(new[] { "BEGIN:VCARD", "VERSION:3.0", "N:Ann;;Lee", "FN:Ann Lee", "BDAY:1990-03-05", "NOTE:met in Oslo",
                 "TEL;TYPE=mobile;CELL:+1 555 0100", "EMAIL;TYPE=home:ann@example.org", "END:VCARD" }, card);
         }
 

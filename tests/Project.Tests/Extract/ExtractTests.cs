@@ -164,9 +164,12 @@ namespace Project.Tests.Extract
         public void WhatsAppBackup_FromDrive_IsListedDownloadedDecryptedAndRead()
         {
             var keyFile = Enumerable.Range(0, 158).Select(p => (byte)p).ToArray();
+            // A message stored after "hello" but sent before it is read first.
+            var msgstore = TestDb.AndroidMsgstore("hello");
+            TestDb.Insert(msgstore, "messages", new { _id = 2, key_remote_jid = "4915@s.whatsapp.net", key_from_me = 1, key_id = "k0", data = "earlier", timestamp = 500, received_timestamp = 500, receipt_server_timestamp = -1, media_wa_type = 0 });
             using (var server = WhatsAppBackupInDrive())
             {
-                server.DriveFiles.Add(new GoogleStandIn.DriveFile { Id = "wa1", Name = "com.whatsapp/15550001/files/Databases/msgstore.db.crypt12", Content = WhatsAppBackupTests.MakeCrypt12(keyFile.Skip(126).ToArray(), File.ReadAllBytes(TestDb.AndroidMsgstore("hello"))) });
+                server.DriveFiles.Add(new GoogleStandIn.DriveFile { Id = "wa1", Name = "com.whatsapp/15550001/files/Databases/msgstore.db.crypt12", Content = WhatsAppBackupTests.MakeCrypt12(keyFile.Skip(126).ToArray(), File.ReadAllBytes(msgstore)) });
                 server.DriveFiles.Add(new GoogleStandIn.DriveFile { Id = "wa2", Name = "com.whatsapp/15550001/metadata.json", Content = Encoding.UTF8.GetBytes("{\"version\":\"2.24.1\",\"Messages\":\"1\"}") });
                 IGoogle google = new GoolgeRestoreServer();
                 var listed = new TaskCompletionSource<List<InfoModel>>();
@@ -190,7 +193,7 @@ namespace Project.Tests.Extract
 
                 var chat = Assert.Single(new FromGoogleBackup(Path.Combine(info.BackupPath, "files")).GetWAChats());
                 Assert.Equal("4915@s.whatsapp.net", chat.ChatAccount);
-                Assert.Equal(new[] { "hello" }, chat.Messages.Select(m => m.Text));
+                Assert.Equal(new[] { "earlier", "hello" }, chat.Messages.Select(m => m.Text));
             }
         }
 

@@ -124,6 +124,12 @@ namespace Project.Tests.Google
             Assert.Equal("bob@example.com", entries[2].email.Single().address);
             // The events request asks for no page size, so the stand-in's one-item pages apply to it too.
             Assert.Equal("Dentist", calendar.CalendarList.Datas.Single().GoogleCalendarEvent.items[0].summary);
+
+            // A second calendar comes on the calendar list's second page.
+            _server.Lists["content.googleapis.com/calendar/v3/users/me/calendarList"] = ("items", new List<object> { new { id = "primary" }, new { id = "work" } });
+            _server.Lists["content.googleapis.com/calendar/v3/calendars/work/events"] = ("items", new List<object> { new { summary = "Review" } });
+            calendar.InitData();
+            Assert.Equal(new[] { "primary", "work" }, calendar.CalendarList.Datas.Select(p => p.GoogleCalendarItem.id));
         }
 
         [Fact]

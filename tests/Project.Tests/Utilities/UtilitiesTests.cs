@@ -6,6 +6,7 @@ using System.Threading;
 using Utilities.AES;
 using Utilities.Config;
 using Utilities.Plist;
+using Utilities.TimeStamp;
 using Utilities.ZIP;
 using Xunit;
 using CfgAES = Utilities.EncryptAndDecrypt.AESManage;
@@ -93,6 +94,12 @@ namespace Project.Tests.Utilities
         {
             Assert.Equal("", BaseAES.DecryptData(input));
             Assert.Equal("", CfgAES.AESDecrypt(input, false));
+        }
+
+        [Fact]
+        public void Time_stamp_is_taken_for_a_zone_west_of_utc()
+        {
+            Assert.Equal(8L * 3600 * 1000, TimeStampConverter.GetTimeStampFromDate(new DateTime(1970, 1, 1), -8));
         }
 
         [Fact]
