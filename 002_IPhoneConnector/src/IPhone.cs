@@ -155,20 +155,18 @@ namespace IPhoneConnector
                     if (conn_code == 0)
                         conn_code = AppleMobileDeviceAPI.AMDeviceStartSession(DeviceHandle);
                 }
+                if (conn_code == 0)
                 {
-                    if (conn_code == 0)
+                    // Only the exact string "1" counts as encrypted. Null, empty or any other
+                    // value gives false.
+                    string wee = AppleMobileDeviceAPI.AMDeviceCopyValue(DeviceHandle, "com.apple.mobile.backup", "WillEncrypt");
+                    if (!string.IsNullOrEmpty(wee) && wee == "1")
                     {
-                        // Only the exact string "1" counts as encrypted. Null, empty or any other
-                        // value gives false.
-                        string wee = AppleMobileDeviceAPI.AMDeviceCopyValue(DeviceHandle, "com.apple.mobile.backup", "WillEncrypt");
-                        if (!string.IsNullOrEmpty(wee) && wee == "1")
-                        {
-                            WillEncrypt = true;
-                        }
-                        conn_code = AppleMobileDeviceAPI.AMDeviceStopSession(DeviceHandle);
+                        WillEncrypt = true;
                     }
-                    conn_code = AppleMobileDeviceAPI.AMDeviceDisconnect(DeviceHandle);
+                    conn_code = AppleMobileDeviceAPI.AMDeviceStopSession(DeviceHandle);
                 }
+                conn_code = AppleMobileDeviceAPI.AMDeviceDisconnect(DeviceHandle);
             }
 
             this.isBackupEncrypt = WillEncrypt;

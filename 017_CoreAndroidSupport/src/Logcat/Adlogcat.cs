@@ -47,26 +47,24 @@ namespace Core.AndroidSupport.Logcat
         private void AsyncCmdExcute(string paramsStr)
         {
             Process p = new Process();
-            {
-                p.StartInfo = new ProcessStartInfo
-                         {
-                             CreateNoWindow = true,
-                             FileName = "cmd.exe",
-                             UseShellExecute = false,
-                             RedirectStandardError = true
-                         };
-                p.OutputDataReceived += process_OutputDataReceived;
-                p.StartInfo.RedirectStandardInput = true;
-                p.StartInfo.RedirectStandardOutput = true;
-                p.Start();
-                // "exit" is written after the command, so cmd ends once that command returns.
-                p.StandardInput.WriteLine(paramsStr);
-                p.BeginOutputReadLine();
-                p.StandardInput.WriteLine("exit");
-                // Close releases the process handle once cmd has exited and its output is drained,
-                // without blocking the caller.
-                Task.Run(() => { p.WaitForExit(); p.Close(); });
-            }
+            p.StartInfo = new ProcessStartInfo
+                     {
+                         CreateNoWindow = true,
+                         FileName = "cmd.exe",
+                         UseShellExecute = false,
+                         RedirectStandardError = true
+                     };
+            p.OutputDataReceived += process_OutputDataReceived;
+            p.StartInfo.RedirectStandardInput = true;
+            p.StartInfo.RedirectStandardOutput = true;
+            p.Start();
+            // "exit" is written after the command, so cmd ends once that command returns.
+            p.StandardInput.WriteLine(paramsStr);
+            p.BeginOutputReadLine();
+            p.StandardInput.WriteLine("exit");
+            // Close releases the process handle once cmd has exited and its output is drained,
+            // without blocking the caller.
+            Task.Run(() => { p.WaitForExit(); p.Close(); });
         }
     }
 }

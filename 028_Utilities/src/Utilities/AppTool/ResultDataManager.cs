@@ -149,14 +149,14 @@ namespace Utilities.AppTool
             // Record updates the count and list under the same lock as the Add methods.
             lock (_lockInit)
             {
-            _failedCount += 1;
+                _failedCount += 1;
 
-            ResultList.Add(new ResultModel()
-            {
-                FailedLocation = type,
-                FailedType = result,
-                TransferItem = item
-            });
+                ResultList.Add(new ResultModel()
+                {
+                    FailedLocation = type,
+                    FailedType = result,
+                    TransferItem = item
+                });
             }
         }
 
@@ -174,15 +174,15 @@ namespace Utilities.AppTool
             }
             lock (_lockInit)
             {
-            _failedCount += 1;
+                _failedCount += 1;
 
-            ResultList.Add(new ResultModel()
-            {
-                FailedLocation = type,
-                FailedType = result,
-                TransferItem = item,
-                FailedReason = reason
-            });
+                ResultList.Add(new ResultModel()
+                {
+                    FailedLocation = type,
+                    FailedType = result,
+                    TransferItem = item,
+                    FailedReason = reason
+                });
             }
         }
 
@@ -200,15 +200,15 @@ namespace Utilities.AppTool
             }
             lock (_lockInit)
             {
-            _failedCount += 1;
+                _failedCount += 1;
 
-            ResultList.Add(new ResultModel()
-            {
-                FailedLocation = type,
-                FailedType = result,
-                TransferItem = item,
-                FailedException = exception
-            });
+                ResultList.Add(new ResultModel()
+                {
+                    FailedLocation = type,
+                    FailedType = result,
+                    TransferItem = item,
+                    FailedException = exception
+                });
             }
         }
 
