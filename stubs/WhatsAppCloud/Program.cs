@@ -1,4 +1,4 @@
-// Stands in for WhatsAppCloud.exe, the helper beside the program that WhatsAppGoogleBackupClient (016) drives to
+// Stands in for WhatsAppCloud.exe, the helper beside the program that WhatsAppGoogleBackupClient (Service.Google) drives to
 // reach the WhatsApp backups in a Google account's Drive. It signs in as the Android client does and reads the
 // Drive app data through Google's services at GoogleBaseAddress (environment variable, else this program's
 // appSettings; unset: Google's own addresses), as Core.Google.GoogleServer.Url forms them. A backup is the app

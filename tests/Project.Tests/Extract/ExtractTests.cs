@@ -157,7 +157,7 @@ namespace Project.Tests.Extract
         /// <summary>
         /// The WhatsApp backup in Drive as the pages join the job: the sign-in lists the account's backups through
         /// WhatsAppCloud.exe beside the program (its stand-in, against the Google stand-in), the list's item
-        /// downloads the backup, 054 decrypts it with its key, and the chats are read with the reader that
+        /// downloads the backup, Service.WhatsAppGoogleBackupDecrypt decrypts it with its key, and the chats are read with the reader that
         /// GetGoogleWhatsAppData wraps.
         /// </summary>
         [Fact]
@@ -185,7 +185,7 @@ namespace Project.Tests.Extract
                 Assert.True(SpinWait.SpinUntil(() => item.IsDownloaded, TimeSpan.FromSeconds(30)));
                 // The key dialog (GoogleRestorePasswordViewModel.Unlock) and GetGoogleWhatsAppData decrypt the backup, but
                 // the one is a WPF view model and the other builds WPF chat models: their steps are taken as they take
-                // them, the key beside the backup's folder and its database decrypted by the registered 054 client.
+                // them, the key beside the backup's folder and its database decrypted by the registered Service.WhatsAppGoogleBackupDecrypt client.
                 string key = Path.Combine(Path.GetDirectoryName(info.BackupPath), "key"), databases = Path.Combine(info.BackupPath, "files", "Databases");
                 File.WriteAllBytes(key, keyFile);
                 Assert.True(info.Decrypted);
