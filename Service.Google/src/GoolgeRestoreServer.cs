@@ -933,16 +933,16 @@ namespace Service.Google
                             }
                         case DataCategory.Contacts:
                             {
-                                List<EntryItem> flag = new List<EntryItem>();
+                                List<EntryItem> entryItems = new List<EntryItem>();
                                 foreach (var mode in item.Value)
                                 {
-                                    flag.Add(mode as EntryItem);
+                                    entryItems.Add(mode as EntryItem);
                                 }
-                                if (!flag.Any())
+                                if (!entryItems.Any())
                                 {
                                     break;
                                 }
-                                ExportContactToPC(flag);
+                                ExportContactToPC(entryItems);
                                 break;
                             }
                         case DataCategory.History:
@@ -987,50 +987,50 @@ namespace Service.Google
                             }
                         case DataCategory.WiFi:
                             {
-                                List<WifiConfig> flag = new List<WifiConfig>();
+                                List<WifiConfig> wifiInfos = new List<WifiConfig>();
                                 foreach (var mode in item.Value)
                                 {
-                                    flag.Add(mode as WifiConfig);
+                                    wifiInfos.Add(mode as WifiConfig);
                                 }
-                                if (!flag.Any())
+                                if (!wifiInfos.Any())
                                 {
                                     break;
                                 }
-                                ExportWifiToPC(flag);
+                                ExportWifiToPC(wifiInfos);
                             }
                             break;
                         case DataCategory.Whatsapp:
                             {
-                                List<string> flag = new List<string>();
+                                List<string> accounts = new List<string>();
                                 foreach (var mode in item.Value)
                                 {
-                                    if (mode != null && !flag.Contains<object>(mode))
+                                    if (mode != null && !accounts.Contains<object>(mode))
                                     {
-                                        flag.Add(mode.ToString());
+                                        accounts.Add(mode.ToString());
                                     }
                                 }
-                                if (!flag.Any())
+                                if (!accounts.Any())
                                 {
                                     break;
                                 }
-                                ExportWhatsApp(flag, socialDetailModel);
+                                ExportWhatsApp(accounts, socialDetailModel);
                             }
                             break;
                         case DataCategory.SMS:
                             {
-                                List<Message> flag = new List<Message>();
+                                List<Message> messages = new List<Message>();
                                 foreach (var mode in item.Value)
                                 {
                                     // Messages are exported only for Google backup extraction.
                                     // Other sources give nothing here.
                                     if (mode != null && extractype == ExtractDataType.GoogleBackup)
                                     {
-                                        flag.Add(mode as Message);
+                                        messages.Add(mode as Message);
                                     }
                                 }
-                                if (flag.Any())
+                                if (messages.Any())
                                 {
-                                    ExportMessage(flag);
+                                    ExportMessage(messages);
                                 }
                             }
                             break;

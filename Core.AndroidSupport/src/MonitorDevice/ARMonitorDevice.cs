@@ -202,7 +202,7 @@ namespace Core.AndroidSupport.MonitorDevice
     private bool deviceMonitor_DeviceConnectingEvent(UsbDeviceInfo usbDeviceInfo)
     {
       bool flag = true;
-      bool flag2 = false;
+      bool heldOverWiFi = false;
       // Connecting notifications are handled one at a time, so two devices cannot both pass the
       // duplicate check before either is added.
       lock (lockConnecting)
@@ -226,7 +226,7 @@ namespace Core.AndroidSupport.MonitorDevice
                 flag = true;
                 if (connectedDevices[i].ConnectType == DeviceConnectEnum.WiFi)
                 {
-                  flag2 = true;
+                  heldOverWiFi = true;
                   aRDeviceInfo = connectedDevices[i];
                 }
               }
@@ -241,7 +241,7 @@ namespace Core.AndroidSupport.MonitorDevice
             // The serial number matches a device already held over WiFi. Only VPID is refreshed,
             // so the entry keeps its WiFi serial, name and ConnectType. The USB branch below then
             // skips it, and it is neither re-added nor announced as connecting.
-            if (flag2)
+            if (heldOverWiFi)
             {
               aRDeviceInfo.VPID = usbDeviceInfo.Vid + "&" + usbDeviceInfo.Pid;
             }
@@ -667,13 +667,13 @@ namespace Core.AndroidSupport.MonitorDevice
         isInstallApk = true;
         return;
       }
-      string text2 = "";
+      string installResult = "";
       if (text == "0000" || text == "0001")
       {
         OnConnectMessageEvent("Connecting_Install_Apk");
-        text2 = AdbHelper.InstallApp(deviceInfo.SerialNumber);
+        installResult = AdbHelper.InstallApp(deviceInfo.SerialNumber);
       }
-      if (text2 == "0003")
+      if (installResult == "0003")
       {
         if (!AdbHelper.UnInstallApp(deviceInfo.SerialNumber))
         {
@@ -681,9 +681,9 @@ namespace Core.AndroidSupport.MonitorDevice
           return;
         }
         OnConnectMessageEvent("Connecting_Install_Apk");
-        text2 = AdbHelper.InstallApp(deviceInfo.SerialNumber);
+        installResult = AdbHelper.InstallApp(deviceInfo.SerialNumber);
       }
-      if (text2 == "0000")
+      if (installResult == "0000")
       {
         isInstallApk = true;
       }
@@ -691,14 +691,14 @@ namespace Core.AndroidSupport.MonitorDevice
       {
         // When the host approves a user-restricted install, the whole check-and-install sequence
         // repeats recursively, for as long as the handler keeps returning true.
-        if (text2 == "INSTALL_FAILED_USER_RESTRICTED" && ARInstallAPKDeniedEvent != null && ARInstallAPKDeniedEvent(deviceInfo.DeviceName))
+        if (installResult == "INSTALL_FAILED_USER_RESTRICTED" && ARInstallAPKDeniedEvent != null && ARInstallAPKDeniedEvent(deviceInfo.DeviceName))
         {
           InstallOrUpdateApk(deviceInfo, ref isInstallApk);
           return;
         }
         // A restricted result contains "INSTALL_", so the failure event fires here unless an
         // approved retry returned above.
-        if (text2 == "DEFAULT" || text2.Contains("INSTALL_"))
+        if (installResult == "DEFAULT" || installResult.Contains("INSTALL_"))
         {
           ARInstallAPKFailedEvent?.Invoke();
         }
@@ -711,18 +711,18 @@ namespace Core.AndroidSupport.MonitorDevice
       Trace.TraceInformation("Start android apk service.");
       // Stops the app first so the start below launches a fresh instance.
       AdbHelper.stopApp(deviceInfo.SerialNumber);
-      bool flag = false;
+      bool started = false;
       OnConnectMessageEvent("Connecting_Start_Apk");
       // Up to 4 start attempts, back to back with no delay, before START_APP_FAILED is reported.
       for (int i = 0; i < 4; i++)
       {
         if (AdbHelper.startApp(deviceInfo.SerialNumber))
         {
-          flag = true;
+          started = true;
           break;
         }
       }
-      if (!flag)
+      if (!started)
       {
         OnConnectErrorEvent("Start DroidKit for Android Application failed!", "START_APP_FAILED");
       }
