@@ -264,8 +264,8 @@ namespace Core.Android.Message
                 httpSMSModel.MStatus = mms.mx_status;
                 // Sent means box 2 with status 0, and read-flagged means box 1 with status -1.
                 // These are the same rules BuildSMS applies to type and status.
-                httpSMSModel.HasSent = mms.msg_box == 2 && mms.mx_status == 0 ? true : false;
-                httpSMSModel.HasRead = mms.msg_box == 1 && mms.mx_status == -1 ? true : false;
+                httpSMSModel.HasSent = mms.msg_box == 2 && mms.mx_status == 0;
+                httpSMSModel.HasRead = mms.msg_box == 1 && mms.mx_status == -1;
                 httpSMSModel.MVersion = mms.v;
                 // AddrModels is never null here, because GetMMS creates it for every row.
                 mms.AddrModels.ForEach(addr => httpSMSModel.Address.Add(new IMBSMSChat.Types.Message.Types.Address { ANumber = addr.address, AType = addr.type, ACharset = addr.charset }));
@@ -320,8 +320,8 @@ namespace Core.Android.Message
                 smsMessage.MAddress = sms.address ?? "";
                 smsMessage.MName = sms.body ?? "";
                 smsMessage.MBox = 0;
-                smsMessage.HasSent = sms.type == 2 && sms.status == 0 ? true : false;
-                smsMessage.HasRead = sms.type == 1 && sms.status == -1 ? true : false;
+                smsMessage.HasSent = sms.type == 2 && sms.status == 0;
+                smsMessage.HasRead = sms.type == 1 && sms.status == -1;
                 httpThreadsEntity.SmsMessage.Add(smsMessage);
 
             });

@@ -1063,7 +1063,7 @@ namespace IPhoneConnector
             // without a secure context, while 12.4 itself and later open it with one.
             if (Device_VERSION < new Version("12.4"))
             {
-                flag = OpenAfcStartService() == 0 ? true : false;
+                flag = OpenAfcStartService() == 0;
             }
             else
             {

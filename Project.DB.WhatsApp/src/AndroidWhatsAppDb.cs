@@ -170,7 +170,7 @@ namespace Project.DB.WhatsApp
 					Duration = SqlFunc.ToDouble(cl.duration ?? 0),
 					CallResult = cl.call_result ?? 0,
 					IsVideo = cl.video_call ?? false,
-					IsIncoming = cl.from_me == true ? false : true,
+					IsIncoming = cl.from_me != true,
 					JidString = j.raw_string,
 					PhoneNumber = j.user,
 					call_id = cl.call_id

@@ -457,7 +457,7 @@ namespace PartitionScan.Partition
                 IsDeleted = directorys[0].IsDeleted,
                 BeginPosition = ((DataBeginSector + (directorys[0].ClusterBeginIndex - 2) * SectorCountPerCluster) * LengthPerSector),
                 Length = directorys[0].Length,
-                IsFile = (directorys[0].DocumentType == DirectoryType.File) ? true : false
+                IsFile = directorys[0].DocumentType == DirectoryType.File
             };
 
             var createTime = directorys[0].GetDateTime();

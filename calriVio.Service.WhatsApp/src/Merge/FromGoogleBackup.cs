@@ -134,7 +134,7 @@ namespace calriVio.Service.WhatsApp.Merge
                 chat.ChatName = cl.subject == null ? chat.AndroidJid.user : cl.subject;
                 if (chat.ChatName == null)
                     chat.ChatName = (chat.ChatAccount.Split('@'))[0];
-                chat.Archived = (cl.archived == null) ? false : ((cl.archived != true) ? false : true);
+                chat.Archived = cl.archived == true;
                 chat.CreateTime = GetDateTime((cl.created_timestamp == null || cl.created_timestamp <= 0) ? ((cl.sort_timestamp == null) ? 0 : cl.sort_timestamp.Value) : cl.created_timestamp.Value);
                 if (chat.AndroidJid != null)
                     chat.AndroidChat = cl;

@@ -337,7 +337,7 @@ namespace Module.Extract.ViewModel.GoogleBackup.AndroidBackup
                         _chatMsg.OriginalData = dataitem;
                         // Type 2 is shown as a message sent by the phone's owner; every other type
                         // is shown as received.
-                        _chatMsg.IsOneself = dataitem.type == 2 ? true : false;
+                        _chatMsg.IsOneself = dataitem.type == 2;
                         _chatMsg.MsgText = dataitem.body;
                         _chatMsg.Parent = chatItem;
                         chatItem.Child.Add(_chatMsg);
