@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Utilities.ThreadInvoke;
-using selleVexTrace = System.Diagnostics.Trace;
+using System.Diagnostics;
 
 namespace Core.AndroidSupport.Data
 {

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Security.Principal;
 using System.Text;
-using selleVexTrace = System.Diagnostics.Trace;
 
 namespace Core.AndroidSupport.Driver
 {
@@ -87,7 +86,7 @@ namespace Core.AndroidSupport.Driver
 
             if (File.Exists(strPath) == false)
             {
-                selleVexTrace.TraceInformation("not found driver install program.");
+                Trace.TraceInformation("not found driver install program.");
                 return;
             }
 
@@ -106,7 +105,7 @@ namespace Core.AndroidSupport.Driver
                 }
                 catch (Exception ex)
                 {
-                    selleVexTrace.TraceInformation("Start driver install application Error, Exception:" + ex.Message);
+                    Trace.TraceInformation("Start driver install application Error, Exception:" + ex.Message);
                 }
             }
             else
@@ -118,7 +117,7 @@ namespace Core.AndroidSupport.Driver
                 }
                 catch (Exception ex)
                 {
-                    selleVexTrace.TraceInformation("Start driver install application Error, Exception:" + ex.Message);
+                    Trace.TraceInformation("Start driver install application Error, Exception:" + ex.Message);
                 }
             }
         }

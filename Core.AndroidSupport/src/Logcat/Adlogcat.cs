@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using System.Threading.Tasks;
-using selleVexTrace = System.Diagnostics.Trace;
 
 namespace Core.AndroidSupport.Logcat
 {
@@ -26,7 +25,7 @@ namespace Core.AndroidSupport.Logcat
         {
             if (!string.IsNullOrEmpty(e.Data))
             {
-                selleVexTrace.TraceInformation(e.Data);
+                Trace.TraceInformation(e.Data);
             }
         }
 
@@ -37,7 +36,7 @@ namespace Core.AndroidSupport.Logcat
         {
             if (!string.IsNullOrEmpty(e.Data))
             {
-                selleVexTrace.TraceInformation(e.Data);
+                Trace.TraceInformation(e.Data);
             }
         }
 

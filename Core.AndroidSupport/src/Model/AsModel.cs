@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using selleVexTrace = System.Diagnostics.Trace;
+using System.Diagnostics;
 using Core.AndroidSupport.Utility;
 
 namespace Core.AndroidSupport.Model
