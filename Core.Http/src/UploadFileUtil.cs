@@ -31,8 +31,8 @@ namespace Core.Http
         public async Task<bool> UploadFile(UploadEntity uploadEntity, IDictionary<string, string> fixedHeader, Action<HttpReqNetClient, UnfixedHeadInfo, byte[]> unfixed, Action<double, long, double, string> process, int option = 0, Action<HttpResponse, UploadProceed> response = null)
         {
             // Chunked upload: each block is sent as its own request carrying fixed headers plus
-            // whatever the unfixed callback sets. Returns false on cancel, on a response handler
-            // that clears Proceed, or on any exception.
+            // whatever the unfixed callback sets. Returns false on cancel, on a block with no
+            // response, on a response handler that clears Proceed, or on any exception.
             string url = uploadEntity.Url;
             long fileSize = uploadEntity.FileSize;
             int chunkSize = uploadEntity.ChunkSize;
@@ -114,10 +114,11 @@ namespace Core.Http
 
                         var responseContent = reqClient.GetHttpResponse(sendBytes);
                         watch.Stop();
-                        // A null response ends the loop but leaves Proceed true, so the method
-                        // still reports success.
+                        // A null response ends the loop as a failure, since the rest of the file
+                        // is not sent.
                         if (null == responseContent)
                         {
+                            uploadProceed.Proceed = false;
                             break;
                         }
                         // The handler decides per block whether to go on by clearing Proceed on
@@ -252,8 +253,8 @@ namespace Core.Http
                         var responseContent = reqClient.GetHttpResponse(sendBytes);
                         watch.Stop();
 
-                        // A null response skips the block without moving the offset or ending the
-                        // loop; the next read still advances the file.
+                        // A null response ends the loop as a failure, so no later block is sent
+                        // after the missing one.
                         if(responseContent != null)
                         {
                             response?.Invoke(responseContent, uploadProceed);
@@ -286,6 +287,11 @@ namespace Core.Http
 
                             numChunk++;
                             process?.Invoke(process1, fileSizes, speed, taskId);
+                        }
+                        else
+                        {
+                            uploadProceed.Proceed = false;
+                            break;
                         }
                         
 
