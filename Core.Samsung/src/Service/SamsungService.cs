@@ -86,7 +86,7 @@ namespace Core.Samsung.Service
         /// 下载指定ROMm版本号
         /// </summary>
         /// <returns></returns>
-        private string DownloadCurrentVersion(string ROMPath)
+        private string DownloadCurrentVersion(string ROMPath, bool isRetry = false)
         {
             // Kills any samloader process left running so it does not hold files in the folder
             // that is reused below.
@@ -143,8 +143,8 @@ namespace Core.Samsung.Service
                 //result error
                 if (result == null)
                 {
-                    // Deletes everything in the folder and starts again from the download. If the
-                    // download always yields a broken archive, this recursion never ends.
+                    // Deletes everything in the folder and starts again from the download, once; a
+                    // second broken archive gives up.
                     if (new DirectoryInfo(currentPath).GetFiles().Length > 0)
                     {
                         var files = new DirectoryInfo(currentPath).GetFiles();
@@ -166,7 +166,7 @@ namespace Core.Samsung.Service
                     }
                     _tempRomName = null;
                     _currentPrepareRomStep = PrepareRomStep.download;
-                    return DownloadCurrentVersion(ROMPath);
+                    return isRetry ? null : DownloadCurrentVersion(ROMPath, true);
                 }
                 else
                     return result;

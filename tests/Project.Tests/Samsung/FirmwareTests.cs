@@ -101,16 +101,19 @@ namespace Project.Tests.Samsung
             Assert.Equal(new[] { RomGetError.EmptyPDA, RomGetError.matchError }, errors.ToArray());
         }
 
-        [Fact]
-        public void DownloadCutShortIsFetchedAgain()
+        /// <summary>A download cut short is fetched once more; when that one is cut short too, the download gives up.</summary>
+        [Theory]
+        [InlineData(1, true)]
+        [InlineData(3, false)]
+        public void DownloadCutShortIsFetchedAgain(int cutShort, bool complete)
         {
             _catalogue.Add("SM-G973F", "XEU", "G973FXXU9FUL1");
-            _catalogue.CutShort = 1;
+            _catalogue.CutShort = cutShort;
 
             string path = new SamsungService().StartDownload("G973FXXU9FUL1", _roms);
 
             Assert.Equal(2, _catalogue.FirmwareRequests);
-            Assert.True(new SamsungService().CheckRomCompleteness(path));
+            Assert.Equal(complete, path != null && new SamsungService().CheckRomCompleteness(path));
         }
 
         [Fact]
