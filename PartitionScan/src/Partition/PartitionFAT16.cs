@@ -366,7 +366,7 @@ namespace PartitionScan.Partition
                     item.DocumentType = DirectoryType.CurrentDirectory;
                 else
                     item.DocumentType = DirectoryType.Directory;
-            else if ((findValue & 0x20) == 0x20)
+            else if ((findValue & 0x08) == 0)//不是卷标即是文件，不论存档位
                 item.DocumentType = DirectoryType.File;
             else
             {

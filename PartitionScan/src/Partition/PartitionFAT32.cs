@@ -372,8 +372,10 @@ namespace PartitionScan.Partition
                     document.DocumentType = DirectoryType.CurrentDirectory;
                 }
             }
-            else if ((typeValue & 32) == 32)
+            else if ((typeValue & 8) == 0)
             {
+                // Any other entry that is not the volume label is a file, whether or not its
+                // archive bit is set.
                 document.DocumentType = DirectoryType.File;
             }
             else
@@ -389,8 +391,9 @@ namespace PartitionScan.Partition
 
             List<byte> indexBytes = new List<byte>();
 
-            // Only the low 16 bits of the start cluster (offset 26) are read.
+            // The start cluster's low 16 bits are at offset 26 and its high 16 bits at offset 20.
             indexBytes.AddRange(GetBytes(document.Data, 26, 2));
+            indexBytes.AddRange(GetBytes(document.Data, 20, 2));
             document.ClusterBeginIndex = GetInt64FromByte(indexBytes.ToArray(), 0, indexBytes.Count);
 
             document.Length = GetInt64FromByte(document.Data, 28, 4);

@@ -11,34 +11,39 @@ namespace Project.Tests.CoreLibs
 {
     public class PartitionScanTests
     {
-        // FAT32, 512-byte sectors, 1 sector a cluster, 32 reserved, 2 FATs of 8 sectors: cluster 2 (root) is sector 48.
-        internal static string MakeFat32Image(byte[] keepData, byte[] deletedData)
+        // FAT32, 512-byte sectors, 1 sector a cluster, 32 reserved, 2 FATs of 8 sectors (more for a high keep cluster):
+        // cluster 2 (root) is sector 48.
+        internal static string MakeFat32Image(byte[] keepData, byte[] deletedData, int keep = 3, byte keepAttributes = 0x20)
         {
-            var image = new byte[160 * 512];
+            int fatSectors = Math.Max(8, (keep + 4) * 4 / 512 + 1), rootSector = 32 + 2 * fatSectors, sectors = Math.Max(160, rootSector + keep + 2);
+            var image = new byte[sectors * 512];
             void U(int at, long v, int n) { for (int i = 0; i < n; i++) image[at + i] = (byte)(v >> (8 * i)); }
-            U(11, 512, 2); image[13] = 1; U(14, 32, 2); image[16] = 2; U(32, 160, 4); U(36, 8, 4);
+            U(11, 512, 2); image[13] = 1; U(14, 32, 2); image[16] = 2; U(32, sectors, 4); U(36, fatSectors, 4);
             Encoding.ASCII.GetBytes("FAT32   ").CopyTo(image, 82);
-            int fat = 32 * 512, root = 48 * 512;
-            U(fat + 8, 0x0FFFFFFF, 4); U(fat + 12, 6, 4); U(fat + 24, 0x0FFFFFFF, 4);   // root; KEEP.TXT is clusters 3 -> 6
-            void Entry(int at, string name, int cluster, int length)
+            int fat = 32 * 512, root = rootSector * 512;
+            U(fat + 8, 0x0FFFFFFF, 4); U(fat + keep * 4, keep + 3, 4); U(fat + (keep + 3) * 4, 0x0FFFFFFF, 4);   // root; KEEP.TXT is clusters keep -> keep + 3
+            void Entry(int at, string name, int cluster, int length, byte attributes)
             {
-                Encoding.ASCII.GetBytes(name).CopyTo(image, at); image[at + 11] = 0x20; U(at + 26, cluster, 2); U(at + 28, length, 4);
+                Encoding.ASCII.GetBytes(name).CopyTo(image, at); image[at + 11] = attributes; U(at + 26, cluster, 2); U(at + 20, cluster >> 16, 2); U(at + 28, length, 4);
             }
-            Entry(root, "KEEP    TXT", 3, keepData.Length);
-            Entry(root + 32, "?OST    TXT", 4, deletedData.Length); image[root + 32] = 0xE5;
-            Array.Copy(keepData, 0, image, 49 * 512, 512); Array.Copy(keepData, 512, image, 52 * 512, keepData.Length - 512);
-            deletedData.CopyTo(image, 50 * 512);                               // clusters 4 and 5, freed in the FAT
+            Entry(root, "KEEP    TXT", keep, keepData.Length, keepAttributes);
+            Entry(root + 32, "?OST    TXT", 4, deletedData.Length, 0x20); image[root + 32] = 0xE5;
+            Array.Copy(keepData, 0, image, root + (keep - 2) * 512, 512); Array.Copy(keepData, 512, image, root + (keep + 1) * 512, keepData.Length - 512);
+            deletedData.CopyTo(image, root + 2 * 512);                         // clusters 4 and 5, freed in the FAT
             var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".img");
             File.WriteAllBytes(path, image);
             return path;
         }
 
-        [Fact]
-        public void DeletedFileIsFoundOnFatImageAndRecovered()
+        /// <summary>The second case: a file with its archive bit cleared, starting past cluster 65535.</summary>
+        [Theory]
+        [InlineData(3, 0x20)]
+        [InlineData(0x10003, 0x01)]
+        public void DeletedFileIsFoundOnFatImageAndRecovered(int keepCluster, byte keepAttributes)
         {
             var data = Enumerable.Range(0, 700).Select(i => (byte)(i * 7)).ToArray();
             var keep = Enumerable.Range(0, 600).Select(i => (byte)(i / 3)).ToArray();
-            var image = MakeFat32Image(keep, data);
+            var image = MakeFat32Image(keep, data, keepCluster, keepAttributes);
             var partition = PartitionTool.Instance.CreatePartitionClass(image);
             FileItem root = null;
             RecoverResult result = null;
