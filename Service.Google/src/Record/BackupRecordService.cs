@@ -100,7 +100,7 @@ namespace Service.Google.Record
                     BackupInfoModel info = new BackupInfoModel()
                     {
                         ID = item.ID,
-                        Version = item.VERSION != null ? new Version(item.VERSION) : null,
+                        Version = Version.TryParse(item.VERSION, out var version) ? version : null,
                         DeviceName = item.SOURCEDEVICEDISPLAYNAME,
                         LocalPath = item.SAVEPATH,
                         SerialNumber = item.SERIALNUMBER,
@@ -117,9 +117,10 @@ namespace Service.Google.Record
             }
             catch (Exception ex)
             {
-                // Any read failure deletes the whole database file, dropping every record, and
-                // whatever was read before the failure is still returned.
+                // A database that cannot be read is deleted and made again empty, and whatever was
+                // read before the failure is still returned.
                 FileTool.DeleteFile(((DbContext)backupInfo).DbPath);
+                WriteNewRecordTable();
                 Trace.TraceError("Get Backup Record Error" + ex.Message);
             }
             return records;

@@ -2,7 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using Project.DB.Config;
+using Project.BackupRecord.Model;
 using Project.DB.Config.Model;
+using Service.Google.Record;
+using Utilities.AppTool;
 using Xunit;
 
 namespace Project.Tests.Databases
@@ -10,6 +13,21 @@ namespace Project.Tests.Databases
     public class ConfigDbTests
     {
         private static string NewPath() => Path.Combine(Path.GetTempPath(), Guid.NewGuid() + "Record");
+
+        /// <summary>A backup record whose version cannot be read is listed without one, and the records stay.</summary>
+        [Fact]
+        public void BackupRecordWithAnUnreadableVersionIsListed()
+        {
+            string path = Path.Combine(ApplicationTool.GetAPPDATAPath(), "Backup", "BackupInfoRecord"), readable = Guid.NewGuid().ToString(), unreadable = Guid.NewGuid().ToString();
+            BackupRecordService.Instance.InsertBackupRecord(new BackupInfoModel { Version = new Version(16, 2), DeviceName = readable });
+            TestDb.Insert(path, "BackupInfo", new { VERSION = "16.x", SOURCEDEVICEDISPLAYNAME = unreadable });
+
+            var records = BackupRecordService.Instance.GetBackupRecords();
+
+            Assert.Equal(new Version(16, 2), records.Single(p => p.DeviceName == readable).Version);
+            Assert.Null(records.Single(p => p.DeviceName == unreadable).Version);
+            Assert.True(File.Exists(path));
+        }
 
         [Fact]
         public void ProductConfigIsWrittenAndReadBack()
