@@ -63,9 +63,8 @@ namespace Service.GoogleBuffTransfer.ConvertBak
             foreach (var c in temp)
             {
                 var iCon = new SELLEVEXCalendarAccount();
-                // The organizer is read without a null check here, so an event with no organizer
-                // throws.
-                iCon.CaAccountName = c.organizer.email;
+                // An event with no organizer gets an empty account name.
+                iCon.CaAccountName = c.organizer?.email ?? "";
                 iCon.CaAccountType = "Google";
                 DateTime dtStart = default(DateTime);
                 DateTime dtEnd = default(DateTime);
@@ -75,7 +74,7 @@ namespace Service.GoogleBuffTransfer.ConvertBak
                 if (c.end != null && !DateTime.TryParse(c.end.dateTime, out dtEnd)) dtEnd = DateTime.Parse(c.created);
                 // Only whole hours of the local offset are kept, so a +5:30 zone passes 5.
                 var Timezones = System.TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours;
-                iCon.Event.Add(new SELLEVEXCalendarAccount.Types.Event() { EAccountName = c.organizer?.email, EDescription = c.description ?? "", EEndTime = TimeStampConverter.GetTimeStampFromDate(dtEnd, Timezones), ELocation = c.location ?? "", EName = c.summary ?? "", EStartTime = TimeStampConverter.GetTimeStampFromDate(dtStart, Timezones) });
+                iCon.Event.Add(new SELLEVEXCalendarAccount.Types.Event() { EAccountName = c.organizer?.email ?? "", EDescription = c.description ?? "", EEndTime = TimeStampConverter.GetTimeStampFromDate(dtEnd, Timezones), ELocation = c.location ?? "", EName = c.summary ?? "", EStartTime = TimeStampConverter.GetTimeStampFromDate(dtStart, Timezones) });
                 calandard.Add(iCon);
             }
             return calandard;

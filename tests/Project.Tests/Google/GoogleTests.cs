@@ -24,6 +24,7 @@ using Newtonsoft.Json;
 using Service.Google.Enums;
 using Resource.Utilities;
 using Service.Google;
+using Service.GoogleBuffTransfer.ConvertBak;
 using Xunit;
 
 namespace Project.Tests.Google
@@ -210,6 +211,15 @@ namespace Project.Tests.Google
 
             Assert.False(result);
             Assert.Equal(secondStep, url != null && url.StartsWith(_server.BaseAddress + "/accounts.google.com/"));
+        }
+
+        /// <summary>A calendar event with no organizer is converted for the phone with an empty account name.</summary>
+        [Fact]
+        public void CalendarEventWithoutOrganizer_IsConvertedForThePhone()
+        {
+            var account = AndroidConvert.Instance().ConvertCalendar(new List<EventItemsItem> { new EventItemsItem { summary = "Lunch" } }).Single();
+
+            Assert.Equal(("", "", "Lunch"), (account.CaAccountName, account.Event.Single().EAccountName, account.Event.Single().EName));
         }
     }
 }
