@@ -151,7 +151,7 @@ namespace GoogleStandIn
 
         /// <summary>
         /// The sign-in page: the user is taken as signed in, and the browser is sent back to
-        /// redirect_uri with a new authorization code.
+        /// redirect_uri with a new authorization code and the state it was given.
         /// </summary>
         private void Authorize(HttpListenerContext context)
         {
@@ -164,7 +164,8 @@ namespace GoogleStandIn
             string code = "code-" + Interlocked.Increment(ref _issued);
             lock (_codes)
                 _codes.Add(code);
-            context.Response.Redirect(redirect + "?code=" + code);
+            string state = context.Request.QueryString["state"];
+            context.Response.Redirect(redirect + "?code=" + code + (state == null ? "" : "&state=" + Uri.EscapeDataString(state)));
             context.Response.Close();
         }
 

@@ -75,10 +75,12 @@ namespace Core.Google.Account
         /// <returns>验证结果</returns>
         public async Task<AccountInfo> OnlineAuth(ResponseType responseType = ResponseType.Code)
         {
-            // Each sign-in starts with new parameters, so a code from an earlier attempt is never
-            // reused.
+            // Each sign-in starts with new parameters and no token or profile, so nothing from an
+            // earlier attempt is reused.
             _authParameter = new AccountAuthParameter();
             _authParameter.ResponseType = responseType;
+            _accountToken = null;
+            _accountInfo = null;
 
             // The order matters: the token needs the code and the profile needs the token. Each
             // later step returns early when the previous one left nothing.
@@ -115,7 +117,7 @@ namespace Core.Google.Account
             try
             {
                 // Waits for one request only; the first request that reaches the prefix is taken
-                // as the sign-in reply.
+                // as the sign-in reply, and its code is used only when it returns this sign-in's state.
                 HttpListenerContext contect = await http.GetContextAsync();
 
                 // A custom page set in the parameters takes precedence; otherwise a page shows the
@@ -139,10 +141,10 @@ namespace Core.Google.Account
                     Trace.TraceWarning("auth login error: " + error + ".");
                 }
 
-                string code = contect.Request.QueryString.Get("code");
+                string code = contect.Request.QueryString.Get("state") == _authParameter.State ? contect.Request.QueryString.Get("code") : null;
                 if (string.IsNullOrEmpty(code))
                 {
-                    Trace.TraceWarning("auth login response code is null.");
+                    Trace.TraceWarning("auth login response code is null or its state is not this sign-in's.");
                 }
                 // Code may be null here, and GetToken then does nothing.
                 _authParameter.Code = code;

@@ -51,6 +51,11 @@ namespace Core.Google.Model.Account
 
 		public string Code { get; set; }
 
+		/// <summary>
+		/// A new random value for each sign-in; the redirect must return it with the code.
+		/// </summary>
+		public string State { get; set; }
+
 		public ResponseType ResponseType { get; set; }
 
 		/// <summary>
@@ -78,6 +83,7 @@ namespace Core.Google.Model.Account
 			this.CodeEndPoint = GoogleServer.Url("https://accounts.google.com/o/oauth2/auth");
 			this.TokenRequestUrl = GoogleServer.Url("https://accounts.google.com/o/oauth2/token");
 			this.RedirectUri = "http://127.0.0.1:8338/";
+			this.State = Guid.NewGuid().ToString("N");
 
 			this.GetSuccessInfo();
 
@@ -136,6 +142,8 @@ namespace Core.Google.Model.Account
 			{
 				stringBuilder.Append("&redirect_uri=").Append(Uri.EscapeDataString(this.RedirectUri));
 			}
+
+			stringBuilder.Append("&state=").Append(this.State);
 
 			//Indicates whether to display the sign-up option on the sign-in dialog so that new users can create accounts..
 			stringBuilder.Append("&disable_signup=true");
