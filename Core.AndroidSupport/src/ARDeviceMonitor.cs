@@ -710,8 +710,8 @@ namespace Core.AndroidSupport
                 // 检查驱动
                 int time_out = 200;
                 AdbConnectDeviceModel deviceModel = null;
-                // The counter only drops when the query returns a list, so a query that keeps
-                // returning null makes the loop spin without end.
+                // The counter drops on every query, so a query that keeps returning null ends the
+                // loop too.
                 while (deviceModel == null && time_out > 0)
                 {
                     connectDevices = AdbHelper.getConnectDevices(VID, null, ref errorMessage);
@@ -720,9 +720,8 @@ namespace Core.AndroidSupport
                         // Serials are compared ignoring case.
                         deviceModel = connectDevices.Find(c => c.SerialNumber.ToLower() == serialNumber.ToLower());
                         statueResult = ((deviceModel != null));
-
-                        time_out--;
                     }
+                    time_out--;
                 }
 
 
