@@ -77,8 +77,8 @@ namespace Flash.Shell
 
             switch (msg)
             {
-                // WM_DEVICECHANGE; any device arrival or removal ends the running download, not
-                // only changes to the handset.
+                // WM_DEVICECHANGE; a device removal ends the running download, while an arrival or
+                // a change message with a zero lParam does not.
                 case 0x0219://设备变化事件 
                     if (lParam.ToString() != "0")
                     {
@@ -93,11 +93,9 @@ namespace Flash.Shell
                         if (!devices[lParam.ToString()])
                         {
                             devices.Remove(lParam.ToString());
+                            Odin_EndDownload();
                         }
                     }
-                    // Runs for every device change message, including those with a zero lParam
-                    // that are not tracked.
-                    Odin_EndDownload();
                     break;
                 case 4024:
                     string str1 = lParam.ToString();
