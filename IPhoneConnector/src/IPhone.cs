@@ -1496,7 +1496,7 @@ namespace IPhoneConnector
             AppleMobileDeviceAPI.AMSInitialize();
             LogLib.LogMessager.WriteInfo("ChangeBackupPassword method,uuid:" + uuid);
             int num = 0;
-            var _result = AppleMobileDeviceAPI.AMChangeBackupPassword(uuid, oldP, newP, num);
+            var _result = AppleMobileDeviceAPI.AMChangeBackupPassword(uuid, oldP, newP, ref num);
             LogLib.LogMessager.WriteInfo("ChangeBackupPassword result:" + _result);
             if (_result == 3 && num == -1)
             {

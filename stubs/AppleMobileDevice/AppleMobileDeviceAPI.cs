@@ -193,8 +193,8 @@ namespace IPhoneConnector
             return value == null ? IntPtr.Zero : Keep(value);
         }
 
-        /// <summary>Changes the backup password kept in the domain com.apple.mobile.backup: the old one must match.</summary>
-        public static int AMChangeBackupPassword(string uuid, string oldPassword, string newPassword, int unused)
+        /// <summary>Changes the backup password kept in the domain com.apple.mobile.backup: the old one must match; status is left as given.</summary>
+        public static int AMChangeBackupPassword(string uuid, string oldPassword, string newPassword, ref int status)
         {
             string root = Root();
             string values = root == null ? null : Path.Combine(root, "devices", uuid ?? "", "values.plist");
