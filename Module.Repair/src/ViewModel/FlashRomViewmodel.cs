@@ -91,9 +91,9 @@ namespace Module.Repair.ViewModel
 
         private void _flashRomService_CompleteEvent(bool obj)
         {
-            // Completion at or below 60 means the install stage never reported, so the event is
-            // ignored.
-            if (base.TransmissionProgress <= 60)
+            // A success at or below 60 means the install stage never reported, so it is ignored;
+            // a failure always ends the flash.
+            if (base.TransmissionProgress <= 60 && obj)
             {
                 return;
             }
