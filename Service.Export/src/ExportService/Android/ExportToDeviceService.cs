@@ -229,6 +229,7 @@ namespace Service.Export.ExportService.Android
                             Category = data.Key,
                             FileName = media.DName,
                             DownloadUrl = media.DDownloadUrl,
+                            PhonePath = media.DFilePath,
                             FileSize = media.DFileSize,
                             Data = p,
                             UploadSavePath = GetSavePath(media.DName, data.Key)
