@@ -205,12 +205,13 @@ namespace Utilities
         /// Wpf尺寸 -> Screen尺寸
         /// </summary>
         /// <param name="value"></param>
-        public void ToScreenValue(double value)
+        /// <returns></returns>
+        public double ToScreenValue(double value)
         {
             value *= PrimaryScale;
             //和本身的dpi缩放有关
             value *= 1 / Scale;
-
+            return value;
         }
 
         /// <summary>
