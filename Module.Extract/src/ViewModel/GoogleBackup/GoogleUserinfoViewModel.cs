@@ -51,8 +51,7 @@ namespace Module.Extract.ViewModel.GoogleBackup
         public override void OnNavigatedTo(NavigationContext navigationContext)
         {
             base.OnNavigatedTo(navigationContext);
-            // extract is never assigned in this class, so these lines rely on it being set before
-            // navigation reaches here.
+            extract = (ExtractModuleParameter)ModuleParameter;
             extract.NavigationBarVM.IsBackButtonEnabled = true;
             extract.NavigationBarVM.IsShowBackButton = true;
         }
