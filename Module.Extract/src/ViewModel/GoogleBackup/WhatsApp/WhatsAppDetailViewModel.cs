@@ -242,7 +242,9 @@ namespace Module.Extract.ViewModel.GoogleBackup.WhatsApp
         public override void OnItemsClickCommand(object obj)
         {
             base.OnItemsClickCommand(obj);
-            RequestNavigate(RegionName.Extract_SwitchFunction, NavigationName.Extract_TransferConnectPC);
+            // The selection is prepared for the PC transfer as the to-PC command does, which then
+            // goes on to the transfer page.
+            OnCommandToPC();
         }
 
         #endregion
