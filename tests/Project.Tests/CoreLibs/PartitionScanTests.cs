@@ -11,8 +11,8 @@ namespace Project.Tests.CoreLibs
 {
     public class PartitionScanTests
     {
-        // FAT32, 512-byte sectors, 1 sector a cluster, 32 reserved, 2 FATs of 8 sectors (more for a high keep cluster):
-        // cluster 2 (root) is sector 48.
+        // FAT32, 512-byte sectors, 1 sector a cluster, 32 reserved, 2 FATs of 8 sectors (more for a high keep cluster);
+        // cluster 2 (root) follows the FATs, at sector 48 with 8-sector FATs.
         internal static string MakeFat32Image(byte[] keepData, byte[] deletedData, int keep = 3, byte keepAttributes = 0x20)
         {
             int fatSectors = Math.Max(8, (keep + 4) * 4 / 512 + 1), rootSector = 32 + 2 * fatSectors, sectors = Math.Max(160, rootSector + keep + 2);

@@ -1,8 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
-using Project.DB.Config;
 using Project.BackupRecord.Model;
+using Project.DB.Config;
 using Project.DB.Config.Model;
 using Service.Google.Record;
 using Utilities.AppTool;
