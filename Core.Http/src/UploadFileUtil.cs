@@ -444,18 +444,20 @@ namespace Core.Http
                             sendStream.Write(endByte, 0, endByte.Length);
                         }
 
+                        bool replied = false;
                         if (request != null)
                         {
                             try
                             {
-                                // Response errors are swallowed; success below is judged only by
-                                // bytes written, not by the server reply.
+                                // An error status or a reply that cannot be read leaves replied
+                                // false, so the file counts as failed below.
                                 WebResponse webResponse = request.GetResponse();
                                 using (var sr = new StreamReader(webResponse.GetResponseStream()))
                                 {
                                     sResult = sr.ReadToEnd();
                                 }
                                 webResponse.Close();
+                                replied = true;
                             }
                             catch (Exception)
                             {
@@ -465,8 +467,8 @@ namespace Core.Http
 
                         Console.WriteLine("currentSize:" + currentSize.ToString() + "===fileSize:" + fileSize.ToString());
                         // The file counts as sent only when every byte was written to the request
-                        // stream.
-                        if (currentSize == fileSize)
+                        // stream and the server's reply was read.
+                        if (currentSize == fileSize && replied)
                         {
                             iIndex++;
                             TransferSuccessEvent?.Invoke(true, 1, imports.Count);
@@ -663,12 +665,13 @@ namespace Core.Http
             {
                 var boundary = Guid.NewGuid().ToString();
                 var builder = new StringBuilder();
-                builder.Append(string.Format("--{0}\r\n", boundary));
-                builder.Append("Content-Type: text/plain; charset=utf-8\r\n");
                 if (attributes != null && attributes.Count > 0)
                 {
+                    // Each attribute is a part of its own, opened by the boundary.
                     foreach (var key in attributes.Keys)
                     {
+                        builder.Append(string.Format("--{0}\r\n", boundary));
+                        builder.Append("Content-Type: text/plain; charset=utf-8\r\n");
                         builder.Append("Content-Disposition: form-data; name=\"" + key + "\"\r\n\r\n");
                         builder.Append(attributes[key] + "\r\n");
                     }

@@ -5,7 +5,9 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
@@ -50,6 +52,39 @@ namespace Project.Tests.CoreLibs
                 Assert.False(await new UploadFileUtil().UploadFile(entity, null, timeout, null));
                 Assert.False(await new UploadFileUtil().UploadFilelist(entity, null, 0, timeout, null));
                 Assert.DoesNotContain("cccc", blocks);
+            }
+        }
+
+        /// <summary>Each form field of a list upload is a part of its own, ahead of the file.</summary>
+        [Fact]
+        public async Task ListUploadSendsEachFieldAsItsOwnPart()
+        {
+            string form = null, type = null;
+            using (var server = new LocalServer((context, body) => { form = body; type = context.Request.ContentType; return "ok"; }))
+            {
+                var file = Path.GetTempFileName();
+                File.WriteAllText(file, "data");
+                var entity = new UploadEntity { Url = server.Url, SourcePath = file, SourceName = "a.txt", FileSize = 4, Totalsize = 4, ChunkSize = 4 };
+
+                Assert.True(await new UploadFileUtil().FormUploadAsynclist(null, new Dictionary<string, string> { ["email"] = "a@b.c", ["lang"] = "en" }, entity, 0, null, answer => { }));
+                var parts = form.Split(new[] { "--" + type.Split('"')[1] }, StringSplitOptions.None).Where(p => p.Contains("Content-Disposition"));
+                Assert.Equal(new[] { "email", "lang", "file" }, parts.Select(p => Regex.Match(p, "name=\"(\\w+)\"").Groups[1].Value));
+            }
+        }
+
+        /// <summary>A file that the server refuses is reported as failed.</summary>
+        [Fact]
+        public async Task FileRefusedByTheServerIsReportedFailed()
+        {
+            using (var server = new LocalServer((context, body) => { context.Response.StatusCode = 500; return "error"; }))
+            {
+                var file = Path.GetTempFileName();
+                File.WriteAllText(file, "data");
+                var results = new List<bool>();
+
+                await new UploadFileUtil().UploadFilelist(new List<ImportRequestEntity> { new ImportRequestEntity { sourceUrl = file, requestUrl = server.Url } },
+                    (sent, count, total) => results.Add(sent), null, null, null, new TaskModel { cts = new CancellationTokenSource() });
+                Assert.Equal(new[] { false }, results);
             }
         }
     }
