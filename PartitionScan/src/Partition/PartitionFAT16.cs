@@ -326,7 +326,8 @@ namespace PartitionScan.Partition
 
             foreach (var item in directory.Child)
             {
-                if (item.IsFile)
+                //已有子项的目录已在之前的扫描中读过（格式化扫描对每个找到的目录扇区都从根目录调用）
+                if (item.IsFile || item.Child.Any())
                     continue;
                 if (item.FirstCluster != null && (item.DirectoryPosition != item.FirstCluster.directoryPosition))
                     continue;

@@ -323,7 +323,9 @@ namespace PartitionScan.Partition
             foreach (FileItem sub in directory.Child)
             {
                 if (IsSkip) return;
-                if (sub.IsFile) continue;
+                // A subdirectory that already holds entries was scanned by an earlier call (the
+                // formatted scan calls this on the root for each directory sector it finds).
+                if (sub.IsFile || sub.Child.Any()) continue;
 
                 // Subdirectories are scanned recursively from the sector that holds their first
                 // cluster.

@@ -66,6 +66,33 @@ namespace Project.Tests.CoreLibs
             Assert.Equal(keep, File.ReadAllBytes(Path.Combine(folder, "KEEP.txt")));    // follows the FAT chain
         }
 
+        /// <summary>A formatted scan that finds several folders lists the files of each folder once.</summary>
+        [Fact]
+        public void FormattedScanListsEachFolderOnce()
+        {
+            var image = MakeFat32Image(new byte[600], new byte[700]);
+            var bytes = File.ReadAllBytes(image);
+            void Entry(int sector, int slot, string name, int cluster, byte attributes)
+            {
+                var at = sector * 512 + slot * 32;
+                Encoding.ASCII.GetBytes(name).CopyTo(bytes, at); bytes[at + 11] = attributes; bytes[at + 26] = (byte)cluster; bytes[at + 28] = 5;
+            }
+            foreach (var (sector, parent) in new[] { (56, 0), (57, 10), (58, 0) })    // clusters 10 and 12 in the root, 11 (SUB) in 10
+            {
+                Entry(sector, 0, ".          ", sector - 46, 0x10); Entry(sector, 1, "..         ", parent, 0x10);
+            }
+            Entry(56, 2, "SUB        ", 11, 0x10); Entry(57, 2, "FILE    TXT", 13, 0x20); Entry(58, 2, "OTHER   TXT", 14, 0x20);
+            File.WriteAllBytes(image, bytes);
+            var partition = PartitionTool.Instance.CreatePartitionClass(image);
+            FileItem root = null;
+            partition.ScanFinished += p => root = p;
+
+            Assert.True(partition.Open(image));
+            partition.ScanPartition(true);
+
+            Assert.Equal(new[] { "FILE.txt" }, root.Child.Single(p => p.FileName == "SUB").Child.Select(p => p.FileName));
+        }
+
         [Fact]
         public void UnknownFileSystemGivesNoScanner()
         {
