@@ -10,10 +10,10 @@ namespace calriVio.Service.WhatsApp.util
     class SqliteUtil
     {
         /// <summary>
-        /// Any open, command or reader failure is traced and swallowed, so callers cannot tell a
+        /// Any open, command or reader failure is traced and returns false, so callers can tell a
         /// failed query from an empty result.
         /// </summary>
-        public static void qurey(string dbPath,string qureyCommandText,Action<SQLiteDataReader> result)
+        public static bool qurey(string dbPath,string qureyCommandText,Action<SQLiteDataReader> result)
         {
             SQLiteConnection connection = null;
             try
@@ -21,7 +21,7 @@ namespace calriVio.Service.WhatsApp.util
                 connection = openDBConnection(dbPath);
                 if (connection == null)
                 {
-                    return;
+                    return false;
                 }
                 using (SQLiteCommand dbCommand = new SQLiteCommand(connection))
                 {
@@ -36,10 +36,12 @@ namespace calriVio.Service.WhatsApp.util
                         }
                     }
                 }
+                return true;
             }
             catch (Exception e)
             {
                 System.Diagnostics.Trace.TraceInformation("Load chat_list table  exception:" + e.Message);
+                return false;
             }
             finally
             {

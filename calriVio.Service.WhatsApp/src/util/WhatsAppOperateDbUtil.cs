@@ -31,10 +31,10 @@ namespace calriVio.Service.WhatsApp.util
             int GROUPMEMBERCOUNT = 0;
             int MESSAGECOUNT = 0;
             int MEDIAITEMCOUNT = 0;
-            // Counts stay 0 if the count query fails, and the updates below then write 0.
             int GROUPMEMBERSCHANGECOUNT = 0;
+            // A failed count query leaves the key table as it is.
             //计算所有表的最大主键
-            SqliteUtil.qurey(dbPath, "SELECT CHATSESSION.CHATSESSIONCOUNT,GROUPINFO.GROUPINFOCOUNT,GROUPMENBER.GROUPMEMBERCOUNT,MESSAGE.MESSAGECOUNT,GROUPMENBERCHANGE.GROUPMEMBERSCHANGECOUNT,MEDIAITEM.MEDIAITEMCOUNT FROM" +
+            if (!SqliteUtil.qurey(dbPath, "SELECT CHATSESSION.CHATSESSIONCOUNT,GROUPINFO.GROUPINFOCOUNT,GROUPMENBER.GROUPMEMBERCOUNT,MESSAGE.MESSAGECOUNT,GROUPMENBERCHANGE.GROUPMEMBERSCHANGECOUNT,MEDIAITEM.MEDIAITEMCOUNT FROM" +
                 "(SELECT IFNULL(MAX(ZWACHATSESSION.Z_PK),0) AS CHATSESSIONCOUNT FROM ZWACHATSESSION) CHATSESSION," +
                 "(SELECT IFNULL(MAX(ZWAGROUPINFO.Z_PK),0) AS GROUPINFOCOUNT" +
                 "  FROM ZWAGROUPINFO) GROUPINFO," +
@@ -57,7 +57,8 @@ namespace calriVio.Service.WhatsApp.util
                        MESSAGECOUNT = Convert.ToInt32(dr["MESSAGECOUNT"]);
                        MEDIAITEMCOUNT = Convert.ToInt32(dr["MEDIAITEMCOUNT"]);
                    }
-               });
+               }))
+                return;
 
             //Update DB
            SqliteUtil.qurey(dbPath, string.Format(
