@@ -437,10 +437,9 @@ namespace RestoreIPSW
             _amRestoreCallBack = new IPhoneConnector.AMRestoreCallBack(AMRestoreCallBackHandler); 
             int result = AppleMobileDeviceAPI.AMRestorableDeviceRestore(device, dict, _amRestoreCallBack, null);
             Console.WriteLine("Device restore ipsw result:" + result);
-            // The method returns 0 whatever AMRestorableDeviceRestore returns. That result is only
-            // printed to the console, and the outcome is reported through
-            // RestoreIPSWProgressEvent.
-            return 0;
+            // AMRestorableDeviceRestore's result is returned: 0 when the restore has started. Its
+            // outcome is reported through RestoreIPSWProgressEvent.
+            return result;
             }
         }
 
