@@ -128,14 +128,19 @@ namespace Service.GoogleBuffTransfer.ConvertBak
                     his.HDuration = (long)c.Duration;
                     his.HPhoneNumber = c.PhoneNumber;
                     his.HId = 1;
-                    // Call types not listed leave HType unset, including incoming video calls.
+                    // Call types not listed leave HType unset. A WhatsApp call comes as In_, Out_
+                    // or Missed_ Audio or Video.
                     switch (c.CallType)
                     {
                         case Project.Enums.SocialApp.CallEnum.AudioIncoming:
+                        case Project.Enums.SocialApp.CallEnum.In_Audio:
+                        case Project.Enums.SocialApp.CallEnum.In_Video:
                             his.HType = "0";
                             break;
                         case Project.Enums.SocialApp.CallEnum.AudioOutcoming:
                         case Project.Enums.SocialApp.CallEnum.VideoOutcoming:
+                        case Project.Enums.SocialApp.CallEnum.Out_Audio:
+                        case Project.Enums.SocialApp.CallEnum.Out_Video:
                             his.HType = "2";
                             break;
                         case Project.Enums.SocialApp.CallEnum.AudioUnknown:
@@ -143,6 +148,8 @@ namespace Service.GoogleBuffTransfer.ConvertBak
                             break;
                         case Project.Enums.SocialApp.CallEnum.MissedAudioCall:
                         case Project.Enums.SocialApp.CallEnum.MissedVideoCall:
+                        case Project.Enums.SocialApp.CallEnum.Missed_Audio:
+                        case Project.Enums.SocialApp.CallEnum.Missed_Video:
                             his.HType = "1";
                             break;
                         case Project.Enums.SocialApp.CallEnum.DeclinedAudioCall:
