@@ -422,9 +422,8 @@ namespace Module.Extract.ViewModel.GoogleBackup.GoogleCloud
                     var data = new DataCalendar();
                     data.Description = j.description;
                     DateTime buffTime;
-                    // The event's created time is used as the start time; values that fail to
-                    // parse are left unset.
-                    if (!j.created.IsNullOrEmpty() && DateTime.TryParse(j.created, out buffTime))
+                    // Times that fail to parse are left unset.
+                    if (!j.start.dateTime.IsNullOrEmpty() && DateTime.TryParse(j.start.dateTime, out buffTime))
                     {
                         data.StartDateTime = buffTime;
                     }
